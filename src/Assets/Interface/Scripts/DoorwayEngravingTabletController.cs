@@ -1,0 +1,27 @@
+using UnityEngine;
+using Holoville.HOTween;
+using Holoville.HOTween.Core;
+
+public class DoorwayEngravingTabletController : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnMouseEnter() {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Magnifier);
+    }
+    void OnMouseExit() {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+    }
+    void OnMouseUpAsButton() {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+        GameManager.Instance.HUD.QueueDialog("Interesting... Atlantian writing.");
+    }
+}

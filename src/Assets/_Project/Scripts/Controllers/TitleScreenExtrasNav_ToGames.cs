@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class TitleScreenExtrasNavToGames : MonoBehaviour
+{
+		public GameObject ExtrasRoomGames;
+
+		void Start ()
+		{
+				
+		}
+
+
+		void Update ()
+		{
+	
+		}
+
+		void OnMouseEnter()
+		{
+				//Swap to our new cursor
+				GameManager.Instance.SetActiveCursor(GameManager.CursorType.Magnifier);
+		}
+	
+		void OnMouseExit()
+		{
+				//Reset back to default cursor
+				GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+		}
+
+		void OnMouseUpAsButton()
+		{
+				//Reset back to default cursor
+				GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+
+				ExtrasRoomGames.SetActive(true);
+				this.gameObject.transform.parent.gameObject.SetActive(false);
+		}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TitleScreenExtrasRoomGamesNavToBonusChapter : MonoBehaviour
+{			
+		void Start ()
+		{
+	
+		}
+
+		void Update ()
+		{
+	
+		}
+}

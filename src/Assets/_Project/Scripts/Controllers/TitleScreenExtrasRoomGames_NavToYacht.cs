@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TitleScreenExtrasRoomGamesNavToYacht : MonoBehaviour
+{
+	void Start ()
+	{
+	
+	}
+
+	void Update ()
+	{
+	
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GameController : MonoBehaviour 
+{
+	public GameController()
+	{
+	}
+
+	private void Start() {
+	}
+
+	private void Update () {
+	}
+}

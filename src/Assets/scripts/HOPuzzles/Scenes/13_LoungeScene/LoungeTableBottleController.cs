@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class LoungeTableBottleController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		if(GameManager.Instance.State.IsLoungeTableVinegarTaken)
+		{
+			this.gameObject.SetActive(false);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	void OnMouseEnter()
+	{
+		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+	}
+
+	void OnMouseExit()
+	{
+		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+	}
+
+	void OnMouseUpAsButton()
+	{			
+		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+
+		GameManager.Instance.State.IsLoungeTableVinegarTaken = true;
+		GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.Vinegar);
+		
+		this.gameObject.SetActive(false);
+	}	
+
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class CourtyardStatueVenusController : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+        if (GameManager.Instance.State.IsCourtyardStatueVenusTaken)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    void OnMouseEnter()
+    {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+    }
+
+    void OnMouseExit()
+    {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+    }
+
+    void OnMouseUpAsButton()
+    {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+
+        GameManager.Instance.State.IsCourtyardStatueVenusTaken = true;
+        GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.Venus);
+        gameObject.SetActive(false);
+    }
+}

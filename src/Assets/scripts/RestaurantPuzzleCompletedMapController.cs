@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class RestaurantPuzzleCompletedMapController : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	
+	void OnMouseEnter() {
+		if (!GameManager.Instance.HUD.IsInputOverGUI) {
+			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+		}
+    }
+	
+    void OnMouseExit() {
+        if (!GameManager.Instance.HUD.IsInputOverGUI) {
+			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+		}
+    }
+	
+	void OnMouseUpAsButton() {
+		if (!GameManager.Instance.HUD.IsInputOverGUI) {
+			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+			gameObject.transform.parent.gameObject.GetComponent<HOScene>().AddContentToJournal(gameObject);
+		}
+	}
+		
+}

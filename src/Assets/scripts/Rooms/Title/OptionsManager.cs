@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OptionsManager : MonoBehaviour
+{	
+	// Initialization
+	void Start() {}
+	
+	// Update
+	void Update() {}
+}

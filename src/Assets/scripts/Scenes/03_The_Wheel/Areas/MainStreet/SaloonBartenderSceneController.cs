@@ -1,0 +1,19 @@
+using UnityEngine;
+using System.Collections;
+
+public class SaloonBartenderSceneController : GenericSceneController {
+
+	private void Navigate () {
+        base.Navigate();
+        if (GameManager.Instance.State.TalkedToSaloonBartender && GameManager.Instance.State.TaskData[11] == 0)
+        {
+            StartCoroutine(DelayShowTask());
+        }
+	}
+
+    private IEnumerator DelayShowTask()
+    {
+        yield return new WaitForSeconds(1.5f);
+        GameManager.Instance.HUD.ShowTask(11);
+    }
+}

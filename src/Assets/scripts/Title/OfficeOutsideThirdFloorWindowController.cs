@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class OfficeOutsideThirdFloorWindowController : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {		
+	}
+
+	void OnMouseEnter() {
+		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Magnifier);
+	}
+	
+	void OnMouseExit() {
+		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+	}
+	
+	void OnMouseUpAsButton() {
+		GameManager.Instance.HUD.QueueDialog("Was that man in Dad's office?");
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class EllysBedroomCandlesController : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start () 
+    {
+        if (GameManager.Instance.State.IsEllysBedroomCandlesTaken == true)
+            gameObject.SetActive(false);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	    
+	}
+
+    /// <summary>
+    /// Handle the mouse enter events for cursor management.
+    /// </summary>
+    void OnMouseEnter()
+    {
+        if (GameManager.Instance.HUD.IsInputOverGUI == false)
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+        }
+    }
+
+    void OnMouseExit()
+    {
+        if (GameManager.Instance.HUD.IsInputOverGUI == false)
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+        }
+    }
+
+    void OnMouseUpAsButton()
+    {
+        if (GameManager.Instance.HUD.IsInputOverGUI == false)
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+            GameManager.Instance.State.IsEllysBedroomCandlesTaken = true;
+            GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.Candles);
+
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MapController : MonoBehaviour
+{
+    public MapController()
+    {
+    }
+
+    public virtual void UpdateMap()
+    {
+    }
+}

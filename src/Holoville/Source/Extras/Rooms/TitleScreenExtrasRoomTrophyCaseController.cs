@@ -1,0 +1,194 @@
+using UnityEngine;
+
+public class TitleScreenExtrasRoomTrophyCaseController : MonoBehaviour
+{
+	// Variables..
+	public GameObject B1P;
+	public GameObject B1S;
+	public GameObject B2P;
+	public GameObject B2S;
+	public GameObject B3P;
+	public GameObject B3S;
+	public GameObject B4P;
+	public GameObject B4S;
+	public GameObject B5P;
+	public GameObject B5S;
+	public GameObject C1P;
+	public GameObject C1S;
+	public GameObject C2P;
+	public GameObject C2S;
+	public GameObject C3P;
+	public GameObject C3S;
+	public GameObject C4P;
+	public GameObject C4S;
+	public GameObject C5P;
+	public GameObject C5S;
+	public GameObject G1P;
+	public GameObject G1S;
+	public GameObject G2P;
+	public GameObject G2S;
+	public GameObject G3P;
+	public GameObject G3S;
+	public GameObject G4P;
+	public GameObject G4S;
+	public GameObject G5P;
+	public GameObject G5S;
+	public GameObject S1P;
+	public GameObject S1S;
+	public GameObject S2P;
+	public GameObject S2S;
+	public GameObject S3P;
+	public GameObject S3S;
+	public GameObject S4P;
+	public GameObject S4S;
+	public GameObject S5P;
+	public GameObject S5S;
+	private bool isShadowsEnabled = true;
+
+	// Unity3D methods..
+	void OnEnable()
+	{
+		// Check to see if the shadows are already hidden..
+		if (isShadowsEnabled == false)
+		{
+			// Hide all shadows..
+			B1S.SetActive(false);
+			B2S.SetActive(false);
+			B3S.SetActive(false);
+			B4S.SetActive(false);
+			B5S.SetActive(false);
+			S1S.SetActive(false);
+			S2S.SetActive(false);
+			S3S.SetActive(false);
+			S4S.SetActive(false);
+			S5S.SetActive(false);
+			G1S.SetActive(false);
+			G2S.SetActive(false);
+			G3S.SetActive(false);
+			G4S.SetActive(false);
+			G5S.SetActive(false);
+			C1S.SetActive(false);
+			C2S.SetActive(false);
+			C3S.SetActive(false);
+			C4S.SetActive(false);
+			C5S.SetActive(false);
+		}
+		
+		if (GameManager.Instance.State.IsGameComplete == true)
+		{
+			// Award all easy time prizes..
+			if (GameManager.Instance.State.ExtrasTimeCompleted <= new System.TimeSpan(7,0,0))
+			{
+				B1S.SetActive(false);
+				B1P.SetActive(true);	
+			}
+			if (GameManager.Instance.State.ExtrasTimeCompleted <= new System.TimeSpan(6,0,0))
+			{
+				S1S.SetActive(false);
+				S1P.SetActive(true);	
+			}
+			if (GameManager.Instance.State.ExtrasTimeCompleted <= new System.TimeSpan(5,0,0))
+			{
+				G1S.SetActive(false);
+				G1P.SetActive(true);	
+			}
+			if (GameManager.Instance.State.ExtrasTimeCompleted <= new System.TimeSpan(4,30,0))
+			{
+				C1S.SetActive(false);
+				C1P.SetActive(true);	
+			}
+		}
+		
+		// Award all found coins prizes..
+		if (GameManager.Instance.State.FoundOCoins >= 55)
+		{
+			C2P.SetActive(true);
+			C2S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.FoundOCoins >= 40)
+		{
+			G2P.SetActive(true);
+			G2S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.FoundOCoins >= 20)
+		{
+			S2P.SetActive(true);
+			S2S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.FoundOCoins >= 5)
+		{
+			B2P.SetActive(true);
+			B2S.SetActive(false);	
+		}
+		
+		// Award all puzzles prizes..
+		if (GameManager.Instance.State.ExtrasPuzzlesCompleted >= 18)
+		{
+			C3P.SetActive(true);
+			C3S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasPuzzlesCompleted >= 14)
+		{
+			G3P.SetActive(true);
+			G3S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasPuzzlesCompleted >= 10)
+		{
+			S3P.SetActive(true);
+			S3S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasPuzzlesCompleted >= 5)
+		{
+			B3P.SetActive(true);
+			B3S.SetActive(false);	
+		}
+		
+		// Award all HOG prizes..
+		if (GameManager.Instance.State.ExtrasHOGScenesCompleted >= 23)
+		{
+			C4P.SetActive(true);
+			C4S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasHOGScenesCompleted >= 15)
+		{
+			G4P.SetActive(true);
+			G4S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasHOGScenesCompleted >= 10)
+		{
+			S4P.SetActive(true);
+			S4S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasHOGScenesCompleted >= 5)
+		{
+			B4P.SetActive(true);
+			B4S.SetActive(false);	
+		}
+		
+		// Award all yacht prizes..
+		if (GameManager.Instance.State.ExtrasYachtHighScore >= 260)
+		{
+			C5P.SetActive(true);
+			C5S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasYachtHighScore >= 250)
+		{
+			G5P.SetActive(true);
+			G5S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasYachtHighScore >= 210)
+		{
+			S5P.SetActive(true);
+			S5S.SetActive(false);	
+		}
+		if (GameManager.Instance.State.ExtrasYachtHighScore >= 180)
+		{
+			B5P.SetActive(true);
+			B5S.SetActive(false);	
+		}
+	}
+	
+	void Update()
+	{
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using Holoville.HOTween;
+using Holoville.HOTween.Plugins;
+
+/// <summary>
+/// Summary description for UndergroundRoomFrontPuzzlePiecePuzzlePieceController
+/// </summary>
+public class UndergroundRoomFrontPuzzlePiecePuzzlePieceController : MonoBehaviour 
+{
+
+	// Use this for initialization
+	void Start () 
+    {
+        if (GameManager.Instance.State.IsUndergroundRoomFrontPuzzlePiecePuzzlePieceTaken) gameObject.SetActive(false);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	
+	}
+
+    void OnMouseEnter()
+    {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+    }
+
+    void OnMouseExit()
+    {
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+    }
+
+    void OnMouseUpAsButton()
+    {
+        if (GameManager.Instance.State.TaskData[30] == (int)TaskPanelController.TaskState.NotShown)
+            GameManager.Instance.HUD.ShowTask(30);
+
+        GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+
+        GameManager.Instance.State.IsUndergroundRoomFrontPuzzlePiecePuzzlePieceTaken = true;
+
+        GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.PuzzlePiece11);
+
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,93 @@
+using UnityEngine;
+using System.Collections;
+using Holoville.HOTween;
+using Holoville.HOTween.Core.Easing;
+
+public class CircularStatueWaterSceneController : MonoBehaviour {
+	
+	public GameObject Crystals;
+	public GameObject Glow;
+	public GameObject WaterPour;
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	private void Navigate()
+	{
+		if (GameManager.Instance.State.IsCircularStatueWaterWaterPoured)
+			Glow.GetComponent<tk2dSprite>().color = Color.white;
+		HOTween.Kill(Crystals.GetComponent<tk2dSprite>());
+		Crystals.GetComponent<tk2dSprite>().color = Color.clear;
+		HOTween.To(Crystals.GetComponent<tk2dSprite>(), 1, new TweenParms().Prop("color", Color.white).Delay(4).Loops(2, LoopType.Yoyo).OnComplete(OnCrystalsGlowComplete));
+	}
+	
+	private void ItemAdded(HUDController.InventoryItem item) {
+		if (gameObject.transform.parent.gameObject.GetComponent<HOScene>().TypeOfScene == HOScene.SceneType.Embed && item == gameObject.transform.parent.gameObject.GetComponent<HOScene>().AllItemsFoundReward) {
+			gameObject.transform.parent.FindChild("EmbedPanel").GetComponent<EmbedScenePanelController>().CloseEmbed();
+		}
+	}
+	
+	private void HiddenObjectsFound() {
+	}
+	
+	private void OnMouseEnter() {
+		if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.WaterContainerFull)
+			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+		else
+			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Magnifier);
+	}
+	
+	private void OnMouseExit() {
+		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+	}
+	
+	private IEnumerator PourWater() {
+		GameManager.Instance.HUD.BlockInput();
+		GameManager.Instance.State.IsCircularStatueWaterWaterPoured = true;
+		GameManager.Instance.State.IsCircularStatueWaterSwordQueued = true;
+		if (GameManager.Instance.State.IsArenaWaterWaterPoured && GameManager.Instance.State.IsDiscussionHallWaterWaterPoured)
+			GameManager.Instance.HUD.RemoveItemFromInventory(HUDController.InventoryItem.WaterContainerFull);
+		else
+			GameManager.Instance.HUD.ReturnSelectedItem();
+		WaterPour.SetActive(true);
+		WaterPour.GetComponent<tk2dSpriteAnimator>().Play();
+		yield return new WaitForSeconds(0.6f);
+		GameManager.Instance.HUD.SoundEffects.Play("ArenaWater_PourWater");
+		yield return new WaitForSeconds(1.4f);
+		HOTween.To(Glow.GetComponent<tk2dSprite>(), 1, new TweenParms().Prop("color", Color.white));
+		yield return new WaitForSeconds(0.5f);
+		WaterPour.SetActive(false);
+		yield return new WaitForSeconds(0.5f);
+		GameManager.Instance.HUD.AllowInput();
+		transform.parent.GetComponentInChildren<EmbedScenePanelController>().CloseEmbed();
+	}
+	
+	private void OnMouseUpAsButton() {
+		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+		if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.WaterContainerFull)
+			StartCoroutine(PourWater());
+		else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
+			GameManager.Instance.HUD.SoundEffects.Play("ArenaWater_WaterDrip");
+			if (!GameManager.Instance.State.IsCircularStatueWaterWaterPoured)
+				GameManager.Instance.HUD.QueueDialog("I wonder what these carvings are supposed to mean.");
+			else
+				GameManager.Instance.HUD.QueueDialog("I don't think I can do anything else with this.");
+		} else {
+			GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");
+			GameManager.Instance.HUD.ReturnSelectedItem();
+		}
+	}
+	
+	private void OnCrystalsGlowComplete()
+	{
+		HOTween.To(Crystals.GetComponent<tk2dSprite>(), 1, new TweenParms().Prop("color", Color.white).Delay(4).Loops(2, LoopType.Yoyo).OnComplete(OnCrystalsGlowComplete));
+	}
+
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class NightstandSecretDrawerController : MonoBehaviour {
+    public GameObject ClosedDrawer;
+
+    public NightstandSecretDrawerController()
+    {
+    }
+
+	// Use this for initialization
+	void Start () 
+    {
+
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	    
+	}
+
+    /// <summary>
+    /// Handle the mouse enter events for cursor management.
+    /// </summary>
+    void OnMouseEnter()
+    {
+        if (GameManager.Instance.HUD.IsInputOverGUI == false)
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+        }
+    }
+
+    void OnMouseExit()
+    {
+        if (GameManager.Instance.HUD.IsInputOverGUI == false)
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+        }
+    }
+
+    void OnMouseUpAsButton()
+    {
+        if (GameManager.Instance.HUD.IsInputOverGUI == false)
+        {
+            gameObject.transform.parent.gameObject.SetActive(false);
+            GameManager.Instance.State.EllysBedroomNightstandSecretOpen = false;
+            GameManager.Instance.HUD.SoundEffects.Play("EllysBedroomNightstand_SecretDrawer");
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+            ClosedDrawer.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class TicketBoothClockTrainTicketController : MonoBehaviour 
+{
+    // Use this for initialization
+    void Start () 
+    {
+    }
+    
+    // Update is called once per frame
+    void Update () 
+    {
+    }
+    
+    void OnMouseEnter()
+    {
+        if( !GameManager.Instance.HUD.IsInputOverGUI )
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+        }
+    }
+    
+    void OnMouseExit()
+    {
+        if( !GameManager.Instance.HUD.IsInputOverGUI )
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+        }
+    }
+    
+    void OnMouseUpAsButton()
+    {
+        if( !GameManager.Instance.HUD.IsInputOverGUI )
+        {
+            GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+            GameManager.Instance.HUD.ShowInventoryDialog( HUDController.InventoryItem.TrainTicket );
+            GameManager.Instance.State.IsTicketBoothClockTrainTicketTaken = true;
+            this.gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class TrainStationPlatformBenchNoteUnfoldedController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	}
+
+	void OnMouseEnter() 
+	{
+		if (!GameManager.Instance.HUD.IsInputOverGUI)
+		{
+			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
+		}
+	}
+	
+	void OnMouseExit() 
+	{
+		if (!GameManager.Instance.HUD.IsInputOverGUI)
+		{
+			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+		}
+	}
+	
+	void OnMouseUpAsButton() 
+	{
+		if (!GameManager.Instance.HUD.IsInputOverGUI) 
+		{
+			if (GameManager.Instance.State.IsTrainStationPlatformBenchClockKeyTaken)
+			{
+				if (!GameManager.Instance.State.IsTrainStationPlatformBenchNoteTaken)
+				{
+					GameManager.Instance.State.IsTrainStationPlatformBenchNoteTaken = true;
+					GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
+
+					gameObject.transform.parent.gameObject.GetComponent<HOScene>().AddContentToJournal(gameObject);
+				}
+			}
+			else
+			{
+				GameManager.Instance.HUD.QueueDialog("Hmmm... what's this key doing here?");
+			}
+		}
+	}
+}
