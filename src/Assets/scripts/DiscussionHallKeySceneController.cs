@@ -104,7 +104,7 @@ public class DiscussionHallKeySceneController : MonoBehaviour {
 			UnlockSequence.Play();
 		}
 		// if no item selected
-		else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Unknown)
+		else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
 		{	
 			GameManager.Instance.HUD.QueueDialog("How oddly shaped...something strange must belong here.");	
 		}

@@ -119,7 +119,7 @@ public class DiscussionHallWaterSceneController : MonoBehaviour {
 		{
 			StartCoroutine(PourWater());
 		}
-		else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Unknown)
+		else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
 		{
 			// DIALOG 114
 			GameManager.Instance.HUD.SoundEffects.Play("ArenaWater_WaterDrip");

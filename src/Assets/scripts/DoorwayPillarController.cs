@@ -79,7 +79,7 @@ public class DoorwayPillarController : MonoBehaviour {
 			Debug.Log("NavigationController: Clicked: Destination: " + DestinationScene.name);
 			
 			// no navigating with selected item
-			if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.Unknown)
+			if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None)
 			{
 				GameManager.Instance.HUD.ReturnSelectedItem();
 				GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");

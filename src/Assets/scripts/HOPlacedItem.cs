@@ -23,7 +23,7 @@ public class HOPlacedItem : MonoBehaviour
 
     void OnMouseUpAsButton()
     {
-        if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.Default) {
+        if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None) {
             GameManager.Instance.HUD.ReturnSelectedItem();
             GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");
         } else {

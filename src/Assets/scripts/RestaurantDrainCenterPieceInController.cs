@@ -70,7 +70,7 @@ public class RestaurantDrainCenterPieceInController : MonoBehaviour {
 				Forceps.GetComponent<tk2dSpriteAnimator>().Play();
 				
 				
-			} else if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.Null) {
+			} else if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None) {
                 GameManager.Instance.HUD.QueueDialog("I don't think I can use that on this.");
 				GameManager.Instance.HUD.ReturnSelectedItem();
 			} else {

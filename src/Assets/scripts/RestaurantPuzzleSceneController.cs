@@ -40,7 +40,7 @@ public class RestaurantPuzzleSceneController : MonoBehaviour {
 	}
 	
     void OnMouseEnter() {
-        if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Null) {
+        if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
 	        if (!(GameManager.Instance.State.IsRestaurantPuzzlePiecePlaced && GameManager.Instance.State.IsRestaurantPuzzlePiecesPlaced)) {
                 GameManager.Instance.SetActiveCursor(GameManager.CursorType.Magnifier);
 	        }
@@ -61,7 +61,7 @@ public class RestaurantPuzzleSceneController : MonoBehaviour {
 			GameManager.Instance.HUD.ShowTask(4);
             AddMapPuzzlePiece(true);
             GameManager.Instance.HUD.RemoveItemFromInventory(HUDController.InventoryItem.MiddlePaperScrap);
-        } else if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.Null) {
+        } else if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None) {
 			GameManager.Instance.HUD.QueueDialog("I don't think I can use that on this.");
 			GameManager.Instance.HUD.ReturnSelectedItem();
 		} else {

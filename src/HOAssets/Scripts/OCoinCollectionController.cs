@@ -30,7 +30,7 @@ public class OCoinCollectionController : MonoBehaviour
 
     void OnMouseUpAsButton()
     {
-        if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.kInventoryItem_None)
+        if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None)
         {
             GameManager.Instance.HUD.ReturnSelectedItem();
             GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");

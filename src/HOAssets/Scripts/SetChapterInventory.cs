@@ -33,7 +33,7 @@ public class SetChapterInventory : MonoBehaviour
                 // Now add the chapter's initial inventory
                 for (int i = 0; i < initialInventory.Count; ++i )
                 {
-                    if (initialInventory[i] != HUDController.InventoryItem.kInventoryItem_None)
+                    if (initialInventory[i] != HUDController.InventoryItem.None)
                     {
                         GameManager.Instance.HUD.AddItemToInventoryNoDialog(initialInventory[i]);
                     }

@@ -37,7 +37,7 @@ public class SetGameState : MonoBehaviour
 
     void OnMouseEnter()
     {
-        if (setCursor && this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.kInventoryItem_None)
+        if (setCursor && this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
         {
             GameManager.Instance.SetActiveCursor(cursor);
         }
@@ -45,7 +45,7 @@ public class SetGameState : MonoBehaviour
 
     void OnMouseExit()
     {
-        if (setCursor && this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.kInventoryItem_None)
+        if (setCursor && this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
         {
             GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
         }
@@ -53,7 +53,7 @@ public class SetGameState : MonoBehaviour
 
     void OnMouseUpAsButton()
     {
-        if(this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.kInventoryItem_None
+        if(this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None
            && GameManager.Instance.HUD.IsInputAllowed())
         {
             if (setCursor)

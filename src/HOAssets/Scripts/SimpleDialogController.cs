@@ -25,7 +25,7 @@ public class SimpleDialogController : MonoBehaviour
 
     void OnMouseEnter()
     {
-        if (this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.kInventoryItem_None)
+        if (this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
         {
             GameManager.Instance.SetActiveCursor(this.cursor);
         }
@@ -33,7 +33,7 @@ public class SimpleDialogController : MonoBehaviour
 
     void OnMouseOver()
     {
-        if (this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.kInventoryItem_None)
+        if (this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
         {
             GameManager.Instance.SetActiveCursor(cursor);
         }
@@ -41,7 +41,7 @@ public class SimpleDialogController : MonoBehaviour
 
     void OnMouseExit()
     {
-        if(this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.kInventoryItem_None)
+        if(this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
         {
             GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
         }
@@ -52,7 +52,7 @@ public class SimpleDialogController : MonoBehaviour
         if (this.enabled && !GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.IsInputAllowed())
         {
             // No item is selected; show the dialog text 
-            if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.kInventoryItem_None)
+            if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
             {
                 int tempCurrent = m_currentDialog++;
                 if (tempCurrent >= dialog.Count)

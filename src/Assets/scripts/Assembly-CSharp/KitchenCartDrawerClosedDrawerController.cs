@@ -35,7 +35,7 @@ public class KitchenCartDrawerClosedDrawerController : MonoBehaviour {
 	
 	private void OnMouseEnter() {
 		if (!GameManager.Instance.HUD.IsInputOverGUI) {
-			if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Nothing)
+			if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
 				GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
 		}
 	}
@@ -75,11 +75,11 @@ public class KitchenCartDrawerClosedDrawerController : MonoBehaviour {
 				GameManager.Instance.HUD.SoundEffects.Play("KitchenCartDrawer_DrawerStuck");
 
 				//un-select items
-				if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.Nothing)
+				if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None)
 					GameManager.Instance.HUD.ReturnSelectedItem();
 			}
 			//if player has lard applied and clicks open drawer
-			else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Nothing) {
+			else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
 				GameManager.Instance.HUD.SoundEffects.Play("KitchenCartDrawer_OpenDrawer");
 				GameManager.Instance.State.IsKitchenCartDrawerOpened = true;
 				GetComponent<BoxCollider>().enabled = false;

@@ -77,7 +77,7 @@ public class StorageCartCrateCrateController : MonoBehaviour {
 			
 			seq.Play();
 		}
-		else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Nothing) {
+		else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
 			GameManager.Instance.HUD.QueueDialog("I need something to help me pry the wood open.");
 		}
 		else { 

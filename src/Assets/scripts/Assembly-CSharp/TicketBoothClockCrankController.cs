@@ -20,7 +20,7 @@ public class TicketBoothClockCrankController : MonoBehaviour {
 	private void OnMouseEnter() {
         if (!GameManager.Instance.HUD.IsInputOverGUI) {
             if (GlassDoorOpen.activeSelf) {
-                if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Nothing) {
+                if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
                     if (GameManager.Instance.State.IsTicketBoothClockCrankPlaced)
                         GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
                     else
@@ -48,7 +48,7 @@ public class TicketBoothClockCrankController : MonoBehaviour {
                 }
                 //crank not placed yet
                 else if (!GameManager.Instance.State.IsTicketBoothClockCrankPlaced) {
-                    if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.Nothing) {
+                    if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None) {
                         GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");
                         GameManager.Instance.HUD.ReturnSelectedItem();
                     }

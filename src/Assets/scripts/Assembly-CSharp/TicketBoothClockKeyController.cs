@@ -16,7 +16,7 @@ public class TicketBoothClockKeyController : MonoBehaviour {
 	
 	private void OnMouseEnter() {
         if (!GameManager.Instance.HUD.IsInputOverGUI) {
-            if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Nothing) {
+            if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
                 if (GameManager.Instance.State.IsTicketBoothClockClockKeyPlaced)
                     GameManager.Instance.SetActiveCursor(GameManager.CursorType.Hand);
                 else
@@ -40,7 +40,7 @@ public class TicketBoothClockKeyController : MonoBehaviour {
 				GameManager.Instance.HUD.RemoveItemFromInventory(HUDController.InventoryItem.ClockKey);
 			}
 			//if player attempts to use key on lock
-			else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Nothing) {
+			else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
 				if (GameManager.Instance.State.IsTicketBoothClockClockKeyPlaced)
 					sceneController.TurnKey();
 				else

@@ -75,7 +75,7 @@ public class KitchenCartVentNavigationController : MonoBehaviour
     {
         if (!GameManager.Instance.HUD.IsInputOverGUI && this.enabled && GameManager.Instance.State.ActiveScene.GetComponent<HOScene>().TypeOfScene == HOScene.SceneType.Fill)
         {
-            if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.Invalid)
+            if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None)
             {
                 GameManager.Instance.HUD.ReturnSelectedItem();
                 GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");

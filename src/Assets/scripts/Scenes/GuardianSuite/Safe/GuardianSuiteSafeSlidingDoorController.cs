@@ -69,7 +69,7 @@ public class GuardianSuiteSafeSlidingDoorController : MonoBehaviour
             case HUDController.InventoryItem.CabinetKey:
                 StartCoroutine(UnlockCabinet());
                 break;
-            case HUDController.InventoryItem.Invalid:
+            case HUDController.InventoryItem.None:
                 if (GameManager.Instance.State.IsGuardianSuiteSafeCabinetKeyUsed)
                 {
                     GameManager.Instance.State.IsGuardianSuiteSafeCabinetDoorOpened = true;

@@ -55,7 +55,7 @@ public class TownCenterRootsController : MonoBehaviour
             CenterIsland.SetActive(true);
             gameObject.SetActive(false);
         }
-        else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Empty)
+        else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
         {
             GameManager.Instance.HUD.QueueDialog("The roots are thick; I can't pass through.");
         }

@@ -48,7 +48,7 @@ public class UndergroundRoomFrontSecretDoorEmptySlotController : MonoBehaviour
                 OtherSlot.SetActive(false);
                 gameObject.SetActive(false);
             }
-            else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Empty)
+            else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
             {
                 GameManager.Instance.HUD.QueueDialog("It looks like there are open areas here.");
             }
@@ -60,7 +60,7 @@ public class UndergroundRoomFrontSecretDoorEmptySlotController : MonoBehaviour
         }
         else
         {
-            if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.Empty)
+            if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
             {
                 GameManager.Instance.HUD.QueueDialog("It looks like there are open areas here.");
             }
