@@ -47,7 +47,7 @@ public class TestGameLoader : MonoBehaviour {
 		GameManager.Instance.State.ItemsInInventory.Clear();
 		for(int i = 0; i < GameManager.Instance.State.ItemsInInventoryArray.Length; i++)
 		{
-			if(GameManager.Instance.State.ItemsInInventoryArray[i] != ItemId.None)
+			if(GameManager.Instance.State.ItemsInInventoryArray[i] != HUDController.InventoryItem.None)
 			{
 				Debug.Log ("Loading inventory item: " + GameManager.Instance.State.ItemsInInventoryArray[i]);
 				GameManager.Instance.HUD.AddItemToInventoryNoDialog(GameManager.Instance.State.ItemsInInventoryArray[i]);

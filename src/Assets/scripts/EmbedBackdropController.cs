@@ -15,7 +15,7 @@ public class EmbedBackdropController : MonoBehaviour
 	{
 		if (!GameManager.Instance.HUD.IsInputOverGUI)
 		{
-			if (GameManager.Instance.HUD.SelectedItem == HUDController.SelectableItem.None)
+			if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
 			{
 				gameObject.transform.parent.GetComponent<EmbedScenePanelController>().CloseEmbed();
 			}

@@ -47,7 +47,7 @@ public class EmbedCloseButtonController : MonoBehaviour
 	{
 		if (!GameManager.Instance.HUD.IsInputOverGUI && GameManager.Instance.HUD.IsInputAllowed()) 
 		{
-			if (GameManager.Instance.HUD.SelectedItem == HUDController.SelectableItem.None)
+			if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None)
 			{
 				Idle.SetActive (true);
 				Hover.SetActive (false);

@@ -106,7 +106,7 @@ public class NavigationController : MonoBehaviour
         {
             if (GameManager.Instance.State.ActiveScene.GetComponent<HOScene>().TypeOfScene == HOScene.SceneType.Fill)
             {
-                if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItemType.None) {
+                if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None) {
                     GameManager.Instance.HUD.ReturnSelectedItem();
                     GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");
                 } else if (TransitionCamera.IsTransitioning == false) {
