@@ -5,7 +5,7 @@ public class GameManager : MonoBehaviour
 {
     public enum CursorType { Default, Point, Magnifier, Grip, Hand, Speech,
         Navigation, NavigationUp, NavigationUpRight, NavigationRight, NavigationDownRight,
-        NavigationDown, NavigationDownLeft, NavigationLeft, NavigationUpLeft };
+        NavigationDown, NavigationDownLeft, NavigationLeft, NavigationUpLeft, Checkmark };
     private static GameManager instance;
     public HUDController HUD;
 

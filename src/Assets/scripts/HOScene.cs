@@ -51,7 +51,8 @@ public class HOScene : MonoBehaviour {
     {
         CutScene,
         Fill,
-        Embed
+        Embed,
+        JournalPage
     }
 
     // Use this for initialization

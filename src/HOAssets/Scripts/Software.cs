@@ -2,6 +2,10 @@ using UnityEngine;
 
 public class SoftwareCursorController : MonoBehaviour
 {
+    // Sprite ids of the cursor's sprite collection
+    public enum CursorType { Arrow, Grip, Hand, Magnify, Point, Speech,
+        Up, UpRight, Right, DownRight, Down, DownLeft, Left, UpLeft };
+
     // Update is called once per frame
     void Update()
     {
@@ -32,5 +36,10 @@ public class SoftwareCursorController : MonoBehaviour
     public void SetCursor(int spriteId)
     {
         this.gameObject.GetComponent<tk2dSprite>().spriteId = spriteId;
+    }
+
+    public void SetCursor(CursorType cursorType)
+    {
+        SetCursor((int)cursorType);
     }
 }
