@@ -105,8 +105,8 @@ public class UndergroundRoomFrontSecretDoorSceneController : MonoBehaviour {
         GameManager.Instance.HUD.HidePuzzleInstructions();
         GameManager.Instance.HUD.SoundEffects.PlayUISound("MiniGameComplete");
 
-        if (GameManager.Instance.State.TaskData[(int)TaskDataIndex.UndergroundRoomFrontSecretDoorKey] == (int)TaskState.Incomplete) {
-            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask((int)TaskDataIndex.UndergroundRoomFrontSecretDoorKey);
+        if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C7AccessTheSecretRoom] == (int)GameState.TaskState.Active) {
+            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask((int)TaskPanelController.Task.C7AccessTheSecretRoom);
         }
 
         GameManager.Instance.State.IsUndergroundRoomFrontSecretDoorPuzzleSolved = true;

@@ -20,8 +20,8 @@ public class DoorwayPuzzleSceneController : MonoBehaviour {
 
     public void CheckSolution() {
         if (GameManager.Instance.State.IsDoorwayPuzzleCloudKeyPlaced && GameManager.Instance.State.IsDoorwayPuzzleMoonKeyPlaced && GameManager.Instance.State.IsDoorwayPuzzleTreeKeyPlaced) {
-            if (GameManager.Instance.State.TaskData[(int)TasksEnum.OpenDoorway] == 1) {
-                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask((int)TasksEnum.OpenDoorway);
+            if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C7UnlockTheDoorway] == 1) {
+                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask((int)TaskPanelController.Task.C7UnlockTheDoorway);
             }
             float destination = -26.5f;
             GameManager.Instance.State.IsDoorwayPuzzleSolved = true;
@@ -32,8 +32,8 @@ public class DoorwayPuzzleSceneController : MonoBehaviour {
         }
     }
     private void Navigate() {
-        if (GameManager.Instance.State.TaskData[(int)TasksEnum.OpenDoorway] == 0) {
-            GameManager.Instance.HUD.ShowTask((int)TasksEnum.OpenDoorway);
+        if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C7UnlockTheDoorway] == 0) {
+            GameManager.Instance.HUD.ShowTask((int)TaskPanelController.Task.C7UnlockTheDoorway);
         }
     }
     private void ItemAdded(HUDController.InventoryItem item) { // if applicable, close this scene upon receiving item

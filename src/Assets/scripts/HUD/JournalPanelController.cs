@@ -241,9 +241,9 @@ public class JournalPanelController : MonoBehaviour
 			{
 				if (GameManager.Instance.State.TaskData.ContainsKey(pos))
 				{
-					if (GameManager.Instance.State.TaskData[pos] != TaskStatus.Hidden)
+					if (GameManager.Instance.State.TaskData[pos] != GameState.TaskState.Unassigned)
 					{
-						strLabels += CheckString(TaskIdToString(pos),GameManager.Instance.State.TaskData[pos]==TaskStatus.Complete) + "\n";
+						strLabels += CheckString(TaskIdToString(pos),GameManager.Instance.State.TaskData[pos]==GameState.TaskState.Complete) + "\n";
 					}
 					TaskInfo.GetComponent<UILabel>().text = strLabels;
 				}

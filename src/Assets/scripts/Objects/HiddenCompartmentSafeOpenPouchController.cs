@@ -46,9 +46,9 @@ public class HiddenCompartmentSafeOpenPouchController : MonoBehaviour {
 				this.PouchOpened.SetActive (true);
 
 				// if necessary, update task panel
-				if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Tasks.COLLECT_ELLYS_CELL_PARTS] == 0)
+				if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4FindACell] == 0)
 				{
-					GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Tasks.COLLECT_ELLYS_CELL_PARTS);
+					GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Task.C4FindACell);
 				}
 			}
 			else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.FauxCell)
@@ -67,9 +67,9 @@ public class HiddenCompartmentSafeOpenPouchController : MonoBehaviour {
 				this.PouchClosed.SetActive (true);
 
 				// if necessary, update task panel
-				if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Tasks.COLLECT_ELLYS_CELL_PARTS] != 2)
+				if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4FindACell] != 2)
 				{
-					GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask ((int)TaskPanelController.Tasks.COLLECT_ELLYS_CELL_PARTS);
+					GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask ((int)TaskPanelController.Task.C4FindACell);
 				}
 			}
 			// the player clicked with nothing selected

@@ -130,9 +130,9 @@ public class HiddenCompartmentWainscoatingPieceController : MonoBehaviour {
 		this.Play ();
 
 		// update task panel if we need to
-		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Tasks.UNLOCK_SAFE] == 0)
+		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4OpenTheSafe] == 0)
 		{
-			GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Tasks.UNLOCK_SAFE);
+			GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Task.C4OpenTheSafe);
 		}
 	}
 }

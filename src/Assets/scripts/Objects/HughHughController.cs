@@ -83,9 +83,9 @@ public class HughHughController : MonoBehaviour {
 		GameManager.Instance.State.IsLoungeGoldenMirrorGiven = true;
 		GameManager.Instance.State.ActiveScene.GetComponent<HOScene> ().AddContentToJournal ();
 		GameManager.Instance.HUD.ShowInventoryDialog (HUDController.InventoryItem.GoldenHandMirror2, HUDController.InventoryItem.TwoGoldenMirrors, HUDController.InventoryItem.GoldenHandMirror);
-		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Tasks.GET_HUGHS_SECOND_MIRROR] != 2)
+		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4WinYacht] != 2)
 		{
-			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask ((int)TaskPanelController.Tasks.GET_HUGHS_SECOND_MIRROR);
+			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask ((int)TaskPanelController.Task.C4WinYacht);
 		}
 		this.gameObject.collider.enabled = false;
 	}
@@ -104,9 +104,9 @@ public class HughHughController : MonoBehaviour {
 	{
 		// wait a little bit for the user to read some dialog
 		yield return new WaitForSeconds (1.5f);
-		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Tasks.GET_HUGHS_SECOND_MIRROR] == 0)
+		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4WinYacht] == 0)
 		{
-			GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Tasks.GET_HUGHS_SECOND_MIRROR);
+			GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Task.C4WinYacht);
 		}
 	}
 	

@@ -34,7 +34,7 @@ public class ProjectionRoomCrystalInsertsSceneController : MonoBehaviour
         {
             GameManager.Instance.HUD.BlockInput();
 
-            if (GameManager.Instance.State.TaskData[28] == (int)TaskPanelController.TaskState.HasBeenShown)
+            if (GameManager.Instance.State.TaskData[28] == (int)GameState.TaskState.Active)
                 GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(28);
 
             GameManager.Instance.State.IsProjectionRoomCrystalInsertsHazeAnimationQueued = true;

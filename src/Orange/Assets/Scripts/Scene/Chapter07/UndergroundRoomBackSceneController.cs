@@ -50,7 +50,7 @@ public class UndergroundRoomBackSceneController : MonoBehaviour
             DiscussionHall.SetActive(false);
             Henry.SetActive(true);
 
-            if (GameManager.Instance.State.TaskData[31] == (int)TaskPanelController.TaskState.NotShown)
+            if (GameManager.Instance.State.TaskData[31] == (int)GameState.TaskState.Unassigned)
             {
                 transform.parent.GetComponent<HOScene>().AddContentToJournal();
                 GameManager.Instance.HUD.ShowTask(31);

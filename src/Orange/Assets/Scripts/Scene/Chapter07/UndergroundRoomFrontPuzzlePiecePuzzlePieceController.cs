@@ -32,7 +32,7 @@ public class UndergroundRoomFrontPuzzlePiecePuzzlePieceController : MonoBehaviou
 
     void OnMouseUpAsButton()
     {
-        if (GameManager.Instance.State.TaskData[30] == (int)TaskPanelController.TaskState.NotShown)
+        if (GameManager.Instance.State.TaskData[30] == (int)GameState.TaskState.Unassigned)
             GameManager.Instance.HUD.ShowTask(30);
 
         GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
