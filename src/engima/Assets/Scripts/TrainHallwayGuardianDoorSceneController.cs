@@ -59,7 +59,7 @@ public class TrainHallwayGuardianDoorSceneController : MonoBehaviour {
                         }
                         else
                         {
-                            GameManager.Instance.HUD.SoundEffects.Play("TrainHallway_GuardianSleeping", loop: false, fadeIn: false, from: 0f, to: 0.3f);
+                            GameManager.Instance.HUD.SoundEffects.Play("TrainHallway_GuardianSleeping", false, false, 0f, 0.3f);
                             GameManager.Instance.HUD.QueueDialog("It sounds as if he's out cold.");
                         }
                     }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
+using Holoville.HOTween.Plugins;
 using UnityEngine;
 
 public class GuardianSuiteSafeMapController : MonoBehaviour

@@ -25,6 +25,6 @@ private void OnMouseUpAsButton()
 	GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
 	GameManager.Instance.State.IsCaveEntranceMarkingsEngravingRead = true;
 	base.gameObject.transform.parent.GetComponent<HOScene>().AddContentToJournal();
-	GameManager.Instance.HUD.QueueDialog("These markings seem interesting... I've taken note.", null);
+	GameManager.Instance.HUD.QueueDialog("These markings seem interesting... I've taken note.");
 }
 }

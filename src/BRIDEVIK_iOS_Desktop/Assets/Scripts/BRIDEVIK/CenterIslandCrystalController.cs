@@ -23,6 +23,6 @@ private void OnMouseExit()
 private void OnMouseUpAsButton()
 {
 	GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
-	GameManager.Instance.HUD.QueueDialog("(Noting that the crystal and beams are becoming more unstable.)", null);
+	GameManager.Instance.HUD.QueueDialog("(Noting that the crystal and beams are becoming more unstable.)");
 }
 }

@@ -68,7 +68,7 @@ private void OnMouseUpAsButton()
 		if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None)
 		{
 			GameManager.Instance.HUD.ReturnSelectedItem();
-			GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.", null);
+			GameManager.Instance.HUD.QueueDialog("I don't think I can use this on that.");
 		}
 		else if (!this.TransitionCamera.IsTransitioning)
 		{

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
+using Holoville.HOTween.Plugins;
 
 public class HUDController : MonoBehaviour 
 {

@@ -42,7 +42,7 @@ public class UndergroundRoomFrontPuzzlePieceCoverController: MonoBehaviour
 
         // Fade out and slide the cover, then disable gameobject
         HOTween.To(GetComponent<tk2dSprite>(), 1.5f, new TweenParms().Prop("color", Color.clear).OnComplete(
-            delegate
+            delegate()
             {
                 GameManager.Instance.HUD.AllowInput();
                 gameObject.SetActive(false);
