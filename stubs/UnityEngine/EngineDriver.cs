@@ -1,0 +1,434 @@
+// Stand-in for the Unity engine (not rebuilt): the world's frame loop and messages (World), and EngineDriver, the host's driving surface
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	// For the host (the Player) and the tests only: runs frames and plays the mouse and keyboard.
+	public static class EngineDriver
+	{
+		public static Vector3 MousePosition { get; set; }
+		public static bool QuitRequested { get; internal set; }
+		public static Collider RaycastTarget { get; set; }
+		public static Texture2D CurrentCursor { get { return Cursor.texture; } }
+
+		public static void Reset() { World.Reset(); }
+		public static void Step() { World.Step(); }
+		public static void RunFrames(int n) { for (int i = 0; i < n; i++) World.Step(); }
+		public static void RunSeconds(float seconds) { RunFrames(Mathf.Max(1, Mathf.CeilToInt(seconds / Time.Step - 0.001f))); }
+
+		// Sends OnApplicationQuit to every component; the Player calls it when it ends.
+		public static void Quit() { World.SendToAll("OnApplicationQuit"); }
+
+		public static GameObject FindAnywhere(string nameOrPath) { return World.Find(nameOrPath, true); }
+
+		public static void PressKey(KeyCode key) { Input.keysPending.Add(key); }
+
+		// Mouse over nothing (null) or over go's collider: OnMouseExit to the one left, OnMouseEnter to the new one.
+		public static void Hover(GameObject go)
+		{
+			if (World.hovered == go && go != null) return;
+			if (World.hovered != null) World.SendMouse(World.hovered, "OnMouseExit");
+			World.hovered = go;
+			if (go != null) World.SendMouse(go, "OnMouseEnter");
+		}
+
+		public static void Click(GameObject go)
+		{
+			Hover(go);
+			Press(go);
+			World.Step();
+			Release(go);
+		}
+
+		public static void Drag(GameObject go, Vector3 toMousePosition, int frames)
+		{
+			Hover(go);
+			Press(go);
+			Vector3 from = MousePosition;
+			for (int i = 1; i <= frames; i++)
+			{
+				MousePosition = Vector3.Lerp(from, toMousePosition, (float)i / frames);
+				World.Step();
+			}
+			Release(go);
+		}
+
+		static void Press(GameObject go)
+		{
+			Input.buttons[0] = Input.buttonsDown[0] = true;
+			World.pressed = go;
+			World.SendMouse(go, "OnMouseDown");
+		}
+
+		static void Release(GameObject go)
+		{
+			Input.buttons[0] = false;
+			Input.buttonsUp[0] = true;
+			World.pressed = null;
+			World.SendMouse(go, "OnMouseUp");
+			if (World.hovered == go) World.SendMouse(go, "OnMouseUpAsButton");
+		}
+	}
+
+	internal static class World
+	{
+		internal class PendingDestroy { public Object obj; public float time; }
+		internal class PendingInvoke { public MonoBehaviour owner; public string method; public float time, rate; }
+
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		internal static readonly List<PendingDestroy> pendingDestroys = new List<PendingDestroy>();
+		internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal static GameObject hovered, pressed, constructingOwner;
+		internal static float levelLoadTime;
+
+		internal static void Reset()
+		{
+			foreach (GameObject go in objects.ToArray())
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
+			objects.Clear();
+			pendingDestroys.Clear();
+			invokes.Clear();
+			coroutines.Clear();
+			hovered = pressed = null;
+			Time.scale = 1f;
+			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
+			Time.frameCount = 0;
+			levelLoadTime = 0f;
+			Input.Clear();
+			EngineDriver.MousePosition = Vector3.zero;
+			EngineDriver.QuitRequested = false;
+			EngineDriver.RaycastTarget = null;
+			Screen.Reset();
+			Cursor.texture = null;
+			RenderTexture.active = null;
+			Application.loadedLevel = 0;
+			Application.loadedLevelName = Application.LevelName(0);
+			Application.pendingLevel = -1;
+		}
+
+		internal static Component Create(Type type, GameObject owner)
+		{
+			constructingOwner = owner;
+			try { return (Component)Activator.CreateInstance(type, true); }
+			finally { constructingOwner = null; }
+		}
+
+		// ---- messages, found by name on the type and its bases, whatever their access ----
+
+		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
+
+		static MethodInfo FindMethod(Type type, string name)
+		{
+			Dictionary<string, MethodInfo> byName;
+			if (!methodCache.TryGetValue(type, out byName)) methodCache[type] = byName = new Dictionary<string, MethodInfo>();
+			MethodInfo m;
+			if (byName.TryGetValue(name, out m)) return m;
+			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.IsGenericMethodDefinition) { m = mi; if (mi.GetParameters().Length == 0) break; }
+			return byName[name] = m;
+		}
+
+		internal static bool HasMethod(MonoBehaviour mb, string name) { return FindMethod(mb.GetType(), name) != null; }
+
+		// Calls the message; returns what it returned. A game exception is logged and the frame goes on.
+		internal static object Call(MonoBehaviour mb, string name, object arg, bool raw = false)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), name);
+			if (m == null) return null;
+			object result;
+			try
+			{
+				result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
+			}
+			catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); return null; }
+			catch (ArgumentException e) { Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": " + e.Message); return null; }
+			if (!raw && result is IEnumerator && mb.gameObject.activeInHierarchy) return mb.StartCoroutine((IEnumerator)result);
+			return result;
+		}
+
+		internal static bool Send(GameObject go, string name, object arg, bool enabledOnly)
+		{
+			if (go == null || !go.activeInHierarchy) return false;
+			bool any = false;
+			foreach (Component c in go.components.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (mb == null || mb.destroyed || (enabledOnly && !mb.enabled) || !HasMethod(mb, name)) continue;
+				any = true;
+				Call(mb, name, arg);
+			}
+			return any;
+		}
+
+		internal static void SendMouse(GameObject go, string name) { if (go) Send(go, name, null, true); }
+
+		internal static void SendToAll(string name)
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+				if (!mb.destroyed && HasMethod(mb, name)) Call(mb, name, null);
+		}
+
+		static List<MonoBehaviour> Behaviours()
+		{
+			List<MonoBehaviour> list = new List<MonoBehaviour>();
+			foreach (GameObject go in objects.ToArray())
+				foreach (Component c in go.components)
+					if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
+			return list;
+		}
+
+		// ---- activation ----
+
+		internal static void Activate(MonoBehaviour mb)
+		{
+			if (!mb.awoken)
+			{
+				mb.awoken = true;
+				Call(mb, "Awake", null);
+			}
+			if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Enable(mb);
+		}
+
+		internal static void Enable(MonoBehaviour mb)
+		{
+			if (mb.running) return;
+			mb.running = true;
+			Call(mb, "OnEnable", null);
+		}
+
+		internal static void Disable(MonoBehaviour mb)
+		{
+			if (!mb.running) return;
+			mb.running = false;
+			Call(mb, "OnDisable", null);
+		}
+
+		// go's active-in-hierarchy state changed: tell its behaviours and those of its active children.
+		internal static void Propagate(GameObject go, bool nowActive)
+		{
+			foreach (Component c in go.components.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (mb == null || mb.destroyed || go.activeInHierarchy != nowActive) continue;
+				if (nowActive) Activate(mb);
+				else
+				{
+					Disable(mb);
+					mb.StopAllCoroutines();
+				}
+			}
+			foreach (Transform child in go.transform.children.ToArray())
+				if (child.gameObject.activeSelf) Propagate(child.gameObject, nowActive);
+		}
+
+		// ---- the frame ----
+
+		internal static void Step()
+		{
+			Time.frameCount++;
+			Time.deltaTime = Time.Step * Time.scale;
+			Time.time += Time.deltaTime;
+			Time.realtimeSinceStartup += Time.Step;
+			Input.keysUp.Clear();
+			Input.keysUp.UnionWith(Input.keysDown);
+			Input.keysDown.Clear();
+			Input.keysDown.UnionWith(Input.keysPending);
+			Input.keysUp.ExceptWith(Input.keysDown);
+			Input.keysPending.Clear();
+
+			List<MonoBehaviour> all = Behaviours();
+			foreach (MonoBehaviour mb in all)
+				if (!mb.destroyed && mb.running && !mb.started)
+				{
+					mb.started = true;
+					Call(mb, "Start", null);
+				}
+			if (hovered) SendMouse(hovered, "OnMouseOver");
+			if (pressed) SendMouse(pressed, "OnMouseDrag");
+			all = Behaviours();
+			foreach (MonoBehaviour mb in all)
+				if (!mb.destroyed && mb.running && mb.started) Call(mb, "Update", null);
+
+			foreach (Coroutine c in coroutines.ToArray())
+				if (c.Ready && !c.owner.destroyed) c.Advance();
+			foreach (PendingInvoke inv in invokes.ToArray())
+			{
+				if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
+				if (inv.time > Time.time || !invokes.Contains(inv)) continue;
+				if (inv.rate > 0f) inv.time += inv.rate; else invokes.Remove(inv);
+				Call(inv.owner, inv.method, null);
+			}
+
+			foreach (MonoBehaviour mb in all)
+				if (!mb.destroyed && mb.running && mb.started) Call(mb, "LateUpdate", null);
+
+			foreach (Coroutine c in coroutines.ToArray())
+				if (c.AtEndOfFrame && !c.done && !c.owner.destroyed) c.Advance();
+			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
+			foreach (PendingDestroy d in pendingDestroys.ToArray())
+				if (d.time <= Time.time)
+				{
+					pendingDestroys.Remove(d);
+					DestroyNow(d.obj);
+				}
+			if (Application.pendingLevel >= 0) LoadPendingLevel();
+			Input.buttonsDown[0] = Input.buttonsUp[0] = false;
+		}
+
+		static void LoadPendingLevel()
+		{
+			int level = Application.pendingLevel;
+			Application.pendingLevel = -1;
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) DestroyNow(go);
+			Application.loadedLevel = level;
+			Application.loadedLevelName = Application.pendingLevelName;
+			levelLoadTime = Time.time;
+			Debug.Log("Application.LoadLevel(" + level + "): no scene file exists; only the objects kept with DontDestroyOnLoad remain.");
+			foreach (MonoBehaviour mb in Behaviours())
+				if (!mb.destroyed && mb.gameObject.activeInHierarchy && HasMethod(mb, "OnLevelWasLoaded")) Call(mb, "OnLevelWasLoaded", level);
+		}
+
+		// ---- destruction ----
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (obj == null) return;
+			GameObject go = obj as GameObject;
+			if (go != null)
+			{
+				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+				foreach (Component c in go.components.ToArray()) DestroyComponent(c);
+				go.destroyed = true;
+				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+				objects.Remove(go);
+				if (hovered == go) hovered = null;
+				if (pressed == go) pressed = null;
+			}
+			else if (obj is Transform) Debug.LogError("Destroying the transform component is not allowed.");
+			else if (obj is Component)
+			{
+				DestroyComponent((Component)obj);
+				((Component)obj).gameObject.components.Remove((Component)obj);
+			}
+			else obj.destroyed = true;
+		}
+
+		static void DestroyComponent(Component c)
+		{
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb != null && !mb.destroyed)
+			{
+				Disable(mb);
+				mb.StopAllCoroutines();
+				invokes.RemoveAll(i => i.owner == mb);
+				if (mb.awoken) Call(mb, "OnDestroy", null);
+			}
+			c.destroyed = true;
+		}
+
+		// ---- finding ----
+
+		// By name, or by "a/b" (any object so named under such parents) or "/Root/child" (from a root) path.
+		internal static GameObject Find(string path, bool includeInactive)
+		{
+			bool rooted = path.StartsWith("/");
+			string[] parts = path.Trim('/').Split('/');
+			foreach (GameObject go in objects)
+			{
+				if (go.destroyed || (!includeInactive && !go.activeInHierarchy) || go.name != parts[parts.Length - 1]) continue;
+				Transform t = go.transform;
+				int i = parts.Length - 1;
+				while (i > 0 && t.parent != null && t.parent.name == parts[i - 1]) { t = t.parent; i--; }
+				if (i == 0 && (!rooted || t.parent == null)) return go;
+			}
+			return null;
+		}
+
+		// ---- Instantiate: the GameObject tree with its components, fields copied, references inside remapped ----
+
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		{
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
+			if (source == null)
+			{
+				Object copy = (Object)CloneShallow(original);
+				copy.objName = original.objName + "(Clone)";
+				return copy;
+			}
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+			GameObject clone = CloneTree(source, null, map);
+			clone.objName = source.name + "(Clone)";
+			foreach (KeyValuePair<Object, Object> pair in map)
+				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+			if (position.HasValue) clone.transform.position = position.Value;
+			if (rotation.HasValue) clone.transform.rotation = rotation.Value;
+			if (clone.activeInHierarchy) Propagate(clone, true);
+			return map[original];
+		}
+
+		static object CloneShallow(object o) { return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null); }
+
+		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
+		{
+			GameObject go = new GameObject(source.name);
+			go.active = source.active;
+			go.tag = source.tag;
+			go.layer = source.layer;
+			map[source] = go;
+			map[source.transform] = go.transform;
+			go.transform.SetParent(parent, false);
+			go.transform.localPosition = source.transform.localPosition;
+			go.transform.localRotation = source.transform.localRotation;
+			go.transform.localScale = source.transform.localScale;
+			foreach (Component c in source.components)
+				if (!(c is Transform) && !c.destroyed)
+				{
+					Component copy = Create(c.GetType(), go);
+					go.components.Add(copy);
+					map[c] = copy;
+				}
+			foreach (Transform child in source.transform.children) CloneTree(child.gameObject, go.transform, map);
+			return go;
+		}
+
+		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+		{
+			if (from is Behaviour) ((Behaviour)to).enabled = ((Behaviour)from).enabled;
+			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					f.SetValue(to, Remap(f.GetValue(from), map));
+		}
+
+		static object Remap(object value, Dictionary<Object, Object> map)
+		{
+			Object o = value as Object;
+			Object mapped;
+			if (o != null && map.TryGetValue(o, out mapped)) return mapped;
+			Array array = value as Array;
+			if (array != null)
+			{
+				Array copy = (Array)array.Clone();
+				for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+				return copy;
+			}
+			IList list = value as IList;
+			if (list != null && value.GetType().IsGenericType)
+			{
+				IList copy = (IList)Activator.CreateInstance(value.GetType());
+				foreach (object item in list) copy.Add(Remap(item, map));
+				return copy;
+			}
+			return value;
+		}
+	}
+}

@@ -1,0 +1,146 @@
+// Stand-in for the Unity engine (not rebuilt): Behaviour, MonoBehaviour, coroutines and Invoke
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+		bool isEnabled = true;
+
+		public bool enabled
+		{
+			get { return isEnabled; }
+			set
+			{
+				if (isEnabled == value) return;
+				isEnabled = value;
+				MonoBehaviour mb = this as MonoBehaviour;
+				if (mb != null && mb.awoken && !destroyed && gameObject.activeInHierarchy)
+				{
+					if (value) World.Enable(mb); else World.Disable(mb);
+				}
+			}
+		}
+		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started, running;
+		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+
+		public static void print(object message) { Debug.Log(message); }
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			IEnumerator routine = World.Call(this, methodName, value, true) as IEnumerator;
+			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			return StartCoroutine(routine, methodName);
+		}
+		Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		{
+			if (routine == null) throw new NullReferenceException("routine is null");
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+				return null;
+			}
+			Coroutine c = new Coroutine(this, routine, methodName);
+			coroutines.Add(c);
+			World.coroutines.Add(c);
+			c.Advance();
+			return c;
+		}
+
+		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
+		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.routine == routine) c.Stop(); }
+		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
+		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
+
+		public void Invoke(string methodName, float time) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.time + time, rate = -1f }); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.time + time, rate = repeatRate }); }
+		public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == this); }
+		public void CancelInvoke(string methodName) { World.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
+		public bool IsInvoking() { return World.invokes.Exists(i => i.owner == this); }
+		public bool IsInvoking(string methodName) { return World.invokes.Exists(i => i.owner == this && i.method == methodName); }
+	}
+
+	public class YieldInstruction { }
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal readonly MonoBehaviour owner;
+		internal readonly IEnumerator routine;
+		internal readonly string methodName;
+		internal bool done;
+		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		object waitFor;
+		float waitUntil;
+		int lastFrame = -1;
+
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		{
+			this.owner = owner;
+			this.routine = routine;
+			this.methodName = methodName;
+			stack.Push(routine);
+		}
+
+		internal void Stop()
+		{
+			done = true;
+			owner.coroutines.Remove(this);
+		}
+
+		internal bool AtEndOfFrame { get { return waitFor is WaitForEndOfFrame; } }
+
+		// Whether the frame's coroutine step may resume it now.
+		internal bool Ready
+		{
+			get
+			{
+				if (done || lastFrame == Time.frameCount || AtEndOfFrame) return false;
+				if (waitFor is WaitForSeconds) return Time.time >= waitUntil;
+				if (waitFor is Coroutine) return ((Coroutine)waitFor).done;
+				return true;
+			}
+		}
+
+		internal void Advance()
+		{
+			lastFrame = Time.frameCount;
+			waitFor = null;
+			while (!done)
+			{
+				IEnumerator top = stack.Peek();
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { Debug.LogError(e.ToString()); Stop(); return; }
+				if (done) return;
+				if (!more)
+				{
+					stack.Pop();
+					if (stack.Count == 0) { Stop(); return; }
+					continue;
+				}
+				object current = top.Current;
+				if (current is IEnumerator) { stack.Push((IEnumerator)current); continue; }
+				waitFor = current;
+				if (current is WaitForSeconds) waitUntil = Time.time + ((WaitForSeconds)current).seconds;
+				return;
+			}
+		}
+	}
+}

@@ -1,0 +1,153 @@
+// Stand-in for the Unity engine (not rebuilt): Time, Debug, Application, Screen, Cursor and Input, all fed by EngineDriver
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		internal const float Step = 0.02f;
+		internal static float scale = 1f;
+		public static float deltaTime { get; internal set; }
+		public static float time { get; internal set; }
+		public static float timeSinceLevelLoad { get { return time - World.levelLoadTime; } }
+		public static float realtimeSinceStartup { get; internal set; }
+		public static float unscaledDeltaTime { get { return Step; } }
+		public static int frameCount { get; internal set; }
+		public static float timeScale { get { return scale; } set { scale = value; } }
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Console.Out.WriteLine(message); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Console.Error.WriteLine(message); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { Console.Error.WriteLine(message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogException(Exception exception) { LogError(exception); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+	}
+
+	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer }
+
+	public static class Application
+	{
+		internal static int pendingLevel = -1;
+		internal static string pendingLevelName;
+
+		public static int loadedLevel { get; internal set; }
+		// No scene files: level 0 carries the title scene's name, the others "Level" + n.
+		public static string loadedLevelName { get; internal set; }
+		public static bool isLoadingLevel { get { return pendingLevel >= 0; } }
+		public static bool isPlaying { get { return true; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static string dataPath { get { return Folder("Data"); } }
+		public static string persistentDataPath { get { return Folder("PersistentData"); } }
+
+		static string Folder(string name)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, name);
+			Directory.CreateDirectory(path);
+			return path;
+		}
+
+		internal static string LevelName(int n) { return n == 0 ? "TitleScreenScene" : "Level" + n; }
+
+		// Takes effect at the end of the current frame, as in Unity.
+		public static void LoadLevel(int index) { pendingLevel = index; pendingLevelName = LevelName(index); }
+		public static void LoadLevel(string name) { pendingLevel = Math.Max(loadedLevel, 0); pendingLevelName = name; }
+		public static void Quit() { EngineDriver.QuitRequested = true; }
+	}
+
+	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
+
+	public struct Resolution
+	{
+		public int width, height, refreshRate;
+		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+	}
+
+	public static class Screen
+	{
+		internal static int w = 1024, h = 768;
+		public static int width { get { return w; } }
+		public static int height { get { return h; } }
+		public static bool fullScreen { get; set; }
+		public static bool showCursor { get; set; }
+		public static bool lockCursor { get; set; }
+		public static ScreenOrientation orientation { get; set; }
+		public static Resolution[] resolutions
+		{
+			get
+			{
+				return new Resolution[] {
+					new Resolution { width = 800, height = 600, refreshRate = 60 },
+					new Resolution { width = 1024, height = 768, refreshRate = 60 },
+					new Resolution { width = 1280, height = 720, refreshRate = 60 },
+					new Resolution { width = 1280, height = 1024, refreshRate = 60 },
+					new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
+			}
+		}
+		public static Resolution currentResolution { get { return new Resolution { width = w, height = h, refreshRate = 60 }; } }
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			w = width;
+			h = height;
+			fullScreen = fullscreen;
+		}
+		internal static void Reset() { w = 1024; h = 768; fullScreen = false; showCursor = true; lockCursor = false; orientation = ScreenOrientation.LandscapeLeft; }
+	}
+
+	public enum CursorMode { Auto, ForceSoftware }
+
+	public static class Cursor
+	{
+		internal static Texture2D texture;
+		internal static Vector2 hotspot;
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
+		{
+			Cursor.texture = texture;
+			Cursor.hotspot = hotspot;
+		}
+	}
+
+	public static class Input
+	{
+		internal static readonly bool[] buttons = new bool[3], buttonsDown = new bool[3], buttonsUp = new bool[3];
+		internal static readonly HashSet<KeyCode> keysPending = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+
+		public static Vector3 mousePosition { get { return EngineDriver.MousePosition; } }
+		public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && buttons[button]; }
+		public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && buttonsDown[button]; }
+		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && buttonsUp[button]; }
+		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+		public static bool anyKeyDown { get { return keysDown.Count > 0 || Array.IndexOf(buttonsDown, true) >= 0; } }
+
+		internal static void Clear()
+		{
+			Array.Clear(buttons, 0, 3);
+			Array.Clear(buttonsDown, 0, 3);
+			Array.Clear(buttonsUp, 0, 3);
+			keysPending.Clear();
+			keysDown.Clear();
+			keysUp.Clear();
+		}
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+		Mouse0 = 323, Mouse1, Mouse2
+	}
+}
