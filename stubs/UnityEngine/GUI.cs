@@ -1,0 +1,47 @@
+// Stand-in for the Unity engine (not rebuilt): the immediate-mode GUI calls of Popup_List (nothing is drawn)
+namespace UnityEngine
+{
+	public enum FocusType { Native, Keyboard, Passive }
+
+	public enum EventType
+	{
+		MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Ignore = 11,
+		mouseDown = 0, mouseUp = 1
+	}
+
+	public sealed class Event
+	{
+		static readonly Event layout = new Event { type = EventType.Layout };
+		public static Event current { get { return layout; } }
+		public EventType type;
+		public Vector2 mousePosition;
+		public EventType GetTypeForControl(int controlID) { return type; }
+	}
+
+	public class GUIContent
+	{
+		public string text = "";
+		public GUIContent() { }
+		public GUIContent(string text) { this.text = text; }
+	}
+
+	public class GUIStyle
+	{
+		public string name;
+		public static implicit operator GUIStyle(string name) { return new GUIStyle { name = name }; }
+	}
+
+	public static class GUIUtility
+	{
+		static int nextId;
+		public static int hotControl;
+		public static int GetControlID(int hint, FocusType focus) { return ++nextId; }
+	}
+
+	public static class GUI
+	{
+		public static void Box(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, GUIContent content, GUIStyle style) { }
+		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount, GUIStyle style) { return selected; }
+	}
+}
