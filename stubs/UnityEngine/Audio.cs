@@ -21,8 +21,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 
 		static float Now { get { return Time.realtimeSinceStartup; } }
 
@@ -56,12 +54,6 @@ namespace UnityEngine
 			if (!playing || paused) return;
 			paused = true;
 			pausedAt = Now;
-		}
-		public void UnPause()
-		{
-			if (!paused) return;
-			paused = false;
-			startedAt += Now - pausedAt;
 		}
 		public void Stop() { playing = paused = false; oneShotEnd = -1f; }
 	}

@@ -75,15 +75,14 @@ namespace UnityEngine
 
 	internal static class World
 	{
-		internal class PendingDestroy { public Object obj; public float time; }
-		internal class PendingInvoke { public MonoBehaviour owner; public string method; public float time, rate; }
+		internal class PendingDestroy { public Object obj; public double time; }
+		internal class PendingInvoke { public MonoBehaviour owner; public string method; public double time; public float rate; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<PendingDestroy> pendingDestroys = new List<PendingDestroy>();
 		internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static GameObject hovered, pressed, constructingOwner;
-		internal static float levelLoadTime;
 
 		internal static void Reset()
 		{
@@ -98,9 +97,9 @@ namespace UnityEngine
 			coroutines.Clear();
 			hovered = pressed = null;
 			Time.scale = 1f;
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
+			Time.deltaTime = 0f;
+			Time.now = Time.realNow = 0.0;
 			Time.frameCount = 0;
-			levelLoadTime = 0f;
 			Input.Clear();
 			EngineDriver.MousePosition = Vector3.zero;
 			EngineDriver.QuitRequested = false;
@@ -122,27 +121,32 @@ namespace UnityEngine
 
 		// ---- messages, found by name on the type and its bases, whatever their access ----
 
-		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
+		static readonly Dictionary<Type, Dictionary<string, List<MethodInfo>>> methodCache = new Dictionary<Type, Dictionary<string, List<MethodInfo>>>();
 
-		static MethodInfo FindMethod(Type type, string name)
+		// The methods so named with no or one parameter, most derived first.
+		static List<MethodInfo> FindMethods(Type type, string name)
 		{
-			Dictionary<string, MethodInfo> byName;
-			if (!methodCache.TryGetValue(type, out byName)) methodCache[type] = byName = new Dictionary<string, MethodInfo>();
-			MethodInfo m;
-			if (byName.TryGetValue(name, out m)) return m;
-			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			Dictionary<string, List<MethodInfo>> byName;
+			if (!methodCache.TryGetValue(type, out byName)) methodCache[type] = byName = new Dictionary<string, List<MethodInfo>>();
+			List<MethodInfo> found;
+			if (byName.TryGetValue(name, out found)) return found;
+			found = new List<MethodInfo>();
+			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.IsGenericMethodDefinition) { m = mi; if (mi.GetParameters().Length == 0) break; }
-			return byName[name] = m;
+					if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.IsGenericMethodDefinition) found.Add(mi);
+			return byName[name] = found;
 		}
 
-		internal static bool HasMethod(MonoBehaviour mb, string name) { return FindMethod(mb.GetType(), name) != null; }
+		internal static bool HasMethod(MonoBehaviour mb, string name) { return FindMethods(mb.GetType(), name).Count > 0; }
 
-		// Calls the message; returns what it returned. A game exception is logged and the frame goes on.
+		// Calls the message (the one-parameter form when given an argument it takes); returns what it returned.
+		// A game exception is logged and the frame goes on.
 		internal static object Call(MonoBehaviour mb, string name, object arg, bool raw = false)
 		{
-			MethodInfo m = FindMethod(mb.GetType(), name);
-			if (m == null) return null;
+			List<MethodInfo> methods = FindMethods(mb.GetType(), name);
+			if (methods.Count == 0) return null;
+			MethodInfo m = methods.Find(mi => mi.GetParameters().Length == 1 && arg != null && mi.GetParameters()[0].ParameterType.IsInstanceOfType(arg))
+				?? methods.Find(mi => mi.GetParameters().Length == 0) ?? methods[0];
 			object result;
 			try
 			{
@@ -235,8 +239,8 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.deltaTime = Time.Step * Time.scale;
-			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += Time.Step;
+			Time.now += Time.deltaTime;
+			Time.realNow += Time.Step;
 			Input.keysUp.Clear();
 			Input.keysUp.UnionWith(Input.keysDown);
 			Input.keysDown.Clear();
@@ -262,7 +266,7 @@ namespace UnityEngine
 			foreach (PendingInvoke inv in invokes.ToArray())
 			{
 				if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
-				if (inv.time > Time.time || !invokes.Contains(inv)) continue;
+				if (inv.time > Time.now + 1e-5 || !invokes.Contains(inv)) continue;
 				if (inv.rate > 0f) inv.time += inv.rate; else invokes.Remove(inv);
 				Call(inv.owner, inv.method, null);
 			}
@@ -274,7 +278,7 @@ namespace UnityEngine
 				if (c.AtEndOfFrame && !c.done && !c.owner.destroyed) c.Advance();
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
 			foreach (PendingDestroy d in pendingDestroys.ToArray())
-				if (d.time <= Time.time)
+				if (d.time <= Time.now + 1e-5)
 				{
 					pendingDestroys.Remove(d);
 					DestroyNow(d.obj);
@@ -290,8 +294,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) DestroyNow(go);
 			Application.loadedLevel = level;
-			Application.loadedLevelName = Application.pendingLevelName;
-			levelLoadTime = Time.time;
+			Application.loadedLevelName = Application.LevelName(level);
 			Debug.Log("Application.LoadLevel(" + level + "): no scene file exists; only the objects kept with DontDestroyOnLoad remain.");
 			foreach (MonoBehaviour mb in Behaviours())
 				if (!mb.destroyed && mb.gameObject.activeInHierarchy && HasMethod(mb, "OnLevelWasLoaded")) Call(mb, "OnLevelWasLoaded", level);

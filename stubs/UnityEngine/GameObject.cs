@@ -51,7 +51,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+				foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1 })
 					if (req != null && GetComponent(req) == null) AddComponent(req);
 			Component c = World.Create(type, this);
 			components.Add(c);
@@ -151,14 +151,6 @@ namespace UnityEngine
 
 		// Active objects only, by name or by "a/b" or "/Root/child" path, as Unity does.
 		public static GameObject Find(string name) { return World.Find(name, false); }
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in World.objects)
-				if (go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return World.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray(); }
 	}
 
 	public class Component : Object

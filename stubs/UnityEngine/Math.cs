@@ -15,7 +15,6 @@ namespace UnityEngine
 
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
@@ -65,12 +64,6 @@ namespace UnityEngine
 		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			return m <= maxDelta || m == 0f ? target : current + d / m * maxDelta;
-		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -83,15 +76,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Vector3 && x == ((Vector3)o).x && y == ((Vector3)o).y && z == ((Vector3)o).z; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
-	}
-
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
 	public struct Quaternion
@@ -212,7 +196,6 @@ namespace UnityEngine
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return gray; } }
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
@@ -233,8 +216,6 @@ namespace UnityEngine
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Color && this == (Color)o; }
 		public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1); }
-		public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
-		public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
 		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
@@ -291,24 +272,20 @@ namespace UnityEngine
 		public Vector3 origin;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return origin + dir * distance; }
 	}
 
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
 		public static float Asin(float f) { return (float)Math.Asin(f); }
 		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
@@ -329,19 +306,14 @@ namespace UnityEngine
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float InverseLerp(float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0f; }
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
-		public static float MoveTowards(float current, float target, float maxDelta) { return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta; }
-		public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f); }
 	}
 
 	// Backed by System.Random; max is exclusive for ints, inclusive for floats, as Unity.
 	public static class Random
 	{
-		static System.Random rng = new System.Random();
+		static readonly System.Random rng = new System.Random();
 
-		public static int seed { set { rng = new System.Random(value); } }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }

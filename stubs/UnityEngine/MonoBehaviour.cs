@@ -23,7 +23,6 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -61,8 +60,8 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
-		public void Invoke(string methodName, float time) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.time + time, rate = -1f }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.time + time, rate = repeatRate }); }
+		public void Invoke(string methodName, float time) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.now + time, rate = -1f }); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.now + time, rate = repeatRate }); }
 		public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { World.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 		public bool IsInvoking() { return World.invokes.Exists(i => i.owner == this); }
@@ -87,7 +86,7 @@ namespace UnityEngine
 		internal bool done;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waitFor;
-		float waitUntil;
+		double waitUntil;
 		int lastFrame = -1;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -112,7 +111,7 @@ namespace UnityEngine
 			get
 			{
 				if (done || lastFrame == Time.frameCount || AtEndOfFrame) return false;
-				if (waitFor is WaitForSeconds) return Time.time >= waitUntil;
+				if (waitFor is WaitForSeconds) return Time.now + 1e-5 >= waitUntil;
 				if (waitFor is Coroutine) return ((Coroutine)waitFor).done;
 				return true;
 			}
@@ -138,7 +137,7 @@ namespace UnityEngine
 				object current = top.Current;
 				if (current is IEnumerator) { stack.Push((IEnumerator)current); continue; }
 				waitFor = current;
-				if (current is WaitForSeconds) waitUntil = Time.time + ((WaitForSeconds)current).seconds;
+				if (current is WaitForSeconds) waitUntil = Time.now + ((WaitForSeconds)current).seconds;
 				return;
 			}
 		}

@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine (not rebuilt): Object, the base of every engine object (identity, null on destroy, Destroy, Instantiate, Find)
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -39,7 +37,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t)
 		{
 			if (IsNull(obj)) return;
-			World.pendingDestroys.Add(new World.PendingDestroy { obj = obj, time = Time.time + t });
+			World.pendingDestroys.Add(new World.PendingDestroy { obj = obj, time = Time.now + t });
 		}
 		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
 
@@ -56,7 +54,7 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type)
+		internal static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in World.objects.ToArray())
@@ -68,7 +66,6 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
-		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 
 		public static Object Instantiate(Object original) { return World.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return World.Clone(original, position, rotation); }

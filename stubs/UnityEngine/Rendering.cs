@@ -32,13 +32,12 @@ namespace UnityEngine
 				return all.Length > 0 ? all[0] : null;
 			}
 		}
-		public static Camera[] allCameras { get { return Array.FindAll(Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o), c => c.enabled); } }
+		static Camera[] allCameras { get { return Array.FindAll(Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o), c => c.enabled); } }
 
-		public float pixelWidth { get { return (targetTexture != null ? targetTexture.width : Screen.width) * rect.width; } }
-		public float pixelHeight { get { return (targetTexture != null ? targetTexture.height : Screen.height) * rect.height; } }
-		public Rect pixelRect { get { float w = targetTexture != null ? targetTexture.width : Screen.width, h = targetTexture != null ? targetTexture.height : Screen.height; return new Rect(rect.x * w, rect.y * h, pixelWidth, pixelHeight); } }
+		float pixelWidth { get { return (targetTexture != null ? targetTexture.width : Screen.width) * rect.width; } }
+		float pixelHeight { get { return (targetTexture != null ? targetTexture.height : Screen.height) * rect.height; } }
+		Rect pixelRect { get { float w = targetTexture != null ? targetTexture.width : Screen.width, h = targetTexture != null ? targetTexture.height : Screen.height; return new Rect(rect.x * w, rect.y * h, pixelWidth, pixelHeight); } }
 		public float aspect { get { return aspectSet ?? (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f); } set { aspectSet = value; } }
-		public void ResetAspect() { aspectSet = null; }
 
 		// Nothing draws; the target is only cleared to the background color.
 		public void Render()
@@ -78,18 +77,12 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
 	public class MeshRenderer : Renderer { }
 
-	public sealed class Sprite : Object { }
-
 	public sealed class SpriteRenderer : Renderer
 	{
-		public Sprite sprite;
 		public Color color = Color.white;
 	}
 
@@ -100,18 +93,9 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { objName = name }; }
-	}
-
 	public class Material : Object
 	{
-		public Shader shader;
-		public Color color = Color.white;
-		public Texture mainTexture;
-		public Material(string contents) { shader = new Shader { objName = contents }; }
-		public Material(Shader shader) { this.shader = shader; }
+		public Material(string contents) { }
 		public void SetFloat(string propertyName, float value) { }
 		public bool SetPass(int pass) { return true; }
 	}

@@ -9,11 +9,10 @@ namespace UnityEngine
 	{
 		internal const float Step = 0.02f;
 		internal static float scale = 1f;
+		internal static double now, realNow;
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time - World.levelLoadTime; } }
-		public static float realtimeSinceStartup { get; internal set; }
-		public static float unscaledDeltaTime { get { return Step; } }
+		public static float time { get { return (float)now; } }
+		public static float realtimeSinceStartup { get { return (float)realNow; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get { return scale; } set { scale = value; } }
 	}
@@ -26,26 +25,16 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { LogError(exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
-
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer }
 
 	public static class Application
 	{
 		internal static int pendingLevel = -1;
-		internal static string pendingLevelName;
 
 		public static int loadedLevel { get; internal set; }
 		// No scene files: level 0 carries the title scene's name, the others "Level" + n.
 		public static string loadedLevelName { get; internal set; }
-		public static bool isLoadingLevel { get { return pendingLevel >= 0; } }
 		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string dataPath { get { return Folder("Data"); } }
 		public static string persistentDataPath { get { return Folder("PersistentData"); } }
 
@@ -59,8 +48,7 @@ namespace UnityEngine
 		internal static string LevelName(int n) { return n == 0 ? "TitleScreenScene" : "Level" + n; }
 
 		// Takes effect at the end of the current frame, as in Unity.
-		public static void LoadLevel(int index) { pendingLevel = index; pendingLevelName = LevelName(index); }
-		public static void LoadLevel(string name) { pendingLevel = Math.Max(loadedLevel, 0); pendingLevelName = name; }
+		public static void LoadLevel(int index) { pendingLevel = index; }
 		public static void Quit() { EngineDriver.QuitRequested = true; }
 	}
 
@@ -68,8 +56,7 @@ namespace UnityEngine
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
-		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+		public int width, height;
 	}
 
 	public static class Screen
@@ -79,28 +66,26 @@ namespace UnityEngine
 		public static int height { get { return h; } }
 		public static bool fullScreen { get; set; }
 		public static bool showCursor { get; set; }
-		public static bool lockCursor { get; set; }
 		public static ScreenOrientation orientation { get; set; }
 		public static Resolution[] resolutions
 		{
 			get
 			{
 				return new Resolution[] {
-					new Resolution { width = 800, height = 600, refreshRate = 60 },
-					new Resolution { width = 1024, height = 768, refreshRate = 60 },
-					new Resolution { width = 1280, height = 720, refreshRate = 60 },
-					new Resolution { width = 1280, height = 1024, refreshRate = 60 },
-					new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
+					new Resolution { width = 800, height = 600, },
+					new Resolution { width = 1024, height = 768, },
+					new Resolution { width = 1280, height = 720, },
+					new Resolution { width = 1280, height = 1024, },
+					new Resolution { width = 1920, height = 1080, } };
 			}
 		}
-		public static Resolution currentResolution { get { return new Resolution { width = w, height = h, refreshRate = 60 }; } }
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			w = width;
 			h = height;
 			fullScreen = fullscreen;
 		}
-		internal static void Reset() { w = 1024; h = 768; fullScreen = false; showCursor = true; lockCursor = false; orientation = ScreenOrientation.LandscapeLeft; }
+		internal static void Reset() { w = 1024; h = 768; fullScreen = false; showCursor = true; orientation = ScreenOrientation.LandscapeLeft; }
 	}
 
 	public enum CursorMode { Auto, ForceSoftware }
@@ -128,7 +113,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool anyKeyDown { get { return keysDown.Count > 0 || Array.IndexOf(buttonsDown, true) >= 0; } }
 
 		internal static void Clear()
 		{
