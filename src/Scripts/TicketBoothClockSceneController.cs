@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityEngine.UI;
 using Holoville.HOTween;
 
 public class TicketBoothClockSceneController : MonoBehaviour 

@@ -230,20 +230,20 @@ public class SaveGameManager
     /// </summary>
     private static void PrepareSavedGameDirectory()
     {
-        m_saveDirectory = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Bratevio Games";
+        m_saveDirectory = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Bratevio Games";
 
         if (!System.IO.Directory.Exists(m_saveDirectory))
         {
             System.IO.Directory.CreateDirectory(m_saveDirectory);
         }
 
-        m_saveDirectory += "\\Elly Cooper COA";
+        m_saveDirectory += "/Elly Cooper COA";
         if (!System.IO.Directory.Exists(m_saveDirectory))
         {
             System.IO.Directory.CreateDirectory(m_saveDirectory);
         }
 
-        m_saveDirectory += "\\";
+        m_saveDirectory += "/";
     }
 
     /// <summary>

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// The title scene's objects, as the scene file would hold them: the objects the title scripts look up,
+// the game's components on them, their inspector fields and the NGUI buttons' onClick targets.
+public static class TitleScene
+{
+    // "path | components | inactive"
+    public static readonly string[] Objects =
+    {
+        "SoundEffects | SoundEffectsController",
+        "SoundEffects/MainTheme | AudioSource",
+        "SoundEffects/TitleScreen_ButtonHover | AudioSource",
+        "TitleScreenCamera | Camera, TitleScreenDialogController",
+        "TitleScreenCamera/DialogPanel | UIPanel | inactive",
+        "TitleScreenCamera/DialogPanel/Mask | UISprite",
+        "TitleScreenCamera/DialogPanel/DialogText | UILabel",
+        "ForegroundCamera | Camera",
+        "ForegroundCamera/Cursor | tk2dSprite, SoftwareCursorController | inactive",
+        "TitleScreen | TitleScreenController",
+        "TitleScreen/PlayButton | tk2dSprite, BoxCollider, PlayButtonController",
+        "TitleScreen/OptionsButton | tk2dSprite, BoxCollider, OptionsButtonController",
+        "TitleScreen/ExtrasButton | tk2dSprite, BoxCollider, ExtrasButtonController",
+        "TitleScreen/CreditsButton | tk2dSprite, BoxCollider, CreditsButtonController, OpenCreditsController",
+        "TitleScreen/ExitButton | tk2dSprite, BoxCollider, ExitButtonController",
+        "NameEntryPanel | UIPanel, NameEntryPanelController | inactive",
+        "NameEntryPanel/Input | UIInput",
+        "ProfilePanel | UIPanel",
+        "ProfilePanel/ScrollView | UIPanel",
+        "ProfilePanel/ScrollBar | UIScrollBar",
+        "ProfilePanel/ScrollBar/Thumb | UISprite",
+        "ProfilePanel/ScrollUp | UIButton, ScrollButtonController",
+        "ProfilePanel/ScrollDown | UIButton, ScrollButtonController",
+        "ProfilePanel/Delete | UIButton",
+        "DifficultyPanel | UIPanel | inactive",
+        "DifficultyPanel/Easy | UIButton",
+        "DifficultyPanel/Normal | UIButton",
+        "DifficultyPanel/Hard | UIButton",
+        "OptionsPanel | UIPanel | inactive",
+        "OptionsPanel/CursorCheckbox | UIToggle",
+        "OptionsPanel/FullscreenCheckbox | UIToggle",
+        "OptionsPanel/DialogVolumeSlider | UISlider",
+        "OptionsPanel/SoundFxVolumeSlider | UISlider",
+        "OptionsPanel/MusicVolumeSlider | UISlider",
+        "OptionsPanel/Apply | UIButton",
+        "OptionsPanel/Cancel | UIButton",
+        "ExitConfirmationDialog | UIPanel | inactive",
+        "ExitConfirmationDialog/Yes | UIButton",
+        "ExitConfirmationDialog/No | UIButton",
+        "CreditsPanel | CreditsController, CloseCreditsButtonController | inactive",
+        "CreditsPanel/Credits | UIPanel",
+        "CreditsPanel/Close | BoxCollider, UIButton",
+        "ExtrasRoom | | inactive",
+        "ExtrasRoom/Nav",
+    };
+
+    // "object:Component.field = target" (a GameObject, or the target's component of the field's type)
+    public static readonly string[] Fields =
+    {
+        "TitleScreenCamera:TitleScreenDialogController.DialogPanel = TitleScreenCamera/DialogPanel",
+        "TitleScreen:TitleScreenController.NameEntryPanel = NameEntryPanel",
+        "TitleScreen:TitleScreenController.ProfilePanel = ProfilePanel",
+        "TitleScreen:TitleScreenController.DifficultyPanel = DifficultyPanel",
+        "TitleScreen:TitleScreenController.OptionsPanel = OptionsPanel",
+        "TitleScreen:TitleScreenController.ExitConfirmationDialog = ExitConfirmationDialog",
+        "TitleScreen:TitleScreenController.SoftwareCursor = ForegroundCamera/Cursor",
+        "TitleScreen:TitleScreenController.ProfileList = ProfilePanel/ScrollView",
+        "NameEntryPanel:NameEntryPanelController.TitleScreen = TitleScreen",
+        "TitleScreen/PlayButton:PlayButtonController.DifficultyPanel = DifficultyPanel",
+        "TitleScreen/PlayButton:PlayButtonController.NameEntryPanel = NameEntryPanel",
+        "TitleScreen/OptionsButton:OptionsButtonController.titleScreen = TitleScreen",
+        "TitleScreen/OptionsButton:OptionsButtonController.OptionsPanel = OptionsPanel",
+        "TitleScreen/OptionsButton:OptionsButtonController.NameEntryPanel = NameEntryPanel",
+        "TitleScreen/ExtrasButton:ExtrasButtonController.ExtrasRoom = ExtrasRoom",
+        "TitleScreen/ExtrasButton:ExtrasButtonController.ProfilePanel = ProfilePanel",
+        "TitleScreen/ExtrasButton:ExtrasButtonController.NameEntryPanel = NameEntryPanel",
+        "TitleScreen/ExitButton:ExitButtonController.ExitConfirmationDialog = ExitConfirmationDialog",
+        "TitleScreen/ExitButton:ExitButtonController.NameEntryPanel = NameEntryPanel",
+        "TitleScreen/CreditsButton:OpenCreditsController.CreditsPanel = CreditsPanel",
+        "TitleScreen/CreditsButton:OpenCreditsController.OpenCollider = TitleScreen/CreditsButton",
+        "TitleScreen/CreditsButton:OpenCreditsController.CloseCollider = CreditsPanel/Close",
+        "TitleScreen/CreditsButton:OpenCreditsController.ExtrasRoomNav = ExtrasRoom/Nav",
+        "CreditsPanel:CreditsController.Credits = CreditsPanel/Credits",
+        "CreditsPanel:CreditsController.CreditsOpenObject = TitleScreen/CreditsButton",
+        "ProfilePanel/ScrollUp:ScrollButtonController.ScrollBar = ProfilePanel/ScrollBar",
+        "ProfilePanel/ScrollUp:ScrollButtonController.ScrollViewPanel = ProfilePanel/ScrollView",
+        "ProfilePanel/ScrollUp:ScrollButtonController.Thumb = ProfilePanel/ScrollBar/Thumb",
+        "ProfilePanel/ScrollDown:ScrollButtonController.ScrollBar = ProfilePanel/ScrollBar",
+        "ProfilePanel/ScrollDown:ScrollButtonController.ScrollViewPanel = ProfilePanel/ScrollView",
+        "ProfilePanel/ScrollDown:ScrollButtonController.Thumb = ProfilePanel/ScrollBar/Thumb",
+    };
+
+    // "button -> object:Component.Method" (UIButton.onClick, UIInput.onSubmit, UIToggle.onChange)
+    public static readonly string[] Events =
+    {
+        "NameEntryPanel/Input -> NameEntryPanel:NameEntryPanelController.OnSubmit",
+        "ProfilePanel/ScrollUp -> ProfilePanel/ScrollUp:ScrollButtonController.ScrollUp",
+        "ProfilePanel/ScrollDown -> ProfilePanel/ScrollDown:ScrollButtonController.ScrollDown",
+        "ProfilePanel/Delete -> TitleScreen:TitleScreenController.DeleteProfile",
+        "DifficultyPanel/Easy -> TitleScreen:TitleScreenController.SelectEasy",
+        "DifficultyPanel/Normal -> TitleScreen:TitleScreenController.SelectNormal",
+        "DifficultyPanel/Hard -> TitleScreen:TitleScreenController.SelectHard",
+        "OptionsPanel/Apply -> TitleScreen:TitleScreenController.ApplyOptions",
+        "OptionsPanel/Cancel -> TitleScreen:TitleScreenController.CancelOptions",
+        "ExitConfirmationDialog/Yes -> TitleScreen:TitleScreenController.ExitGame",
+        "ExitConfirmationDialog/No -> TitleScreen:TitleScreenController.CancelExit",
+        "CreditsPanel/Close -> CreditsPanel:CreditsController.CloseCredits",
+    };
+
+    // The profile list's ten toggles: Slot0..Slot9, each with its name, difficulty and check mark
+    static IEnumerable<string> ProfileSlots()
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            yield return "ProfilePanel/ScrollView/Slot" + i + " | UIToggle";
+            yield return "ProfilePanel/ScrollView/Slot" + i + "/Label | UILabel";
+            yield return "ProfilePanel/ScrollView/Slot" + i + "/Difficulty | UILabel";
+            yield return "ProfilePanel/ScrollView/Slot" + i + "/Check | UISprite";
+        }
+    }
+
+    static IEnumerable<string> ProfileEvents()
+    {
+        for (int i = 0; i < 10; i++)
+            yield return "ProfilePanel/ScrollView/Slot" + i + " -> TitleScreen:TitleScreenController.SelectProfile";
+    }
+
+    // Builds the scene with its objects inactive, sets the fields, then wakes it, as Unity loads a scene
+    public static void Build()
+    {
+        Build(Objects.Concat(ProfileSlots()), Fields, Events.Concat(ProfileEvents()));
+    }
+
+    public static void Build(IEnumerable<string> objects, IEnumerable<string> fields, IEnumerable<string> events)
+    {
+        var built = new Dictionary<string, GameObject>();
+        var inactive = new List<GameObject>();
+        foreach (string line in objects)
+        {
+            string[] parts = line.Split('|').Select(p => p.Trim()).ToArray();
+            string path = parts[0];
+            int slash = path.LastIndexOf('/');
+            var go = new GameObject(path.Substring(slash + 1));
+            go.SetActive(false);
+            if (slash >= 0)
+                go.transform.parent = built[path.Substring(0, slash)].transform;
+            built[path] = go;
+            if (parts.Length > 1)
+                foreach (string type in parts[1].Split(',').Select(t => t.Trim()).Where(t => t.Length > 0))
+                    go.AddComponent(FindType(type));
+            if (parts.Length > 2 && parts[2] == "inactive")
+                inactive.Add(go);
+            if (go.GetComponent<AudioSource>() != null)
+                go.GetComponent<AudioSource>().clip = AudioClip.Create(go.name, 44100, 1, 44100, false); // a blank second: the sounds' art is absent
+            if (go.name == "TitleScreenCamera")
+                go.tag = "MainCamera";
+        }
+
+        foreach (string line in fields)
+        {
+            string[] sides = line.Split('=').Select(p => p.Trim()).ToArray();
+            Component owner = Target(built, sides[0], out string member);
+            FieldInfo field = owner.GetType().GetField(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            GameObject target = built[sides[1]];
+            field.SetValue(owner, field.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(field.FieldType));
+        }
+
+        foreach (string line in events)
+        {
+            string[] sides = line.Split("->").Select(p => p.Trim()).ToArray();
+            GameObject source = built[sides[0]];
+            Component owner = Target(built, sides[1], out string method);
+            var handler = new EventDelegate((MonoBehaviour)owner, method);
+            if (source.GetComponent<UIButton>() != null) source.GetComponent<UIButton>().onClick.Add(handler);
+            else if (source.GetComponent<UIInput>() != null) source.GetComponent<UIInput>().onSubmit.Add(handler);
+            else source.GetComponent<UIToggle>().onChange.Add(handler);
+        }
+
+        foreach (GameObject go in built.Values)
+            if (!inactive.Contains(go))
+                go.SetActive(true);
+    }
+
+    static Component Target(Dictionary<string, GameObject> built, string spec, out string member)
+    {
+        string[] parts = spec.Split(':');
+        string[] typeAndMember = parts[1].Split('.');
+        member = typeAndMember[1];
+        return built[parts[0]].GetComponent(FindType(typeAndMember[0]));
+    }
+
+    static Type FindType(string name)
+    {
+        foreach (Assembly assembly in new[] { typeof(GameManager).Assembly, typeof(UIButton).Assembly, typeof(GameObject).Assembly })
+        {
+            Type type = assembly.GetType(name) ?? assembly.GetType("UnityEngine." + name);
+            if (type != null)
+                return type;
+        }
+        throw new ArgumentException("No component type " + name);
+    }
+}
