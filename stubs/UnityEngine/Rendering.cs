@@ -176,12 +176,16 @@ namespace UnityEngine
 			using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Optimal, true))
 				for (int y = h - 1; y >= 0; y--)
 				{
-					z.WriteByte(0);
+					byte[] row = new byte[1 + w * 4];
 					for (int x = 0; x < w; x++)
 					{
 						Color32 c = pixels[y * w + x];
-						z.Write(new byte[] { c.r, c.g, c.b, c.a }, 0, 4);
+						row[1 + x * 4] = c.r;
+						row[2 + x * 4] = c.g;
+						row[3 + x * 4] = c.b;
+						row[4 + x * 4] = c.a;
 					}
+					z.Write(row, 0, row.Length);
 				}
 			MemoryStream png = new MemoryStream();
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);

@@ -33,7 +33,7 @@ namespace UnityEngine
 
 		public static int loadedLevel { get; internal set; }
 		// No scene files: level 0 carries the title scene's name, the others "Level" + n.
-		public static string loadedLevelName { get; internal set; }
+		public static string loadedLevelName { get; internal set; } = LevelName(0);
 		public static bool isPlaying { get { return true; } }
 		public static string dataPath { get { return Folder("Data"); } }
 		public static string persistentDataPath { get { return Folder("PersistentData"); } }
@@ -65,8 +65,8 @@ namespace UnityEngine
 		public static int width { get { return w; } }
 		public static int height { get { return h; } }
 		public static bool fullScreen { get; set; }
-		public static bool showCursor { get; set; }
-		public static ScreenOrientation orientation { get; set; }
+		public static bool showCursor { get; set; } = true;
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static Resolution[] resolutions
 		{
 			get
