@@ -57,10 +57,4 @@ namespace UnityEngine
 		}
 		public void Stop() { playing = paused = false; oneShotEnd = -1f; }
 	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
 }

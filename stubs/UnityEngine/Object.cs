@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Object, the base of every engine object (identity, null on destroy, Destroy, Instantiate, Find)
+// Stand-in for the Unity engine (not rebuilt): Object, the base of every engine object (identity, null once destroyed, Destroy, Find)
 using System;
 using System.Collections.Generic;
 
@@ -66,9 +66,5 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
-
-		public static Object Instantiate(Object original) { return World.Clone(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return World.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)World.Clone(original, null, null); }
 	}
 }
