@@ -164,8 +164,7 @@ public static class TitleScene
             string[] sides = line.Split('=').Select(p => p.Trim()).ToArray();
             Component owner = Target(built, sides[0], out string member);
             FieldInfo field = owner.GetType().GetField(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            GameObject target = built[sides[1]];
-            field.SetValue(owner, field.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(field.FieldType));
+            field.SetValue(owner, Value(built, field.FieldType, sides[1]));
         }
 
         foreach (string line in events)
@@ -182,6 +181,25 @@ public static class TitleScene
         foreach (GameObject go in built.Values)
             if (!inactive.Contains(go))
                 go.SetActive(true);
+    }
+
+    // A built object (or its component of the field's type), a comma-separated list of them for an array or list field,
+    // or a plain value (number, bool, enum, text)
+    static object Value(Dictionary<string, GameObject> built, Type type, string text)
+    {
+        Type element = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : null;
+        if (element != null)
+        {
+            object[] items = text.Split(',').Select(t => Value(built, element, t.Trim())).ToArray();
+            Array array = Array.CreateInstance(element, items.Length);
+            Array.Copy(items, array, items.Length);
+            return type.IsArray ? array : Activator.CreateInstance(type, array);
+        }
+        if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+            return type == typeof(GameObject) ? built[text] : (object)built[text].GetComponent(type);
+        if (type.IsEnum)
+            return Enum.Parse(type, text);
+        return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     static Component Target(Dictionary<string, GameObject> built, string spec, out string member)

@@ -50,9 +50,10 @@ namespace UnityEngine
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-		// Children by name or "a/b" path, inactive ones included.
+		// Children by name or "a/b" path, or a "/Root/child" path from a root; inactive ones included.
 		public Transform Find(string name)
 		{
+			if (name.StartsWith("/")) { GameObject root = World.Find(name, true); return root != null ? root.transform : null; }
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
