@@ -163,7 +163,9 @@ public static class TitleScene
         {
             string[] sides = line.Split('=').Select(p => p.Trim()).ToArray();
             Component owner = Target(built, sides[0], out string member);
-            FieldInfo field = owner.GetType().GetField(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo field = null;
+            for (Type type = owner.GetType(); field == null; type = type.BaseType) // a private [SerializeField] of a base class too
+                field = type.GetField(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
             field.SetValue(owner, Value(built, field.FieldType, sides[1]));
         }
 
