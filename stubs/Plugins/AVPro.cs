@@ -28,7 +28,7 @@ public class AVProWindowsMedia
     {
         get
         {
-            if (playing && Time.frameCount > playFrame) finished = true;
+            if (playing && Time.frameCount > playFrame + 1) finished = true; // its one frame is shown the frame after Play
             return finished;
         }
     }
