@@ -37,10 +37,11 @@ public class NavigationTests : GameTest
         "EmbedScenes/Cabinet:HOScene.ParentScene = FillScenes/Bathroom",
     };
 
-    static HOScene StartIn(string scenePath, string extraObject = null, params string[] extraFields)
+    // The level started in one of the rooms, with the test's own objects and fields
+    internal static HOScene StartIn(string scenePath, string[] objects = null, params string[] fields)
     {
         LevelBuilder.StartProfile("Elly").ActiveScenePath = scenePath;
-        LevelBuilder.Build(Rooms.Concat(Parts("Close", "Help", "Skip")).Concat(extraObject == null ? new string[0] : new[] { extraObject }), RoomFields.Concat(extraFields), new string[0]);
+        LevelBuilder.Build(Rooms.Concat(Parts("Close", "Help", "Skip")).Concat(objects ?? new string[0]), RoomFields.Concat(fields), new string[0]);
         EngineDriver.RunSeconds(2.5f);
         return GameManager.Instance.State.ActiveScene.GetComponent<HOScene>();
     }
@@ -117,7 +118,7 @@ public class NavigationTests : GameTest
     [Fact]
     public void NavigateToSceneGoesWhenItsStateTurnsTrueButNotWhileInputIsBlocked()
     {
-        HOScene basement = StartIn("/FillScenes/Basement", "FillScenes/Basement/Watcher | NavigateToScene",
+        HOScene basement = StartIn("/FillScenes/Basement", new[] { "FillScenes/Basement/Watcher | NavigateToScene" },
             "FillScenes/Basement/Watcher:NavigateToScene.destination = FillScenes/Bathroom",
             "FillScenes/Basement/Watcher:NavigateToScene.stateToCheck = IsIntroductionBasementPushCrateComplete");
 
@@ -134,7 +135,7 @@ public class NavigationTests : GameTest
     [Fact]
     public void DirectionalArrowReportsHoverAndClickOnce()
     {
-        StartIn("/FillScenes/Basement", "FillScenes/Basement/Left | BoxCollider, DirectionalArrowController");
+        StartIn("/FillScenes/Basement", new[] { "FillScenes/Basement/Left | BoxCollider, DirectionalArrowController" });
         DirectionalArrowController arrow = Find("FillScenes/Basement/Left").GetComponent<DirectionalArrowController>();
         EngineDriver.Click(arrow.gameObject);
         EngineDriver.Step();
