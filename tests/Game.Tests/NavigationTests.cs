@@ -60,10 +60,14 @@ public class NavigationTests : GameTest
         StartIn("/FillScenes/Basement");
         Assert.True(GameManager.Instance.HUD.SoundEffects.IsPlaying("BasementMusic"));
 
+        UILabel tooltip = Find(LevelBuilder.Hud + "/NavTooltipPanel/Label").GetComponent<UILabel>();
         EngineDriver.Hover(Find("FillScenes/Basement/ToBathroom"));
         EngineDriver.RunSeconds(1f);
-        Assert.Equal("Bathroom", Find(LevelBuilder.Hud + "/NavTooltipPanel/Label").GetComponent<UILabel>().text);
-        Assert.Equal(Color.white, Find(LevelBuilder.Hud + "/NavTooltipPanel/Label").GetComponent<UILabel>().color);
+        Assert.Equal("Bathroom", tooltip.text);
+        Assert.Equal(Color.white, tooltip.color);
+        EngineDriver.Hover(null);
+        EngineDriver.RunSeconds(1f);
+        Assert.Equal(0f, tooltip.color.a);
 
         EngineDriver.Click(Find("FillScenes/Basement/ToBathroom"));
         TransitionCameraController transition = Find("TransitionCamera").GetComponent<TransitionCameraController>();
