@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -55,6 +56,30 @@ public static class TitleScene
         "CreditsPanel/Close | BoxCollider, UIButton",
         "ExtrasRoom | | inactive",
         "ExtrasRoom/Nav",
+        "ExtrasRoom/Background | tk2dSprite, TitleScreenExtrasRoomController",
+        "ExtrasRoom/Mask | tk2dSprite",
+        "ExtrasRoom/ToTitleScreen | BoxCollider, TitleScreenExtrasNavToTitleScreen",
+        "ExtrasRoomGames | | inactive",
+        "ExtrasRoomGames/Yacht | tk2dSprite, BoxCollider, ExtrasRoomGamesYachtPlayController, TitleScreenExtrasRoomGamesNavToYacht",
+        "ExtrasRoomGames/BonusChapter | tk2dSprite, BoxCollider, TitleScreenExtrasRoomGamesNavToBonusChapter",
+        "ExtrasRoomMusic | TitleScreenExtrasRoomMusicController | inactive",
+        "ExtrasRoomRightWall | TitleScreenExtrasRoomRightWallController | inactive",
+        "ExtrasRoomRightWall/TrophyP | tk2dSprite, BoxCollider, ExtrasRoomShowDialog | inactive",
+        "ExtrasRoomTrophyCase | TitleScreenExtrasRoomTrophyCaseController | inactive",
+        "AchievementPanel | UIPanel, AchievementPanelController",
+        "AchievementPanel/Background | UISprite",
+        "AchievementPanel/Title | UILabel",
+        "AchievementPanel/Description | UILabel",
+        "SoundEffects/Yacht_RollDice | AudioSource",
+        "SoundEffects/Yacht_WriteScore | AudioSource",
+        "SoundEffects/AchievementEarned | AudioSource",
+        "YachtGame | | inactive",
+        "YachtGame/Background | YachtSceneController",
+        "YachtGame/RollButton | tk2dSprite, BoxCollider, YachtRollButtonController",
+        "YachtGame/ScoreButton | tk2dSprite, BoxCollider, YachtScoreButtonController",
+        "YachtGame/Close | BoxCollider, ExtrasRoomGamesYachtCloseController",
+        "YachtGame/Total | YachtScoreTotalController",
+        "YachtGame/HighScores",
     };
 
     // "object:Component.field = target" (a GameObject, or the target's component of the field's type)
@@ -91,6 +116,20 @@ public static class TitleScene
         "ProfilePanel/ScrollDown:ScrollButtonController.ScrollBar = ProfilePanel/ScrollBar",
         "ProfilePanel/ScrollDown:ScrollButtonController.ScrollViewPanel = ProfilePanel/ScrollView",
         "ProfilePanel/ScrollDown:ScrollButtonController.Thumb = ProfilePanel/ScrollBar/Thumb",
+        "ExtrasRoom/Background:TitleScreenExtrasRoomController.Mask = ExtrasRoom/Mask",
+        "ExtrasRoom/ToTitleScreen:TitleScreenExtrasNavToTitleScreen.TitleScreen = TitleScreen",
+        "ExtrasRoom/ToTitleScreen:TitleScreenExtrasNavToTitleScreen.ProfilePanel = ProfilePanel",
+        "ExtrasRoomGames/Yacht:ExtrasRoomGamesYachtPlayController.YachtGame = YachtGame",
+        "ExtrasRoomRightWall/TrophyP:ExtrasRoomShowDialog.dialog = The trophy for finishing the game.",
+        "AchievementPanel:AchievementPanelController.TitleLabel = AchievementPanel/Title",
+        "AchievementPanel:AchievementPanelController.DescriptionLabel = AchievementPanel/Description",
+        "YachtGame/Background:YachtSceneController.IsExtras = true",
+        "YachtGame/Background:YachtSceneController.TotalRegion = YachtGame/Total",
+        "YachtGame/Background:YachtSceneController.RollButtonController = YachtGame/RollButton",
+        "YachtGame/Background:YachtSceneController.ScoreButton = YachtGame/ScoreButton",
+        "YachtGame/Background:YachtSceneController.ScoreScript = YachtGame/ScoreButton",
+        "YachtGame/RollButton:YachtRollButtonController.RollButton = YachtGame/RollButton",
+        "YachtGame/Close:ExtrasRoomGamesYachtCloseController.ExtrasRoomGames = ExtrasRoomGames",
     };
 
     // "button -> object:Component.Method" (UIButton.onClick, UIInput.onSubmit, UIToggle.onChange)
@@ -128,10 +167,112 @@ public static class TitleScene
             yield return "ProfilePanel/ScrollView/Slot" + i + " -> TitleScreen:TitleScreenController.SelectProfile";
     }
 
+    static readonly string[] Walls = { "Games", "Music", "RightWall", "TrophyCase" };
+    static readonly string[] Prizes = { "NecklaceEcp", "NecklaceEcs", "NecklaceHdp", "NecklaceHds", "TrophyP", "TrophyS" };
+    static readonly string[] Players = { "Hugh", "David", "Joshua", "Jack", "Harold", "Elly" };
+    static readonly string[] Digits = { "Hundreds", "Tens", "Ones" };
+
+    // The trophy case's prizes (P) and their shadows (S): B1P, B1S .. C5P, C5S
+    static IEnumerable<string> Trophies()
+    {
+        return from metal in "BSGC" from i in Enumerable.Range(1, 5) from shown in "PS" select "" + metal + i + shown;
+    }
+
+    static string List(string prefix, int from, int count)
+    {
+        return string.Join(", ", Enumerable.Range(from, count).Select(i => prefix + i));
+    }
+
+    // The extras room's repeated rows: each wall and its way back, the trophies and prizes, the music tracks and their
+    // sounds; the Yacht table's dice (six faces, four roll frames, a held die each), score regions, total and high scores
+    static IEnumerable<string> ExtrasObjects()
+    {
+        foreach (string wall in Walls)
+        {
+            yield return "ExtrasRoom/To" + wall + " | BoxCollider, TitleScreenExtrasNavTo" + wall;
+            yield return "ExtrasRoom" + wall + "/ToExtras | BoxCollider, TitleScreenExtrasNavToExtras";
+        }
+        foreach (string trophy in Trophies())
+            yield return "ExtrasRoomTrophyCase/" + trophy + " | tk2dSprite" + (trophy.EndsWith("P") ? " | inactive" : "");
+        foreach (string prize in Prizes.Where(p => p != "TrophyP"))
+            yield return "ExtrasRoomRightWall/" + prize + " | tk2dSprite" + (prize.EndsWith("p") ? " | inactive" : "");
+        for (int i = 1; i <= 11; i++)
+        {
+            yield return "ExtrasRoomMusic/Track" + i + " | tk2dSprite, BoxCollider, TitleScreenExtrasRoomMusicTrackController | inactive";
+            yield return "SoundEffects/Track" + i + " | AudioSource";
+        }
+        for (int i = 0; i < 5; i++)
+        {
+            yield return "YachtGame/Die" + i + " | BoxCollider, YachtDieController";
+            for (int face = 1; face <= 6; face++)
+                yield return "YachtGame/Die" + i + "/Face" + face + " | tk2dSprite | inactive";
+            for (int frame = 0; frame < 4; frame++)
+                yield return "YachtGame/Die" + i + "/Roll" + frame + " | tk2dSprite | inactive";
+            yield return "YachtGame/Held" + i + " | tk2dSprite, BoxCollider, YachtHeldDieController | inactive";
+        }
+        for (int i = 0; i < 13; i++)
+        {
+            yield return "YachtGame/Region" + i + " | BoxCollider, YachtScoreRegionController";
+            yield return "YachtGame/Region" + i + "/Highlight | tk2dSprite";
+            yield return "YachtGame/Region" + i + "/Tens | tk2dClippedSprite, YachtScoreTextController";
+            yield return "YachtGame/Region" + i + "/Ones | tk2dClippedSprite, YachtScoreTextController";
+        }
+        foreach (string digit in Digits)
+            yield return "YachtGame/Total/" + digit + " | tk2dClippedSprite, YachtScoreTextController";
+        foreach (string player in Players)
+            yield return "YachtGame/HighScores/" + player + " | tk2dSprite";
+        foreach (string digit in Digits)
+            yield return "YachtGame/HighScores/Elly/Score " + digit + " | tk2dSprite";
+    }
+
+    // The trophies and prizes are shown in the room and on their wall: both controllers point at the same objects
+    static IEnumerable<string> ExtrasFields()
+    {
+        foreach (string wall in Walls)
+        {
+            yield return "ExtrasRoom/To" + wall + ":TitleScreenExtrasNavTo" + wall + ".ExtrasRoom" + wall + " = ExtrasRoom" + wall;
+            yield return "ExtrasRoom" + wall + "/ToExtras:TitleScreenExtrasNavToExtras.ExtrasRoom = ExtrasRoom";
+        }
+        foreach (string trophy in Trophies())
+        {
+            yield return "ExtrasRoom/Background:TitleScreenExtrasRoomController." + trophy + " = ExtrasRoomTrophyCase/" + trophy;
+            yield return "ExtrasRoomTrophyCase:TitleScreenExtrasRoomTrophyCaseController." + trophy + " = ExtrasRoomTrophyCase/" + trophy;
+        }
+        foreach (string prize in Prizes)
+        {
+            yield return "ExtrasRoom/Background:TitleScreenExtrasRoomController." + prize + " = ExtrasRoomRightWall/" + prize;
+            yield return "ExtrasRoomRightWall:TitleScreenExtrasRoomRightWallController." + prize + " = ExtrasRoomRightWall/" + prize;
+        }
+        for (int i = 1; i <= 11; i++)
+        {
+            yield return "ExtrasRoom/Background:TitleScreenExtrasRoomController.Track" + i + " = ExtrasRoomMusic/Track" + i;
+            yield return "ExtrasRoomMusic:TitleScreenExtrasRoomMusicController.Track" + i + " = ExtrasRoomMusic/Track" + i;
+        }
+        yield return "YachtGame/Background:YachtSceneController.Dice = " + List("YachtGame/Die", 0, 5);
+        yield return "YachtGame/Background:YachtSceneController.HoldDice = " + List("YachtGame/Held", 0, 5);
+        yield return "YachtGame/Background:YachtSceneController.ScoreRegions = " + List("YachtGame/Region", 0, 13);
+        yield return "YachtGame/RollButton:YachtRollButtonController.Dice = " + List("YachtGame/Die", 0, 5);
+        for (int i = 0; i < 5; i++)
+        {
+            yield return "YachtGame/Die" + i + ":YachtDieController.DieFaces = " + List("YachtGame/Die" + i + "/Face", 1, 6);
+            yield return "YachtGame/Die" + i + ":YachtDieController.RollFrames = " + List("YachtGame/Die" + i + "/Roll", 0, 4);
+        }
+        for (int i = 0; i < 13; i++)
+        {
+            yield return "YachtGame/Region" + i + ":YachtScoreRegionController.RegionId = " + i;
+            foreach (string part in new[] { "Highlight", "Tens", "Ones" })
+                yield return "YachtGame/Region" + i + ":YachtScoreRegionController." + part + " = YachtGame/Region" + i + "/" + part;
+        }
+        foreach (string digit in Digits)
+            yield return "YachtGame/Total:YachtScoreTotalController." + digit + " = YachtGame/Total/" + digit;
+        foreach (string player in Players)
+            yield return "YachtGame/Background:YachtSceneController." + player + "Score = YachtGame/HighScores/" + player;
+    }
+
     // Builds the scene with its objects inactive, sets the fields, then wakes it, as Unity loads a scene
     public static void Build()
     {
-        Build(Objects.Concat(ProfileSlots()), Fields, Events.Concat(ProfileEvents()));
+        Build(Objects.Concat(ProfileSlots()).Concat(ExtrasObjects()), Fields.Concat(ExtrasFields()), Events.Concat(ProfileEvents()));
     }
 
     public static void Build(IEnumerable<string> objects, IEnumerable<string> fields, IEnumerable<string> events)
@@ -161,11 +302,10 @@ public static class TitleScene
 
         foreach (string line in fields)
         {
-            string[] sides = line.Split('=').Select(p => p.Trim()).ToArray();
-            Component owner = Target(built, sides[0], out string member);
+            int equals = line.IndexOf('=');
+            Component owner = Target(built, line.Substring(0, equals).Trim(), out string member);
             FieldInfo field = owner.GetType().GetField(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            GameObject target = built[sides[1]];
-            field.SetValue(owner, field.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(field.FieldType));
+            field.SetValue(owner, Value(built, field.FieldType, line.Substring(equals + 1).Trim()));
         }
 
         foreach (string line in events)
@@ -182,6 +322,24 @@ public static class TitleScene
         foreach (GameObject go in built.Values)
             if (!inactive.Contains(go))
                 go.SetActive(true);
+    }
+
+    // A GameObject, the target's component of the field's type, an array of them ("a, b, c"), or a plain value
+    static object Value(Dictionary<string, GameObject> built, Type type, string text)
+    {
+        if (type.IsArray)
+        {
+            string[] items = text.Split(',').Select(t => t.Trim()).ToArray();
+            Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+            for (int i = 0; i < items.Length; i++)
+                array.SetValue(Value(built, type.GetElementType(), items[i]), i);
+            return array;
+        }
+        if (type == typeof(GameObject))
+            return built[text];
+        if (typeof(Component).IsAssignableFrom(type))
+            return built[text].GetComponent(type);
+        return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
     static Component Target(Dictionary<string, GameObject> built, string spec, out string member)

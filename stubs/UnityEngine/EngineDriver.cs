@@ -37,6 +37,7 @@ namespace UnityEngine
 
 		public static void Click(GameObject go)
 		{
+			if (go != null && go.collider != null && !go.collider.enabled) return; // no mouse messages over a disabled collider
 			Hover(go);
 			Press(go);
 			World.Step();
