@@ -37,6 +37,7 @@ public class GameManager : MonoBehaviour
 			if(instance == null) 
 			{
 				instance = new GameObject("GameManager").AddComponent<GameManager>();
+				DontDestroyOnLoad(instance.gameObject);
 			}
 			return instance;
 		}

@@ -94,4 +94,27 @@ public class LevelTests : GameTest
         Assert.Equal("/FillScenes/Bathroom", GameManager.Instance.State.ActiveScenePath);
         Assert.Same(Find("FillScenes/Bathroom"), GameManager.Instance.State.ActiveScene);
     }
+
+    [Fact]
+    public void LevelChangeSavesFadesOutAndTheNextLevelStartsFromTheSave()
+    {
+        LevelBuilder.StartProfile("Elly").ActiveLevel = 3;
+        Build();
+        EngineDriver.RunSeconds(2f);
+
+        GameManager.Instance.State.ActiveScene = Find("FillScenes/Hugh");
+        GameManager.Instance.LoadLevel(3);
+        EngineDriver.RunFrames(1);
+        Assert.Equal("/FillScenes/Hugh", new SaveGameManager().ReadState(SavePath("Elly")).ActiveScenePath);
+        Assert.False(GameManager.Instance.HUD.IsInputAllowed());
+        EngineDriver.RunSeconds(1.1f);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.Null(Find("GameHUD"));
+
+        Build();
+        EngineDriver.RunSeconds(2.5f);
+        Assert.Equal("Elly", GameManager.Instance.State.ProfileName);
+        Assert.Same(Find("FillScenes/Hugh"), GameManager.Instance.State.ActiveScene);
+        Assert.True(GameManager.Instance.HUD.IsInputAllowed());
+    }
 }
