@@ -141,7 +141,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void MapButtonShowsChapterOneLocationsAndWhereElllyIs()
+    public void MapButtonShowsChapterOneLocationsAndWhereEllyIs()
     {
         GameState state = LevelBuilder.StartProfile("Elly");
         state.IsRestaurantPuzzleCompleted = state.IsRestaurantTableFaucetsTaken = state.IsRestaurantTableMatchesTaken = true;
