@@ -1,0 +1,87 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static HUDController.InventoryItem;
+
+// J40: chapter 4, the mansion (atrium, library, smoking room) and the yacht.
+public class StoryChapter4Tests : StoryTest
+{
+    const string A = "FillScenes/Atrium", L = "FillScenes/Library";
+
+    static readonly string[] Objects = new[]
+    {
+        A + " | HOScene",
+        A + "/Background | AtriumSceneController",
+        A + "/Henry | BoxCollider",
+        A + "/HenryInAtrium",
+        A + "/Table",
+        A + "/Table/NailFile | BoxCollider, AtriumTableNailFileController",
+        A + "/Table/ClockKey | BoxCollider, AtriumTableClockKeyController",
+        A + "/LibraryNav | BoxCollider, NavigationController",
+        L + " | HOScene",
+        L + "/Background | LibrarySceneController, StateBasedEnable",
+        L + "/BookcaseDoor | BoxCollider, LibraryBookcaseDoorController",
+        L + "/BookcaseOpen | | inactive",
+        L + "/BookcaseOpen/Crank | BoxCollider, LibraryBookcaseCrankController",
+    }.Concat(LevelBuilder.Sounds("Atrium_AmbientNoise", "Library_AmbientNoise", "LibraryBookcase_UnlockCabinet", "LibraryBookcase_OpenCabinet")).ToArray();
+
+    static readonly string[] Fields =
+    {
+        A + ":HOScene.SceneName = Atrium",
+        L + ":HOScene.SceneName = Library",
+        A + "/Background:AtriumSceneController.HenryInAtrium = " + A + "/HenryInAtrium",
+        A + "/Background:AtriumSceneController.Henry = " + A + "/Henry",
+        A + "/Background:AtriumSceneController.Table = " + A + "/Table",
+        A + "/Background:AtriumSceneController.NailFile = " + A + "/Table/NailFile",
+        A + "/Background:AtriumSceneController.Key = " + A + "/Table/ClockKey",
+        A + "/LibraryNav:NavigationController.DestinationScene = " + L,
+        L + "/Background:LibrarySceneController.Crank = " + L + "/BookcaseOpen/Crank",
+        L + "/Background:LibrarySceneController.CrankNav = " + L + "/BookcaseOpen",
+        L + "/Background:StateBasedEnable.stateManagerVariable = IsLibraryBookcaseDoorOpened",
+        L + "/Background:StateBasedEnable.objectsToEnable = " + L + "/BookcaseOpen",
+        L + "/Background:StateBasedEnable.objectsToDisable = " + L + "/BookcaseDoor",
+        L + "/BookcaseDoor:LibraryBookcaseDoorController.DoorOpen = " + L + "/BookcaseOpen",
+    };
+
+    [Fact]
+    public void TheAtriumNailFileOpensTheLibraryBookcaseAndItsCrankIsTaken()
+    {
+        StartLevel("Atrium", Objects, Fields);
+        Click(A + "/Table/NailFile");
+        TakeNewItem();
+        Assert.True(State.IsAtriumTableNailFileTaken);
+        Assert.False(Find(A + "/Table/NailFile").activeSelf);
+        Assert.Equal(new[] { NailFile }, State.ItemsInInventory);
+
+        Click(A + "/LibraryNav");
+        EngineDriver.RunSeconds(3f);
+        Assert.Same(Find(L), State.ActiveScene);
+        Click(L + "/BookcaseDoor");
+        Assert.Equal("It is locked. I need something to help me open it discreetly.", Said());
+
+        Use(NailFile, L + "/BookcaseDoor");
+        Assert.True(State.IsLibraryBookcaseDoorOpened);
+        Assert.Empty(State.ItemsInInventory);
+        Assert.False(Find(L + "/BookcaseDoor").activeSelf);
+        Assert.True(Find(L + "/BookcaseOpen").activeSelf);
+
+        Click(L + "/BookcaseOpen/Crank");
+        TakeNewItem();
+        Assert.True(State.IsLibraryBookcaseCrankTaken);
+        Assert.False(Find(L + "/BookcaseOpen/Crank").activeSelf);
+        Assert.Equal(new[] { LifeboatCrank }, State.ItemsInInventory);
+    }
+
+    [Fact]
+    public void TheClockKeyDoesNotFitTheBookcase()
+    {
+        StartLevel("Library", Objects, Fields, ClockKey2);
+        Use(ClockKey2, L + "/BookcaseDoor");
+        Assert.Equal("This key doesn't fit. I will need to try something else.", Said());
+        EngineDriver.RunSeconds(1.5f);
+        Assert.Equal(None, Hud.SelectedItem);
+        Assert.False(State.IsLibraryBookcaseDoorOpened);
+        Assert.Equal(new[] { ClockKey2 }, State.ItemsInInventory);
+        Assert.True(Find(L + "/BookcaseDoor").activeSelf);
+    }
+}
