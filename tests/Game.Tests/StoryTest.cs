@@ -8,10 +8,11 @@ public abstract class StoryTest : GameTest
     protected static HUDController Hud { get { return GameManager.Instance.HUD; } }
     protected static GameState State { get { return GameManager.Instance.State; } }
 
-    // The profile in scene (a path under FillScenes) with items in its inventory; the level built with the chapter's table
+    // The profile (started before by the test, or here) in scene, a path under FillScenes, with items in its inventory;
+    // the level built with the chapter's table
     protected static void StartLevel(string scene, IEnumerable<string> objects, IEnumerable<string> fields, params HUDController.InventoryItem[] items)
     {
-        GameState state = LevelBuilder.StartProfile("Elly");
+        GameState state = GameManager.Instance.State != null && GameManager.Instance.State.ProfileName == "Elly" ? State : LevelBuilder.StartProfile("Elly");
         state.ActiveScenePath = "/FillScenes/" + scene;
         items.CopyTo(state.ItemsInInventoryArray, 0);
         LevelBuilder.Build(objects, fields, new string[0]);
