@@ -25,6 +25,11 @@ public class StoryChapter7Tests : StoryTest
         C + "/Root",
         C + "/RootInteraction | BoxCollider, TownCenterRootsController",
         C + "/CenterIsland | | inactive",
+        "FillScenes/Cave | HOScene",
+        "FillScenes/Cave/Background | GenericSceneController",
+        "FillScenes/Cave/Escape | BoxCollider, CaveEscapeController",
+        "FillScenes/Finale | HOScene",
+        "FillScenes/Finale/Background | GenericSceneController",
     }.Concat(LevelBuilder.Sounds("Garden_AmbientNoise", "GardenBranch_CutBranch", "TownCenter_CutVines")).ToArray();
 
     static readonly string[] Fields =
@@ -40,6 +45,7 @@ public class StoryChapter7Tests : StoryTest
         C + "/Background:TownCenterSceneController.Beam = " + C + "/Beam",
         C + "/RootInteraction:TownCenterRootsController.Root = " + C + "/Root",
         C + "/RootInteraction:TownCenterRootsController.CenterIsland = " + C + "/CenterIsland",
+        "FillScenes/Cave/Escape:CaveEscapeController.DestinationScene = FillScenes/Finale",
     };
 
     [Fact]
@@ -83,5 +89,22 @@ public class StoryChapter7Tests : StoryTest
         Assert.False(State.IsTownCenterRootCut);
         Assert.True(Find(C + "/Root").activeSelf);
         Assert.False(Find(C + "/CenterIsland").activeSelf);
+    }
+
+    [Fact]
+    public void TheCaveEscapeIsBlockedUntilItsPuzzleIsDoneThenEndsTheGame()
+    {
+        StartLevel("Cave", Objects, Fields);
+        Click("FillScenes/Cave/Escape");
+        Assert.Equal("The way appears to be blocked. I can't fit through.", Said());
+        Assert.False(State.IsGameComplete);
+
+        State.IsCavePuzzleComplete = true;
+        Click("FillScenes/Cave/Escape");
+        EngineDriver.RunSeconds(3f);
+        Assert.True(State.IsGameComplete);
+        Assert.True(State.IsFinaleQueued);
+        Assert.Same(Find("FillScenes/Finale"), State.ActiveScene);
+        Assert.False(Find("FillScenes/Cave").activeSelf);
     }
 }
