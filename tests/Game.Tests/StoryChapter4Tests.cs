@@ -6,7 +6,7 @@ using static HUDController.InventoryItem;
 // J40: chapter 4, the mansion (atrium, library, smoking room) and the yacht.
 public class StoryChapter4Tests : StoryTest
 {
-    const string A = "FillScenes/Atrium", L = "FillScenes/Library";
+    const string A = "FillScenes/Atrium", L = "FillScenes/Library", U = "FillScenes/UpperDeck", E = "EmbedScenes/UpperDeckBoatLever";
 
     static readonly string[] Objects = new[]
     {
@@ -23,7 +23,18 @@ public class StoryChapter4Tests : StoryTest
         L + "/BookcaseDoor | BoxCollider, LibraryBookcaseDoorController",
         L + "/BookcaseOpen | | inactive",
         L + "/BookcaseOpen/Crank | BoxCollider, LibraryBookcaseCrankController",
-    }.Concat(LevelBuilder.Sounds("Atrium_AmbientNoise", "Library_AmbientNoise", "LibraryBookcase_UnlockCabinet", "LibraryBookcase_OpenCabinet")).ToArray();
+        U + " | HOScene",
+        U + "/Background | GenericSceneController",
+        U + "/LeverNav | BoxCollider, NavigationController",
+        E + " | HOScene",
+        E + "/Background | GenericSceneController",
+        E + "/EmbedPanel | EmbedScenePanelController",
+        E + "/LeverBase | BoxCollider, UpperDeckBoatLeverBaseController",
+        E + "/Lever | BoxCollider, UpperDeckBoatLeverCrankController | inactive",
+        E + "/Nut | | inactive",
+        E + "/Wrench | tk2dSprite",
+    }.Concat(LevelBuilder.Sounds("Atrium_AmbientNoise", "Library_AmbientNoise", "LibraryBookcase_UnlockCabinet", "LibraryBookcase_OpenCabinet",
+        "UpperDeckBoatLever_AddLever", "UpperDeckBoatLever_UseWrench", "UpperDeckBoatLever_UseCrank", "UpperDeckBoatLever_LifeboatDown")).ToArray();
 
     static readonly string[] Fields =
     {
@@ -41,6 +52,13 @@ public class StoryChapter4Tests : StoryTest
         L + "/Background:StateBasedEnable.objectsToEnable = " + L + "/BookcaseOpen",
         L + "/Background:StateBasedEnable.objectsToDisable = " + L + "/BookcaseDoor",
         L + "/BookcaseDoor:LibraryBookcaseDoorController.DoorOpen = " + L + "/BookcaseOpen",
+        U + ":HOScene.SceneName = Upper Deck",
+        U + "/LeverNav:NavigationController.DestinationScene = " + E,
+        E + ":HOScene.TypeOfScene = Embed",
+        E + ":HOScene.ParentScene = " + U,
+        E + "/LeverBase:UpperDeckBoatLeverBaseController.Lever = " + E + "/Lever",
+        E + "/LeverBase:UpperDeckBoatLeverBaseController.Nut = " + E + "/Nut",
+        E + "/LeverBase:UpperDeckBoatLeverBaseController.Wrench = " + E + "/Wrench",
     };
 
     [Fact]
@@ -83,5 +101,38 @@ public class StoryChapter4Tests : StoryTest
         Assert.False(State.IsLibraryBookcaseDoorOpened);
         Assert.Equal(new[] { ClockKey2 }, State.ItemsInInventory);
         Assert.True(Find(L + "/BookcaseDoor").activeSelf);
+    }
+
+    [Fact]
+    public void TheCrankNutAndWrenchOnTheBoatLeverLowerTheLifeboat()
+    {
+        StartLevel("UpperDeck", Objects, Fields, LifeboatCrank, Nut, Wrench);
+        Click(U + "/LeverNav");
+        EngineDriver.RunSeconds(3f);
+        Assert.Same(Find(E), State.ActiveScene);
+
+        Use(LifeboatCrank, E + "/LeverBase");
+        Assert.True(State.IsUpperDeckBoatLeverCrankPlaced);
+        Assert.True(Find(E + "/Lever").activeSelf);
+        Click(E + "/Lever");
+        Assert.Equal("The lever is not securely fastened. I will need to do that somehow, first.", Said());
+        EngineDriver.RunSeconds(4f);
+
+        Use(Wrench, E + "/LeverBase");
+        Assert.Equal("I don't think I can use this on that.", Said());
+        EngineDriver.RunSeconds(4f);
+        Use(Nut, E + "/LeverBase");
+        Assert.True(Find(E + "/Nut").activeSelf);
+        Use(Wrench, E + "/LeverBase");
+        Assert.True(State.IsUpperDeckBoatLeverNutTightened);
+        Assert.Empty(State.ItemsInInventory);
+        EngineDriver.RunSeconds(5f);
+        Assert.Equal("I think the lever is ready to use now.", Said());
+        Assert.True(Hud.IsInputAllowed());
+
+        Click(E + "/Lever");
+        Assert.True(State.IsUpperDeckBoatLeverLifeBoatLowered);
+        EngineDriver.RunSeconds(6f);
+        Assert.Same(Find(U), State.ActiveScene);
     }
 }
