@@ -114,9 +114,7 @@ public class StoryChapter4Tests : StoryTest
         Use(LifeboatCrank, E + "/LeverBase");
         Assert.True(State.IsUpperDeckBoatLeverCrankPlaced);
         Assert.True(Find(E + "/Lever").activeSelf);
-        Click(E + "/Lever");
-        Assert.Equal("The lever is not securely fastened. I will need to do that somehow, first.", Said());
-        EngineDriver.RunSeconds(4f);
+        Assert.False(Find(E + "/Lever").collider.enabled); // not to be turned until fastened
 
         Use(Wrench, E + "/LeverBase");
         Assert.Equal("I don't think I can use this on that.", Said());
