@@ -10,6 +10,9 @@ public abstract class PuzzleCloseUpTest : GameTest
 {
     protected readonly GameState State;
 
+    // Places the scene's objects (positions the tables cannot give) before the first frame
+    protected System.Action Layout = delegate { };
+
     protected PuzzleCloseUpTest()
     {
         State = LevelBuilder.StartProfile("Elly");
@@ -31,6 +34,7 @@ public abstract class PuzzleCloseUpTest : GameTest
         else
             State.ActiveScenePath = "/" + scene;
         LevelBuilder.Build(own.Concat(objects).Concat(LevelBuilder.Sounds(sounds)), set.Concat(fields), new string[0]);
+        Layout();
         EngineDriver.RunSeconds(3f);
         if (embed)
         {
