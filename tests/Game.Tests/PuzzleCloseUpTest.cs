@@ -44,14 +44,16 @@ public abstract class PuzzleCloseUpTest : GameTest
         }
     }
 
-    // The skip button fills in 90 seconds on Easy; a click on it skips the active puzzle
-    protected void SkipWhenFilled()
+    // The skip button fills in 90 seconds on Easy; a click on it ends the active puzzle, not counted as solved
+    protected void SkipWhenFilled(System.Func<bool> done)
     {
         GameObject skip = Find(LevelBuilder.Hud + "/BottomPanel/SkipButton");
         Assert.True(skip.activeSelf);
         EngineDriver.RunSeconds(91f);
         UICamera.Click(skip);
         EngineDriver.RunSeconds(3f);
+        Assert.True(done());
+        Assert.Equal(0, State.PuzzlesCompleted);
     }
 
     // The inventory item selected through its HUD slot, then a click on the scene object, as the player uses it

@@ -141,8 +141,6 @@ public class PuzzlesCaveTests : PuzzleCloseUpTest
     public void Skipped(string puzzle)
     {
         if (puzzle == "Cave") StartCave(); else StartAirship();
-        SkipWhenFilled();
-        Assert.True(puzzle == "Cave" ? State.IsCavePuzzleComplete : State.AirshipMiniGameCompleted);
-        Assert.Equal(0, State.PuzzlesCompleted);
+        SkipWhenFilled(() => puzzle == "Cave" ? State.IsCavePuzzleComplete : State.AirshipMiniGameCompleted);
     }
 }

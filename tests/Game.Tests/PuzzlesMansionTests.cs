@@ -131,8 +131,6 @@ public class PuzzlesMansionTests : PuzzleCloseUpTest
     public void Skipped(string puzzle)
     {
         if (puzzle == "GuardianSuiteSafe") StartSuiteSafe(); else StartSafe();
-        SkipWhenFilled();
-        Assert.True(puzzle == "GuardianSuiteSafe" ? State.IsGuardianSuiteSafeSafeDoorOpened : State.IsHiddenCompartmentSafePuzzleComplete);
-        Assert.Equal(0, State.PuzzlesCompleted);
+        SkipWhenFilled(() => puzzle == "GuardianSuiteSafe" ? State.IsGuardianSuiteSafeSafeDoorOpened : State.IsHiddenCompartmentSafePuzzleComplete);
     }
 }

@@ -86,8 +86,6 @@ public class PuzzlesOfficeTests : PuzzleCloseUpTest
     public void DeskSideSkipped(string side)
     {
         StartDesk(side);
-        SkipWhenFilled();
-        Assert.True(Complete(side));
-        Assert.Equal(0, State.PuzzlesCompleted);
+        SkipWhenFilled(() => Complete(side));
     }
 }
