@@ -9,10 +9,18 @@ public abstract class PuzzleSceneTest : GameTest
 {
     protected GameState State;
 
-    protected void StartPuzzle(string scene, int difficulty, IEnumerable<string> objects, IEnumerable<string> fields, params string[] sounds)
+    // The profile at a difficulty, with the items in its inventory
+    protected GameState Profile(int difficulty, params HUDController.InventoryItem[] items)
     {
         State = LevelBuilder.StartProfile("Elly");
         State.DifficultyLevel = difficulty;
+        items.CopyTo(State.ItemsInInventoryArray, 0);
+        return State;
+    }
+
+    protected void StartPuzzle(string scene, IEnumerable<string> objects, IEnumerable<string> fields, params string[] sounds)
+    {
+        if (State == null) Profile(0);
         State.ActiveScenePath = "/FillScenes/" + scene;
         LevelBuilder.Build(new[] { "FillScenes/" + scene + " | HOScene" }.Concat(objects).Concat(LevelBuilder.Sounds(sounds)),
             new[] { "FillScenes/" + scene + ":HOScene.SceneName = " + scene }.Concat(fields), new string[0]);

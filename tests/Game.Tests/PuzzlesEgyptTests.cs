@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,9 +8,9 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
 {
     const string Gate = "FillScenes/GatePuzzle/Background";
 
-    void StartGate(int difficulty)
+    void StartGate()
     {
-        StartPuzzle("GatePuzzle", difficulty,
+        StartPuzzle("GatePuzzle",
             new[] { Gate + " | GatePuzzleController", Gate + "/Image1 | | inactive", Gate + "/Image2 | | inactive", Gate + "/Image3 | | inactive" }
                 .Concat(Lines(8, i => Gate + "/Piece" + i + " | CircleCollider2D, GatePuzzlePiece")),
             new[] { Gate + ":GatePuzzleController.pieces = " + string.Join(", ", Lines(8, i => Gate + "/Piece" + i)),
@@ -30,7 +31,8 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
     [Fact]
     public void GatePuzzleSolvedByTurningEachDialHome()
     {
-        StartGate(1);
+        Profile(1);
+        StartGate();
         Assert.Equal(6, State.GatePuzzlePieceRotations.Count(r => r != 0)); // Normal: 1 * 2 + 4 pieces turned
         PlaceGatePieces();
         Assert.True(State.ActiveScene.GetComponent<HOScene>().IsPuzzle);
@@ -48,13 +50,86 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
         Assert.Equal(2, State.TaskData[26]);
     }
 
-    [Fact]
-    public void GatePuzzleSkipped()
+    const string Door = "FillScenes/PyramidDoor/Background";
+    static readonly string[] Gems = { "Red", "Blue", "Yellow" };
+
+    void StartDoor()
     {
-        StartGate(0);
-        PlaceGatePieces();
+        var objects = new List<string> { Door + " | BoxCollider, PyramidDoorPuzzle", Door + "/Slider", Door + "/Answers | PyramidDoorAnswer", Door + "/Gems", "FillScenes/PyramidStairway | HOScene", "FillScenes/PyramidStairway/Background" };
+        var fields = new List<string> { Door + ":PyramidDoorPuzzle.sliderPiece = " + Door + "/Slider", "FillCamera:Camera.orthographicSize = 384",
+            Door + ":PyramidDoorPuzzle.destinationScene = FillScenes/PyramidStairway" };
+        foreach (string c in Gems)
+        {
+            string gem = Door + "/Gems/" + c + "Gem";
+            objects.AddRange(new[] { Door + "/Answers/" + c + " | tk2dSprite", gem + " | BoxCollider, PyramidDoorGem", gem + "/Inserted | | inactive",
+                gem + "/Answer | tk2dSprite | inactive", gem + "/Wrong | | inactive" });
+            fields.AddRange(new[] { Door + "/Answers:PyramidDoorAnswer." + c.ToLower() + " = " + Door + "/Answers/" + c, gem + ":PyramidDoorGem.gemColor = " + c,
+                gem + ":PyramidDoorGem.insertedSprite = " + gem + "/Inserted", gem + ":PyramidDoorGem.answerSprite = " + gem + "/Answer",
+                gem + ":PyramidDoorGem.wrongSprite = " + gem + "/Wrong" });
+        }
+        for (int i = 1; i <= 3; i++)
+        {
+            string slot = Door + "/Slot" + i;
+            objects.AddRange(new[] { slot + " | BoxCollider, PyramidDoorSlot", slot + "/Exit" });
+            fields.Add(Door + ":PyramidDoorPuzzle.slot" + i + " = " + slot);
+            fields.Add(slot + ":PyramidDoorSlot.exitLocation = " + slot + "/Exit");
+            foreach (string c in Gems)
+                fields.AddRange(new[] { slot + ":PyramidDoorSlot." + c.ToLower() + "Gem = " + Door + "/Gems/" + c + "Gem", slot + ":PyramidDoorSlot." + c.ToLower() + "Answers = " + Door + "/Answers" });
+        }
+        StartPuzzle("PyramidDoor", objects, fields, "Place Gems", "Gem Drop");
+        for (int i = 1; i <= 3; i++)
+        {
+            Find(Door + "/Slot" + i).transform.localPosition = new Vector3(-200 + 100 * i, 0, 0);
+            Find(Door + "/Slot" + i + "/Exit").transform.localPosition = new Vector3(0, -200, 0);
+        }
+    }
+
+    [Fact]
+    public void PyramidDoorGemsDropBackWhenWrongAndOpenTheDoorWhenDraggedRight()
+    {
+        Profile(0, HUDController.InventoryItem.RedGem, HUDController.InventoryItem.BlueGem, HUDController.InventoryItem.YellowGem);
+        StartDoor();
+
+        // The first gem placed sets the colours the slots want; the second goes where it is not wanted
+        UseItem(HUDController.InventoryItem.RedGem, Find(Door + "/Slot1"));
+        int[] wanted = { State.PyramidDoorGem1Slot, State.PyramidDoorGem2Slot, State.PyramidDoorGem3Slot };
+        UseItem(wanted[1] == (int)PyramidDoorGem.Color.Blue ? HUDController.InventoryItem.YellowGem : HUDController.InventoryItem.BlueGem, Find(Door + "/Slot2"));
+        UseItem(State.ItemsInInventory[0], Find(Door + "/Slot3"));
+        Assert.Empty(State.ItemsInInventory);
+        Assert.True(State.ActiveScene.GetComponent<HOScene>().IsPuzzle);
+
+        EngineDriver.Click(Find(Door));
+        EngineDriver.RunSeconds(4f);
+        Assert.False(Find(Door + "/Slot1").GetComponent<PyramidDoorSlot>().HasGem());
+        Assert.True(Find("RedGem/Wrong").activeSelf);
+
+        for (int i = 0; i < 3; i++)
+            EngineDriver.Drag(Find(Gems[wanted[i] - 1] + "Gem"), Camera.main.WorldToScreenPoint(Find(Door + "/Slot" + (i + 1)).transform.position), 5);
+        EngineDriver.Click(Find(Door));
+        EngineDriver.RunSeconds(5f);
+        Assert.True(State.PyramidDoorPuzzleCompleted);
+        Assert.Equal(1, State.PuzzlesCompleted);
+        Assert.Same(Find("FillScenes/PyramidStairway"), State.ActiveScene);
+    }
+
+    [Theory]
+    [InlineData("Gate", "GatePuzzleCompleted")]
+    [InlineData("PyramidDoor", "PyramidDoorPuzzleCompleted")]
+    public void PuzzleSkippedThroughTheHud(string puzzle, string flag)
+    {
+        Profile(0);
+        switch (puzzle)
+        {
+            case "Gate": StartGate(); PlaceGatePieces(); break;
+            case "PyramidDoor": // the gems placed, as a saved game restores them
+                State.RedGemPlacedInDoor = State.BlueGemPlacedInDoor = State.YellowGemPlacedInDoor = State.PyramidDoorPuzzleGenerated = true;
+                State.PyramidDoorGem1Slot = 2; State.PyramidDoorGem2Slot = 3; State.PyramidDoorGem3Slot = 1;
+                StartDoor();
+                Assert.True(Find(Door + "/Slot3").GetComponent<PyramidDoorSlot>().HasGem());
+                break;
+        }
         SkipWhenFilled();
-        Assert.True(State.GatePuzzleCompleted);
+        Assert.True((bool)typeof(GameState).GetField(flag).GetValue(State));
         Assert.Equal(0, State.PuzzlesCompleted);
     }
 }
