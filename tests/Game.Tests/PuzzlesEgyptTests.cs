@@ -112,9 +112,68 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
         Assert.Same(Find("FillScenes/PyramidStairway"), State.ActiveScene);
     }
 
+    const string Pyramid = "FillScenes/CavePyramidPuzzle/Background";
+
+    // Sixteen triangle slots, every other one inverted; slot 0 is the blank, each other holds its own piece
+    void StartPyramid()
+    {
+        var objects = new List<string> { Pyramid + " | BoxCollider, PyramidPuzzle, SimpleDialogController", Pyramid + "/Vase | HOAnimation" };
+        var fields = new List<string> { Pyramid + ":PyramidPuzzle.endAnimation = " + Pyramid + "/Vase", Pyramid + ":SimpleDialogController.dialog = A piece is missing.",
+            Pyramid + ":PyramidPuzzle.slots = " + string.Join(", ", Lines(16, i => Pyramid + "/Slot" + i)), "FillCamera:Camera.orthographicSize = 384" };
+        for (int i = 0; i < 16; i++)
+        {
+            string slot = Pyramid + "/Slot" + i, piece = slot + "/Piece" + i;
+            objects.Add(slot + " | PolygonCollider2D, PyramidPuzzleSlot");
+            fields.AddRange(new[] { slot + ":PyramidPuzzleSlot.puzzleController = " + Pyramid, slot + ":PyramidPuzzleSlot.slot = " + i,
+                slot + ":PyramidPuzzleSlot.isSlotInverted = " + (i % 2 == 1) });
+            if (i == 0) continue;
+            objects.AddRange(new[] { piece + " | PyramidPuzzlePiece", piece + "/Level", piece + "/Raised | | inactive", piece + "/Down | | inactive" });
+            fields.AddRange(new[] { piece + ":PyramidPuzzlePiece.correctSlot = " + i, piece + ":PyramidPuzzlePiece.areSpritesInverted = " + (i % 2 == 1),
+                piece + ":PyramidPuzzlePiece.levelSprite = " + piece + "/Level", piece + ":PyramidPuzzlePiece.raisedSprite = " + piece + "/Raised",
+                piece + ":PyramidPuzzlePiece.downSprite = " + piece + "/Down" });
+        }
+        StartPuzzle("CavePyramidPuzzle", objects, fields, "CavePyramidPuzzle_PlacePiece", "CavePyramidPuzzle_RotatePiece",
+            "CavePyramidPuzzle_SlidePiece", "CavePyramidPuzzle_Open");
+        for (int i = 0; i < 16; i++)
+            Find(Pyramid + "/Slot" + i).transform.localPosition = new Vector3(i % 4 * 100 - 150, i / 4 * 100 - 150, 0);
+    }
+
+    [Fact]
+    public void PyramidPuzzleSolvedBySlidingEachPieceHomeAndTurningIt()
+    {
+        Profile(1, HUDController.InventoryItem.PyramidPuzzlePiece);
+        StartPyramid();
+        PyramidPuzzleSlot[] slots = Find(Pyramid).GetComponent<PyramidPuzzle>().slots.ToArray();
+        Assert.Contains(slots, s => !s.IsPieceCorrect());
+        UseItem(HUDController.InventoryItem.PyramidPuzzlePiece, Find(Pyramid));
+        Assert.True(State.PyramidPiecePlaced && State.ActiveScene.GetComponent<HOScene>().IsPuzzle);
+
+        // Each piece dragged into the blank: the one that belongs there, or, with the blank home, any piece out of place
+        for (int moves = 0; moves < 30; moves++)
+        {
+            PyramidPuzzleSlot blank = slots.First(s => !s.HasPiece());
+            PyramidPuzzleSlot from = slots.FirstOrDefault(s => s.HasPiece() && (blank.slot != 0 ? s.GetPiece().correctSlot == blank.slot : s.GetPiece().correctSlot != s.slot));
+            if (from == null) break;
+            EngineDriver.MousePosition = Camera.main.WorldToScreenPoint(from.transform.position);
+            EngineDriver.Drag(from.gameObject, Camera.main.WorldToScreenPoint(blank.transform.position), 5);
+            EngineDriver.RunSeconds(0.6f);
+        }
+        foreach (PyramidPuzzleSlot slot in slots.Where(s => s.HasPiece()))
+            for (int turns = 0; turns < 2 && !slot.GetPiece().IsRotatedCorrectly(); turns++)
+            {
+                EngineDriver.Click(slot.gameObject);
+                EngineDriver.RunSeconds(0.6f);
+            }
+        EngineDriver.RunSeconds(4f);
+        Assert.True(State.PyramidPuzzleCompleted);
+        Assert.Equal(1, State.PuzzlesCompleted);
+        Assert.False(Find(LevelBuilder.Hud + "/BottomPanel/SkipButton").activeSelf);
+    }
+
     [Theory]
     [InlineData("Gate", "GatePuzzleCompleted")]
     [InlineData("PyramidDoor", "PyramidDoorPuzzleCompleted")]
+    [InlineData("CavePyramidPuzzle", "PyramidPuzzleCompleted")]
     public void PuzzleSkippedThroughTheHud(string puzzle, string flag)
     {
         Profile(0);
@@ -126,6 +185,10 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
                 State.PyramidDoorGem1Slot = 2; State.PyramidDoorGem2Slot = 3; State.PyramidDoorGem3Slot = 1;
                 StartDoor();
                 Assert.True(Find(Door + "/Slot3").GetComponent<PyramidDoorSlot>().HasGem());
+                break;
+            case "CavePyramidPuzzle":
+                State.PyramidPiecePlaced = true;
+                StartPyramid();
                 break;
         }
         SkipWhenFilled();
