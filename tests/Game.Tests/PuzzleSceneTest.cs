@@ -9,6 +9,10 @@ public abstract class PuzzleSceneTest : GameTest
 {
     protected GameState State;
 
+    // Flags of a saved game that put the puzzle in play, set once the loader has started the level (the puzzles' OnEnable
+    // reaches the HUD that the loader hands to GameManager)
+    protected System.Action<GameState> Saved;
+
     // The profile at a difficulty, with the items in its inventory
     protected GameState Profile(int difficulty, params HUDController.InventoryItem[] items)
     {
@@ -24,6 +28,7 @@ public abstract class PuzzleSceneTest : GameTest
         State.ActiveScenePath = "/FillScenes/" + scene;
         LevelBuilder.Build(new[] { "FillScenes/" + scene + " | HOScene" }.Concat(objects).Concat(LevelBuilder.Sounds(sounds)),
             new[] { "FillScenes/" + scene + ":HOScene.SceneName = " + scene }.Concat(fields), new string[0]);
+        if (Saved != null) Saved(State);
         EngineDriver.RunSeconds(3f);
     }
 

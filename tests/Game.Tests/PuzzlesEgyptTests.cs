@@ -181,13 +181,16 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
         {
             case "Gate": StartGate(); PlaceGatePieces(); break;
             case "PyramidDoor": // the gems placed, as a saved game restores them
-                State.RedGemPlacedInDoor = State.BlueGemPlacedInDoor = State.YellowGemPlacedInDoor = State.PyramidDoorPuzzleGenerated = true;
-                State.PyramidDoorGem1Slot = 2; State.PyramidDoorGem2Slot = 3; State.PyramidDoorGem3Slot = 1;
+                Saved = s =>
+                {
+                    s.RedGemPlacedInDoor = s.BlueGemPlacedInDoor = s.YellowGemPlacedInDoor = s.PyramidDoorPuzzleGenerated = true;
+                    s.PyramidDoorGem1Slot = 2; s.PyramidDoorGem2Slot = 3; s.PyramidDoorGem3Slot = 1;
+                };
                 StartDoor();
                 Assert.True(Find(Door + "/Slot3").GetComponent<PyramidDoorSlot>().HasGem());
                 break;
             case "CavePyramidPuzzle":
-                State.PyramidPiecePlaced = true;
+                Saved = s => s.PyramidPiecePlaced = true;
                 StartPyramid();
                 break;
         }
