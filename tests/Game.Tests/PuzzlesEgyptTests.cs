@@ -170,10 +170,80 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
         Assert.False(Find(LevelBuilder.Hud + "/BottomPanel/SkipButton").activeSelf);
     }
 
+    const string Wall = "FillScenes/SphinxWall/Background";
+
+    // Five slots along the wall, each holding a piece that belongs in one of them; the star in the middle scrambles them
+    void StartSphinxWall()
+    {
+        Saved = s => s.TalkedToThomasSphinxRoom = s.LeftMirrorPlaced = s.RightMirrorPlaced = true;
+        var objects = new List<string> { Wall + " | BoxCollider, SphinxWallPuzzleController", Wall + "/StarUp", Wall + "/StarDown | | inactive" };
+        var fields = new List<string> { Wall + ":SphinxWallPuzzleController.starUp = " + Wall + "/StarUp", Wall + ":SphinxWallPuzzleController.starDown = " + Wall + "/StarDown",
+            Wall + ":SphinxWallPuzzleController.slots = " + string.Join(", ", Lines(5, i => Wall + "/Slot" + i)), "FillCamera:Camera.orthographicSize = 384" };
+        for (int i = 0; i < 5; i++)
+        {
+            string slot = Wall + "/Slot" + i, piece = slot + "/Piece" + (i + 1);
+            objects.AddRange(new[] { slot + " | BoxCollider, SphinxWallSlot", piece + " | SphinxWallPiece" });
+            fields.AddRange(new[] { slot + ":SphinxWallSlot.controller = " + Wall, slot + ":SphinxWallSlot.slot = " + (i + 1),
+                piece + ":SphinxWallPiece.startingSlot = " + (i + 1), piece + ":SphinxWallPiece.correctSlots = " + (i + 1) });
+        }
+        StartPuzzle("SphinxWall", objects, fields, "Pyramid Room Wall");
+        for (int i = 0; i < 5; i++)
+            Find(Wall + "/Slot" + i).transform.localPosition = new Vector3(i * 100 - 200, 0, 0);
+    }
+
+    static int[] WallPieces(SphinxWallSlot[] slots)
+    {
+        return slots.Select(s => s.GetPiece().startingSlot).ToArray();
+    }
+
+    [Fact]
+    public void SphinxWallSolvedBySwappingPiecesKeepsItsScrambleWhenLeft()
+    {
+        StartSphinxWall();
+        SphinxWallSlot[] slots = Find(Wall).GetComponent<SphinxWallPuzzleController>().slots.ToArray();
+        int[] scramble = WallPieces(slots);
+        Assert.Equal(State.SphinxWallPuzzleSlots, scramble);
+        Assert.NotEqual(new[] { 1, 2, 3, 4, 5 }, scramble);
+        State.ActiveScene.SetActive(false); // left and entered again, as navigation does
+        State.ActiveScene.SetActive(true);
+        Assert.Equal(scramble, WallPieces(slots));
+
+        for (int i = 0; i < 5; i++)
+        {
+            SphinxWallSlot from = slots.First(s => s.GetPiece().startingSlot == i + 1);
+            if (from == slots[i]) continue;
+            EngineDriver.MousePosition = Camera.main.WorldToScreenPoint(from.transform.position);
+            EngineDriver.Drag(from.gameObject, Camera.main.WorldToScreenPoint(slots[i].transform.position), 5);
+            EngineDriver.RunSeconds(0.6f);
+        }
+        EngineDriver.RunSeconds(1.5f);
+        Assert.True(State.SphinxWallPuzzleSolved);
+        Assert.Equal(1, State.PuzzlesCompleted);
+        Assert.False(State.ActiveScene.GetComponent<HOScene>().IsPuzzle);
+    }
+
+    [Fact]
+    public void SphinxWallStarScramblesThePiecesAgain()
+    {
+        StartSphinxWall();
+        SphinxWallSlot[] slots = Find(Wall).GetComponent<SphinxWallPuzzleController>().slots.ToArray();
+        int[] before = State.SphinxWallPuzzleSlots.ToArray();
+        for (int tries = 0; tries < 5 && State.SphinxWallPuzzleSlots.SequenceEqual(before); tries++)
+        {
+            EngineDriver.Click(Find(Wall));
+            EngineDriver.RunSeconds(1.6f);
+        }
+        Assert.NotEqual(before, State.SphinxWallPuzzleSlots);
+        Assert.Equal(State.SphinxWallPuzzleSlots, WallPieces(slots));
+        Assert.Equal(Vector3.zero, slots[0].GetPiece().transform.localPosition);
+        Assert.False(State.SphinxWallPuzzleSolved);
+    }
+
     [Theory]
     [InlineData("Gate", "GatePuzzleCompleted")]
     [InlineData("PyramidDoor", "PyramidDoorPuzzleCompleted")]
     [InlineData("CavePyramidPuzzle", "PyramidPuzzleCompleted")]
+    [InlineData("SphinxWall", "SphinxWallPuzzleSolved")]
     public void PuzzleSkippedThroughTheHud(string puzzle, string flag)
     {
         Profile(0);
@@ -188,6 +258,9 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
                 };
                 StartDoor();
                 Assert.True(Find(Door + "/Slot3").GetComponent<PyramidDoorSlot>().HasGem());
+                break;
+            case "SphinxWall":
+                StartSphinxWall();
                 break;
             case "CavePyramidPuzzle":
                 Saved = s => s.PyramidPiecePlaced = true;

@@ -45,7 +45,7 @@ public class SphinxWallPuzzleController : MonoBehaviour
 			GameManager.Instance.HUD.IsSkipFillPaused = false;
 		}
 
-		if (!m_bEnded && GameManager.Instance.State.PyramidPuzzleGenerated && IsPuzzleCompleted())
+		if (!m_bEnded && GameManager.Instance.State.SphinxWallPuzzleGenerated && IsPuzzleCompleted())
 		{
 			m_bEnded = true;
 			Debug.Log("Sphinx wall puzzle completed");
@@ -89,6 +89,7 @@ public class SphinxWallPuzzleController : MonoBehaviour
 		GameManager.Instance.HUD.QueueDialog("An oasis? Hmm...");
 
 		GameManager.Instance.State.SphinxWallPuzzleSolved = true;
+		m_bEnded = true;
 
 		HOScene scene = GetComponentInParent<HOScene>();
 		scene.IsPuzzle = false;
@@ -158,7 +159,7 @@ public class SphinxWallPuzzleController : MonoBehaviour
 
 		RestoreState(tween);
 
-		GameManager.Instance.State.PyramidPuzzleGenerated = true;
+		GameManager.Instance.State.SphinxWallPuzzleGenerated = true;
 	}
 
 	public SphinxWallSlot GetNearbySlot(Vector3 point, float radius)
