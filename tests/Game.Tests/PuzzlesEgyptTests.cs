@@ -11,27 +11,32 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
     void StartGate()
     {
         StartPuzzle("GatePuzzle",
-            new[] { Gate + " | GatePuzzleController", Gate + "/Image1 | | inactive", Gate + "/Image2 | | inactive", Gate + "/Image3 | | inactive" }
+            new[] { Gate + " | GatePuzzleController", Gate + "/Image1 | | inactive", Gate + "/Image2 | | inactive", Gate + "/Image3 | | inactive",
+                    Gate + "/Arc1 | BoxCollider, UseInventoryItem", Gate + "/Arc2 | BoxCollider, UseInventoryItem" }
                 .Concat(Lines(8, i => Gate + "/Piece" + i + " | CircleCollider2D, GatePuzzlePiece")),
             new[] { Gate + ":GatePuzzleController.pieces = " + string.Join(", ", Lines(8, i => Gate + "/Piece" + i)),
                     Gate + ":GatePuzzleController.image1 = " + Gate + "/Image1", Gate + ":GatePuzzleController.image2 = " + Gate + "/Image2",
                     Gate + ":GatePuzzleController.image3 = " + Gate + "/Image3" }
                 .Concat(Lines(8, i => Gate + "/Piece" + i + ":GatePuzzlePiece.controller = " + Gate))
-                .Concat(Lines(8, i => Gate + "/Piece" + i + ":GatePuzzlePiece.dial = " + (i / 2 + 1))),
+                .Concat(Lines(8, i => Gate + "/Piece" + i + ":GatePuzzlePiece.dial = " + (i / 2 + 1)))
+                .Concat(Lines(2, i => Gate + "/Arc" + (i + 1) + ":UseInventoryItem.item = GatePiece" + (i + 1)))
+                .Concat(Lines(2, i => Gate + "/Arc" + (i + 1) + ":UseInventoryItem.stateToSet = GatePiece" + (i + 1) + "PlacedInPuzzle")),
             "StoneTurn");
     }
 
-    // The Oasis scene leaves both stone arcs placed in the gate
+    // Both stone arcs placed in the gate from the inventory
     void PlaceGatePieces()
     {
-        State.GatePiece1PlacedInPuzzle = State.GatePiece2PlacedInPuzzle = true;
+        UseItem(HUDController.InventoryItem.GatePiece1, Find(Gate + "/Arc1"));
+        UseItem(HUDController.InventoryItem.GatePiece2, Find(Gate + "/Arc2"));
+        Assert.True(State.GatePuzzlePlayable);
         EngineDriver.RunSeconds(1.5f);
     }
 
     [Fact]
     public void GatePuzzleSolvedByTurningEachDialHome()
     {
-        Profile(1);
+        Profile(1, HUDController.InventoryItem.GatePiece1, HUDController.InventoryItem.GatePiece2);
         StartGate();
         Assert.Equal(6, State.GatePuzzlePieceRotations.Count(r => r != 0)); // Normal: 1 * 2 + 4 pieces turned
         PlaceGatePieces();
@@ -239,17 +244,72 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
         Assert.False(State.SphinxWallPuzzleSolved);
     }
 
+    const string Oil = "FillScenes/OilPuzzle/Background";
+
+    // Six buttons along seven pipes, button i turning pipes i and i + 1; the last pipe's turn does not matter
+    void StartOil()
+    {
+        var objects = new List<string> { Oil + " | BoxCollider, OilPuzzleController", Oil + "/Pitcher", Oil + "/PieceSlot | BoxCollider, UseInventoryItem" };
+        var fields = new List<string> { Oil + ":OilPuzzleController.pitcherRotateObject = " + Oil + "/Pitcher",
+            Oil + ":OilPuzzleController.pieces = " + string.Join(", ", Lines(7, i => Oil + "/Pipe" + i)),
+            Oil + ":OilPuzzleController.buttons = " + string.Join(", ", Lines(6, i => Oil + "/Button" + i)),
+            Oil + "/PieceSlot:UseInventoryItem.item = OilFlowPuzzlePiece", Oil + "/PieceSlot:UseInventoryItem.stateToSet = OilPuzzlePiecePlaced",
+            Oil + "/Pipe6:OilPuzzlePiece.isImportantPiece = false" };
+        objects.AddRange(Lines(7, i => Oil + "/Pipe" + i + " | OilPuzzlePiece"));
+        objects.AddRange(Lines(6, i => Oil + "/Button" + i + " | BoxCollider, OilPuzzleButton"));
+        fields.AddRange(Lines(6, i => Oil + "/Button" + i + ":OilPuzzleButton.pieces = " + Oil + "/Pipe" + i + ", " + Oil + "/Pipe" + (i + 1)));
+        StartPuzzle("OilPuzzle", objects, fields, "Oil Flow");
+    }
+
+    [Fact]
+    public void OilPuzzlePoursOnlyWhenEveryPipeIsTurnedRight()
+    {
+        Profile(1, HUDController.InventoryItem.OilFlowPuzzlePiece);
+        StartOil();
+        UseItem(HUDController.InventoryItem.OilFlowPuzzlePiece, Find(Oil + "/PieceSlot"));
+        Assert.True(State.OilPuzzlePiecePlaced && State.ActiveScene.GetComponent<HOScene>().IsPuzzle);
+        EngineDriver.Click(Find(Oil));
+        EngineDriver.RunSeconds(2f);
+        Assert.False(State.PyramidOilPuzzleCompleted);
+        Assert.Equal(Quaternion.identity, Find(Oil + "/Pitcher").transform.localRotation);
+
+        OilPuzzlePiece[] pipes = Find(Oil).GetComponent<OilPuzzleController>().pieces.ToArray();
+        int buttonsUsed = 0;
+        for (int i = 0; i < 6; i++)
+        {
+            if (!pipes[i].IsCorrect()) buttonsUsed++;
+            for (int presses = 0; presses < 3 && !pipes[i].IsCorrect(); presses++)
+            {
+                EngineDriver.Click(Find(Oil + "/Button" + i));
+                EngineDriver.RunSeconds(0.6f);
+            }
+        }
+        Assert.Equal(4, buttonsUsed); // Normal: (1 + 1) * 2 buttons pressed in the scramble
+        EngineDriver.Click(Find(Oil));
+        EngineDriver.RunSeconds(2f);
+        Assert.True(State.PyramidOilPuzzleCompleted);
+        Assert.Equal(1, State.PuzzlesCompleted);
+    }
+
     [Theory]
     [InlineData("Gate", "GatePuzzleCompleted")]
     [InlineData("PyramidDoor", "PyramidDoorPuzzleCompleted")]
     [InlineData("CavePyramidPuzzle", "PyramidPuzzleCompleted")]
     [InlineData("SphinxWall", "SphinxWallPuzzleSolved")]
+    [InlineData("OilPuzzle", "PyramidOilPuzzleCompleted")]
     public void PuzzleSkippedThroughTheHud(string puzzle, string flag)
     {
-        Profile(0);
         switch (puzzle)
         {
-            case "Gate": StartGate(); PlaceGatePieces(); break;
+            case "Gate":
+                Profile(0, HUDController.InventoryItem.GatePiece1, HUDController.InventoryItem.GatePiece2);
+                StartGate();
+                PlaceGatePieces();
+                break;
+            case "OilPuzzle":
+                Saved = s => s.OilPuzzlePiecePlaced = true;
+                StartOil();
+                break;
             case "PyramidDoor": // the gems placed, as a saved game restores them
                 Saved = s =>
                 {
