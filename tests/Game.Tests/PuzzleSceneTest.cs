@@ -47,7 +47,7 @@ public abstract class PuzzleSceneTest : GameTest
     {
         UICamera.Click(Find(LevelBuilder.Hud + "/CenterPanel/InventoryPanel/InventoryItemButtons/Slot" + State.ItemsInInventory.IndexOf(item)));
         EngineDriver.Click(target);
-        EngineDriver.RunSeconds(1f);
+        EngineDriver.RunSeconds(1.5f); // an item given back flies to its slot in a second
     }
 
     protected static IEnumerable<string> Lines(int n, System.Func<int, string> line)

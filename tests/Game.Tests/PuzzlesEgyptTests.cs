@@ -291,6 +291,39 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
         Assert.Equal(1, State.PuzzlesCompleted);
     }
 
+    const string Catapult = "FillScenes/Catapults/Background/LeftCatapult";
+
+    // The left catapult: coal placed and lit with the flint, then cranked; only with the oil flowing does the lit coal fly
+    [Fact]
+    public void CatapultLaunchesLitCoalOnlyOnceTheOilFlows()
+    {
+        Profile(0, HUDController.InventoryItem.Coal, HUDController.InventoryItem.FlintLighter);
+        StartPuzzle("Catapults",
+            new[] { "FillScenes/Catapults/Background", Catapult + " | BoxCollider, CatapultController", Catapult + "/Bucket", Catapult + "/Bucket/Coal | tk2dSprite | inactive",
+                    Catapult + "/Bucket/CoalLit | tk2dSprite | inactive", Catapult + "/Lighting | tk2dSprite, tk2dSpriteAnimator | inactive",
+                    Catapult + "/Arm | tk2dSprite, tk2dSpriteAnimator", Catapult + "/Crank | BoxCollider, CatapultLaunchController" },
+            new[] { Catapult + ":CatapultController.Coal = " + Catapult + "/Bucket/Coal", Catapult + ":CatapultController.CoalLit = " + Catapult + "/Bucket/CoalLit",
+                    Catapult + ":CatapultController.LightingCoalAnimator = " + Catapult + "/Lighting", Catapult + "/Crank:CatapultLaunchController.CoalRotation = " + Catapult + "/Bucket",
+                    Catapult + "/Crank:CatapultLaunchController.CatapultAnimator = " + Catapult + "/Arm", Catapult + "/Crank:CatapultLaunchController.RotationAmount = 90" },
+            "Flint Spark", "Place Coal", "Crank Catapult");
+        for (int launch = 0; launch < 2; launch++)
+        {
+            UseItem(HUDController.InventoryItem.Coal, Find(Catapult));
+            Assert.True(State.CoalPlacedOnLeftCatapult && Find(Catapult + "/Bucket/Coal").activeSelf);
+            UseItem(HUDController.InventoryItem.FlintLighter, Find(Catapult));
+            EngineDriver.RunSeconds(2.5f);
+            Assert.True(State.CoalLitOnLeftCatapult && Find(Catapult + "/Bucket/CoalLit").activeSelf);
+            Assert.Equal(new[] { HUDController.InventoryItem.Coal, HUDController.InventoryItem.FlintLighter }, State.ItemsInInventory);
+
+            EngineDriver.Click(Find(Catapult + "/Crank"));
+            EngineDriver.RunSeconds(2f);
+            Assert.False(Find(Catapult + "/Bucket/CoalLit").activeSelf);
+            Assert.Equal(launch == 1, State.CoalLaunchedOnLeftCatapult);
+            Assert.Equal(launch == 1, State.CoalPlacedOnLeftCatapult); // the first launch, with no oil, takes the coal back off
+            State.PyramidOilPuzzleCompleted = true;
+        }
+    }
+
     [Theory]
     [InlineData("Gate", "GatePuzzleCompleted")]
     [InlineData("PyramidDoor", "PyramidDoorPuzzleCompleted")]
