@@ -55,7 +55,7 @@ public class CourtyardPillarsSceneController : MonoBehaviour
     public List<CourtyardPillarsWeightController> Weights = new List<CourtyardPillarsWeightController>();
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         nullSlot = transform.parent.FindChild("NullSlot").gameObject;
 
