@@ -22,12 +22,17 @@ public abstract class PuzzleSceneTest : GameTest
         return State;
     }
 
+    // The scene's own objects start with the level (Unity leaves their order open), before HOScene.Start hides the
+    // scene and the loader enters it: HOScene waits a frame
     protected void StartPuzzle(string scene, IEnumerable<string> objects, IEnumerable<string> fields, params string[] sounds)
     {
         if (State == null) Profile(0);
         State.ActiveScenePath = "/FillScenes/" + scene;
         LevelBuilder.Build(new[] { "FillScenes/" + scene + " | HOScene" }.Concat(objects).Concat(LevelBuilder.Sounds(sounds)),
             new[] { "FillScenes/" + scene + ":HOScene.SceneName = " + scene }.Concat(fields), new string[0]);
+        Find("FillScenes/" + scene).GetComponent<HOScene>().enabled = false;
+        EngineDriver.Step();
+        Find("FillScenes/" + scene).GetComponent<HOScene>().enabled = true;
         if (Saved != null) Saved(State);
         EngineDriver.RunSeconds(3f);
     }

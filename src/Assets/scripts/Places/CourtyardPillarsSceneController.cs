@@ -55,7 +55,7 @@ public class CourtyardPillarsSceneController : MonoBehaviour
     public List<CourtyardPillarsWeightController> Weights = new List<CourtyardPillarsWeightController>();
 
     // Use this for initialization
-    void Awake()
+    void Start()
     {
         nullSlot = transform.parent.FindChild("NullSlot").gameObject;
 
