@@ -70,8 +70,89 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         Assert.Same(Find("FillScenes/Courtyard"), State.ActiveScene);
     }
 
+    const string Island = "FillScenes/CenterIslandPuzzle";
+    static readonly string[] Arrows = { "Left", "Right", "Up", "Down" };
+
+    // The ball with its arrows and links, four blocks, the gears, the necklace that resets the board, the way back out
+    void StartIsland()
+    {
+        string bg = Island + "/Background", ball = Island + "/Ball";
+        var objects = new List<string> { bg + " | CenterIslandPuzzleSceneController", bg + "/Nav | NavigationController", ball + " | BoxCollider, CenterIslandPuzzleBallController",
+            Island + "/Necklace | BoxCollider, CenterIslandPuzzleNecklaceController", Island + "/Necklace/Reset | tk2dSprite", "FillScenes/CenterIsland | HOScene", "FillScenes/CenterIsland/Background" };
+        var fields = new List<string> { Island + ":HOScene.IsPuzzle = true", Island + ":HOScene.IsSkippable = true", bg + ":CenterIslandPuzzleSceneController.Ball = " + ball,
+            bg + ":CenterIslandPuzzleSceneController.Blocks = " + string.Join(", ", Lines(4, i => Island + "/Block" + i)),
+            bg + ":CenterIslandPuzzleSceneController.Gears = " + string.Join(", ", Lines(3, i => bg + "/Gear" + i)),
+            bg + ":CenterIslandPuzzleSceneController.ResetButton = " + Island + "/Necklace", bg + ":CenterIslandPuzzleSceneController.CenterIslandNav = " + bg + "/Nav",
+            bg + "/Nav:NavigationController.DestinationScene = FillScenes/CenterIsland", Island + "/Necklace:CenterIslandPuzzleNecklaceController.Reset = " + Island + "/Necklace/Reset" };
+        objects.AddRange(Lines(3, i => bg + "/Gear" + i));
+        foreach (string arrow in Arrows)
+        {
+            objects.AddRange(new[] { ball + "/Arrow" + arrow + " | tk2dSprite, BoxCollider, CenterIslandPuzzleArrowController", ball + "/Link" + arrow + " | tk2dSprite" });
+            fields.Add(ball + ":CenterIslandPuzzleBallController.Arrow" + arrow + " = " + ball + "/Arrow" + arrow);
+            fields.Add(ball + ":CenterIslandPuzzleBallController.Link" + arrow + " = " + ball + "/Link" + arrow);
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            string block = Island + "/Block" + i;
+            objects.AddRange(new[] { block + " | BoxCollider, CenterIslandPuzzleBlockController", block + "/Box | tk2dSprite", block + "/Link | tk2dSprite", block + "/Unlink | tk2dSprite" });
+            fields.AddRange(new[] { block + ":CenterIslandPuzzleBlockController.Box = " + block + "/Box", block + ":CenterIslandPuzzleBlockController.Link = " + block + "/Link",
+                block + ":CenterIslandPuzzleBlockController.Unlink = " + block + "/Unlink" });
+        }
+        StartPuzzle("CenterIslandPuzzle", objects, fields, "CenterIslandPuzzle_BallRolling", "CenterIslandPuzzle_BlockSliding", "CenterIsland_CrystalNoise");
+        Vector2[] directions = { new Vector2(-1, 0), new Vector2(1, 0), new Vector2(0, -1), new Vector2(0, 1) };
+        for (int i = 0; i < 4; i++)
+            Find(ball + "/Arrow" + Arrows[i]).GetComponent<CenterIslandPuzzleArrowController>().Direction = directions[i];
+    }
+
+    // The ball rolled by its arrows (L, R, U, D)
+    static void Roll(string moves)
+    {
+        foreach (char move in moves)
+        {
+            EngineDriver.Click(Find(Island + "/Ball/Arrow" + Arrows.First(a => a[0] == move)));
+            EngineDriver.RunSeconds(0.6f);
+        }
+    }
+
+    static void ClickBlock(char block)
+    {
+        EngineDriver.Click(Find(Island + "/Block" + block));
+        EngineDriver.RunSeconds(0.1f);
+    }
+
+    [Fact]
+    public void CenterIslandSolvedByPushingTheBlocksOntoTheCrystalsAndResetByTheNecklace()
+    {
+        StartIsland();
+        CenterIslandPuzzleBallController ball = Find(Island + "/Ball").GetComponent<CenterIslandPuzzleBallController>();
+        Assert.True(Find(LevelBuilder.Hud + "/BottomPanel/SkipButton").activeSelf);
+        Roll("RU");
+        ClickBlock('3');
+        Roll("U");
+        Assert.Equal(new Vector2(3, 2), Find(Island + "/Block3").GetComponent<CenterIslandPuzzleBlockController>().BoardPosition);
+        EngineDriver.Click(Find(Island + "/Necklace"));
+        Assert.Equal(new Vector2(2, 5), ball.BoardPosition);
+        Assert.Null(ball.LinkedBlock);
+        Assert.Equal(new Vector2(3, 3), Find(Island + "/Block3").GetComponent<CenterIslandPuzzleBlockController>().BoardPosition);
+
+        // Each push: roll next to a block, link it, push it a square, unlink it
+        foreach (string push in new[] { "RU 3 U", "LLUUR 0 D", " 0 D", "RRRUUL 1 L", " 3 D", "URRDDL 2 U", "LLD 3 R", "DDL 0 U" })
+        {
+            string[] parts = push.Split(' ');
+            Roll(parts[0]);
+            ClickBlock(parts[1][0]);
+            Roll(parts[2]);
+            if (!State.IsCenterIslandPuzzleCompleted) ClickBlock(parts[1][0]);
+        }
+        Assert.True(State.IsCenterIslandPuzzleCompleted);
+        Assert.Equal(1, State.PuzzlesCompleted);
+        EngineDriver.RunSeconds(3f);
+        Assert.Same(Find("FillScenes/CenterIsland"), State.ActiveScene);
+    }
+
     [Theory]
     [InlineData("CourtyardPillars", "IsCourtyardPillarsPuzzleCompleted")]
+    [InlineData("CenterIslandPuzzle", "IsCenterIslandPuzzleCompleted")]
     public void PuzzleSkippedThroughTheHud(string puzzle, string flag)
     {
         switch (puzzle)
@@ -80,6 +161,9 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
                 Saved = s => s.IsCourtyardPillarsMercuryPlaced = s.IsCourtyardPillarsVenusPlaced = s.IsCourtyardPillarsMarsPlaced =
                     s.IsCourtyardPillarsJupiterPlaced = s.IsCourtyardPillarsSaturnPlaced = true;
                 StartPillars();
+                break;
+            case "CenterIslandPuzzle":
+                StartIsland();
                 break;
         }
         SkipWhenFilled();
