@@ -30,10 +30,10 @@ public abstract class PuzzleSceneTest : GameTest
         State.ActiveScenePath = "/FillScenes/" + scene;
         LevelBuilder.Build(new[] { "FillScenes/" + scene + " | HOScene" }.Concat(objects).Concat(LevelBuilder.Sounds(sounds)),
             new[] { "FillScenes/" + scene + ":HOScene.SceneName = " + scene }.Concat(fields), new string[0]);
+        if (Saved != null) Saved(State);
         Find("FillScenes/" + scene).GetComponent<HOScene>().enabled = false;
         EngineDriver.Step();
         Find("FillScenes/" + scene).GetComponent<HOScene>().enabled = true;
-        if (Saved != null) Saved(State);
         EngineDriver.RunSeconds(3f);
     }
 

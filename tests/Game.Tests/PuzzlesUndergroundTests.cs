@@ -150,9 +150,83 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         Assert.Same(Find("FillScenes/CenterIsland"), State.ActiveScene);
     }
 
+    const string Door = "FillScenes/UndergroundRoomFrontSecretDoor";
+
+    // Fourteen pegs (Tile1..Tile15) in a triangle of fifteen holes, the thirteenth empty; Tile11's piece is to be placed
+    void StartSecretDoor()
+    {
+        string bg = Door + "/Background";
+        var objects = new List<string> { bg + " | UndergroundRoomFrontSecretDoorSceneController", Door + "/NullTile", bg + "/Eye | tk2dSprite", bg + "/Lines | tk2dSprite",
+            Door + "/ResetButton | tk2dSprite, BoxCollider, UndergroundRoomFrontSecretDoorResetButtonController", Door + "/ResetButton/Pressed | tk2dSprite",
+            Door + "/EmptySlot1 | BoxCollider, UndergroundRoomFrontSecretDoorEmptySlotController", Door + "/EmptySlot2 | BoxCollider, UndergroundRoomFrontSecretDoorEmptySlotController",
+            "FillScenes/UndergroundRoomFront | HOScene", "FillScenes/UndergroundRoomFront/Background" };
+        var fields = new List<string> { bg + ":UndergroundRoomFrontSecretDoorSceneController.NullTile = " + Door + "/NullTile",
+            bg + ":UndergroundRoomFrontSecretDoorSceneController.Eye = " + bg + "/Eye", bg + ":UndergroundRoomFrontSecretDoorSceneController.Lines = " + bg + "/Lines",
+            bg + ":UndergroundRoomFrontSecretDoorSceneController.EmptySlot1 = " + Door + "/EmptySlot1", bg + ":UndergroundRoomFrontSecretDoorSceneController.EmptySlot2 = " + Door + "/EmptySlot2",
+            bg + ":UndergroundRoomFrontSecretDoorSceneController.UndergroundRoomFront = FillScenes/UndergroundRoomFront",
+            bg + ":UndergroundRoomFrontSecretDoorSceneController.PuzzleHighlight = " + string.Join(", ", Lines(15, i => bg + "/Highlight" + i)),
+            Door + "/ResetButton:UndergroundRoomFrontSecretDoorResetButtonController.ResetPressed = " + Door + "/ResetButton/Pressed",
+            Door + "/EmptySlot1:UndergroundRoomFrontSecretDoorEmptySlotController.IsCorrectTile = true",
+            Door + "/EmptySlot1:UndergroundRoomFrontSecretDoorEmptySlotController.OtherSlot = " + Door + "/EmptySlot2",
+            Door + "/EmptySlot2:UndergroundRoomFrontSecretDoorEmptySlotController.OtherSlot = " + Door + "/EmptySlot1" };
+        objects.AddRange(Lines(15, i => bg + "/Highlight" + i + " | tk2dSprite"));
+        foreach (int i in Enumerable.Range(1, 15).Where(i => i != 13))
+        {
+            objects.Add(Door + "/Tile" + i + " | tk2dSprite, BoxCollider, UndergroundRoomFrontSecretDoorTileController");
+            fields.Add(bg + ":UndergroundRoomFrontSecretDoorSceneController.Control" + i + " = " + Door + "/Tile" + i);
+        }
+        StartPuzzle("UndergroundRoomFrontSecretDoor", objects, fields, "UndergroundRoomFrontSecretDoor_MovePiece");
+    }
+
+    // A peg jumps over its neighbour into the empty hole beyond: the peg, then the neighbour, tapped. Holes by number,
+    // the pegs (their tiles) found by the hole they are in
+    static void Jump(Dictionary<int, string> pegs, int from, int over, int to)
+    {
+        EngineDriver.Click(Find(Door + "/" + pegs[from]));
+        EngineDriver.RunSeconds(0.3f);
+        EngineDriver.Click(Find(Door + "/" + pegs[over]));
+        EngineDriver.RunSeconds(0.8f);
+        pegs[to] = pegs[from];
+        pegs.Remove(from);
+        pegs.Remove(over);
+    }
+
+    [Fact]
+    public void SecretDoorPieceFitsOneSlotThenPegsJumpToTheLastOneAndResetPutsThemBack()
+    {
+        Profile(0, HUDController.InventoryItem.PuzzlePiece11);
+        StartSecretDoor();
+        UseItem(HUDController.InventoryItem.PuzzlePiece11, Find(Door + "/EmptySlot2"));
+        Assert.False(State.IsUndergroundRoomFrontSecretDoorPuzzlePiecePlaced);
+        Assert.Equal(new[] { HUDController.InventoryItem.PuzzlePiece11 }, State.ItemsInInventory);
+        UseItem(HUDController.InventoryItem.PuzzlePiece11, Find(Door + "/EmptySlot1"));
+        Assert.True(State.IsUndergroundRoomFrontSecretDoorPuzzlePiecePlaced);
+        Assert.Empty(State.ItemsInInventory);
+        Assert.True(Find(LevelBuilder.Hud + "/BottomPanel/SkipButton").activeSelf);
+
+        var pegs = Enumerable.Range(1, 15).Where(i => i != 13).ToDictionary(i => i, i => "Tile" + i);
+        Jump(pegs, 4, 8, 13);
+        Assert.Equal(18.5f - 37f, Find(Door + "/Tile4").transform.localPosition.x); // in hole 13
+        Assert.False(Find(Door + "/Tile8").activeSelf);
+        EngineDriver.Click(Find(Door + "/ResetButton"));
+        EngineDriver.RunSeconds(1f);
+        Assert.True(Find(Door + "/Tile8").activeSelf);
+        Assert.Equal(-124f, Find(Door + "/Tile4").transform.localPosition.x);
+
+        pegs = Enumerable.Range(1, 15).Where(i => i != 13).ToDictionary(i => i, i => "Tile" + i);
+        foreach (int[] jump in new[] { new[] { 4, 8, 13 }, new[] { 1, 2, 4 }, new[] { 3, 5, 8 }, new[] { 7, 4, 2 }, new[] { 10, 6, 3 }, new[] { 12, 8, 5 },
+            new[] { 13, 9, 6 }, new[] { 2, 5, 9 }, new[] { 3, 6, 10 }, new[] { 15, 10, 6 }, new[] { 6, 9, 13 }, new[] { 14, 13, 12 }, new[] { 11, 12, 13 } })
+            Jump(pegs, jump[0], jump[1], jump[2]);
+        Assert.True(State.IsUndergroundRoomFrontSecretDoorPuzzleSolved);
+        Assert.Equal(1, State.PuzzlesCompleted);
+        EngineDriver.RunSeconds(3f);
+        Assert.Same(Find("FillScenes/UndergroundRoomFront"), State.ActiveScene);
+    }
+
     [Theory]
     [InlineData("CourtyardPillars", "IsCourtyardPillarsPuzzleCompleted")]
     [InlineData("CenterIslandPuzzle", "IsCenterIslandPuzzleCompleted")]
+    [InlineData("UndergroundRoomFrontSecretDoor", "IsUndergroundRoomFrontSecretDoorPuzzleSolved")]
     public void PuzzleSkippedThroughTheHud(string puzzle, string flag)
     {
         switch (puzzle)
@@ -161,6 +235,10 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
                 Saved = s => s.IsCourtyardPillarsMercuryPlaced = s.IsCourtyardPillarsVenusPlaced = s.IsCourtyardPillarsMarsPlaced =
                     s.IsCourtyardPillarsJupiterPlaced = s.IsCourtyardPillarsSaturnPlaced = true;
                 StartPillars();
+                break;
+            case "UndergroundRoomFrontSecretDoor":
+                Saved = s => s.IsUndergroundRoomFrontSecretDoorPuzzlePiecePlaced = true;
+                StartSecretDoor();
                 break;
             case "CenterIslandPuzzle":
                 StartIsland();
