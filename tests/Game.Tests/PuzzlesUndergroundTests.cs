@@ -223,6 +223,33 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         Assert.Same(Find("FillScenes/UndergroundRoomFront"), State.ActiveScene);
     }
 
+    // The doorway's close-up, entered from the doorway: the moon and tree keys placed beside the cloud key open it
+    [Fact]
+    public void DoorwayOpensWithItsKeysPlacedAndClosesItsCloseUp()
+    {
+        const string Embed = "EmbedScenes/DoorwayPuzzle";
+        Profile(0, HUDController.InventoryItem.MoonKey, HUDController.InventoryItem.TreeKey);
+        StartPuzzle("Doorway",
+            new[] { "FillScenes/Doorway/Background", "FillScenes/Doorway/PuzzleNav | BoxCollider, NavigationController", Embed + " | HOScene",
+                    Embed + "/Background | DoorwayPuzzleSceneController", Embed + "/EmbedPanel | EmbedScenePanelController", Embed + "/Studs" }
+                .Concat(new[] { "Cloud", "Moon", "Tree" }.Select(k => Embed + "/" + k + "Key | tk2dSprite, BoxCollider, DoorwayPuzzle" + k + "KeyController")),
+            new[] { "FillScenes/Doorway/PuzzleNav:NavigationController.DestinationScene = " + Embed, Embed + ":HOScene.TypeOfScene = Embed",
+                    Embed + ":HOScene.ParentScene = FillScenes/Doorway", Embed + ":HOScene.SceneName = DoorwayPuzzle" }
+                .Concat(new[] { "CloudKey", "MoonKey", "TreeKey", "Studs" }.Select(k => Embed + "/Background:DoorwayPuzzleSceneController." + k + " = " + Embed + "/" + k)),
+            "DoorwayPuzzle_PlaceTreeKey");
+        EngineDriver.Click(Find("FillScenes/Doorway/PuzzleNav"));
+        EngineDriver.RunSeconds(2f);
+        Assert.Same(Find(Embed), State.ActiveScene);
+
+        UseItem(HUDController.InventoryItem.MoonKey, Find(Embed + "/MoonKey"));
+        Assert.False(State.IsDoorwayPuzzleSolved);
+        UseItem(HUDController.InventoryItem.TreeKey, Find(Embed + "/TreeKey"));
+        Assert.True(State.IsDoorwayPuzzleSolved && State.IsDoorwayPuzzleMoonKeyPlaced && State.IsDoorwayPuzzleTreeKeyPlaced);
+        Assert.Empty(State.ItemsInInventory);
+        EngineDriver.RunSeconds(3f);
+        Assert.Same(Find("FillScenes/Doorway"), State.ActiveScene);
+    }
+
     [Theory]
     [InlineData("CourtyardPillars", "IsCourtyardPillarsPuzzleCompleted")]
     [InlineData("CenterIslandPuzzle", "IsCenterIslandPuzzleCompleted")]
