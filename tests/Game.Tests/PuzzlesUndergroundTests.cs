@@ -250,6 +250,45 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         Assert.Same(Find("FillScenes/Doorway"), State.ActiveScene);
     }
 
+    // The garden: the lever placed and turned in its close-up starts the waterfall from the pipes, whose water fills the container
+    [Fact]
+    public void GardenLeverStartsTheWaterThatFillsTheContainer()
+    {
+        const string Garden = "FillScenes/Garden/Background", Embed = "EmbedScenes/GardenLever";
+        Profile(0, HUDController.InventoryItem.WaterLever, HUDController.InventoryItem.WaterContainerEmpty);
+        string[] parts = { "Water", "Leaf", "Branch", "BranchNav", "Lever", "WaterfallStart", "WaterfallLoop", "LeverEmbed" };
+        StartPuzzle("Garden",
+            new[] { Garden + " | GardenSceneController", Garden + "/Water | BoxCollider, GardenWaterController | inactive", Garden + "/WaterCollect | tk2dSprite, tk2dSpriteAnimator",
+                    Garden + "/Pipes | BoxCollider, GardenPipesController", Garden + "/Leaf", Garden + "/Branch", Garden + "/BranchNav", Garden + "/Lever | | inactive",
+                    Garden + "/WaterfallStart | tk2dSprite, tk2dSpriteAnimator | inactive", Garden + "/WaterfallLoop | tk2dSprite, tk2dSpriteAnimator | inactive",
+                    Garden + "/LeverEmbed | BoxCollider, NavigationController", Embed + " | HOScene", Embed + "/Background", Embed + "/EmbedPanel | EmbedScenePanelController",
+                    Embed + "/Knob | tk2dSprite, BoxCollider, GardenWaterKnob" },
+            parts.Select(p => Garden + ":GardenSceneController." + p + " = " + Garden + "/" + p).Concat(new[] {
+                    Garden + "/Water:GardenWaterController.WaterCollect = " + Garden + "/WaterCollect", Garden + "/LeverEmbed:NavigationController.DestinationScene = " + Embed,
+                    Embed + ":HOScene.TypeOfScene = Embed", Embed + ":HOScene.ParentScene = FillScenes/Garden" }),
+            "Garden_AmbientNoise", "GardenWater_UseLever", "GardenWater_WaterFlowing", "ArenaWater_PourWater");
+        EngineDriver.Click(Find(Garden + "/LeverEmbed"));
+        EngineDriver.RunSeconds(2f);
+        UseItem(HUDController.InventoryItem.WaterLever, Find(Embed + "/Knob"));
+        Assert.True(State.IsGardenWaterLeverPlaced);
+        EngineDriver.Click(Find(Embed + "/Knob"));
+        EngineDriver.RunSeconds(4f);
+        Assert.True(State.IsGardenWaterLeverUsed);
+        Assert.Same(Find("FillScenes/Garden"), State.ActiveScene);
+        Assert.True(Find(Garden + "/WaterfallLoop").activeSelf && Find(Garden + "/Water").activeSelf);
+
+        UseItem(HUDController.InventoryItem.WaterContainerEmpty, Find(Garden + "/Water"));
+        Assert.True(State.IsGardenContainerFilled);
+        Assert.False(Find(Garden + "/Water").activeSelf);
+        UICamera.Click(Find(LevelBuilder.Hud + "/NewInventoryDialog/OKButton"));
+        EngineDriver.RunSeconds(2f);
+        Assert.Equal(new[] { HUDController.InventoryItem.WaterContainerFull }, State.ItemsInInventory);
+
+        EngineDriver.Click(Find(Garden + "/Pipes"));
+        EngineDriver.RunSeconds(1f);
+        Assert.Equal("Water is pouring from those pipes.", Find(LevelBuilder.Hud + "/DialogPanel/DialogText").GetComponent<UILabel>().text);
+    }
+
     [Theory]
     [InlineData("CourtyardPillars", "IsCourtyardPillarsPuzzleCompleted")]
     [InlineData("CenterIslandPuzzle", "IsCenterIslandPuzzleCompleted")]
