@@ -289,6 +289,47 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         Assert.Equal("Water is pouring from those pipes.", Find(LevelBuilder.Hud + "/DialogPanel/DialogText").GetComponent<UILabel>().text);
     }
 
+    // The projection room: its lever taken; the three crystals set in their close-up light the haze and its projections
+    [Fact]
+    public void ProjectionRoomCrystalsSetInTheirInsertsLightTheProjections()
+    {
+        const string Room = "FillScenes/ProjectionRoom/Background", Embed = "EmbedScenes/ProjectionRoomCrystalInserts";
+        Profile(0, HUDController.InventoryItem.Crystal1, HUDController.InventoryItem.Crystal2, HUDController.InventoryItem.Crystal3);
+        string[] sprites = { "Crystal1", "Crystal2", "Crystal3", "Glow1", "Glow2", "Glow3" };
+        var objects = new List<string> { Room + " | ProjectionRoomSceneController", Room + "/Lever | BoxCollider, ProjectionRoomLeverController",
+            Room + "/Haze | tk2dSprite, tk2dSpriteAnimator | inactive", Room + "/HazeInteraction | BoxCollider, ProjectionRoomHazeInteractionController | inactive",
+            Room + "/CrystalInserts | BoxCollider, NavigationController", Embed + " | HOScene", Embed + "/Background | ProjectionRoomCrystalInsertsSceneController",
+            Embed + "/EmbedPanel | EmbedScenePanelController" };
+        objects.AddRange(sprites.Select(n => Room + "/" + n + " | tk2dSprite"));
+        objects.AddRange(Lines(5, i => Room + "/Projection" + i + " | tk2dSprite"));
+        objects.AddRange(Lines(3, i => Embed + "/Crystal" + (i + 1) + " | tk2dSprite, BoxCollider, ProjectionRoomCrystalInsertsCrystal" + (i + 1) + "Controller"));
+        objects.AddRange(Lines(3, i => Embed + "/Background/Glow" + (i + 1) + " | tk2dSprite"));
+        var fields = new List<string> { Room + ":ProjectionRoomSceneController.Projections = " + string.Join(", ", Lines(5, i => Room + "/Projection" + i)),
+            Embed + ":HOScene.TypeOfScene = Embed", Embed + ":HOScene.ParentScene = FillScenes/ProjectionRoom",
+            Room + "/CrystalInserts:NavigationController.DestinationScene = " + Embed, Embed + "/Background:ProjectionRoomCrystalInsertsSceneController.ProjectionRoom = FillScenes/ProjectionRoom" };
+        fields.AddRange(sprites.Concat(new[] { "Haze", "HazeInteraction", "CrystalInserts" }).Select(n => Room + ":ProjectionRoomSceneController." + n + " = " + Room + "/" + n));
+        fields.AddRange(Lines(3, i => Embed + "/Background:ProjectionRoomCrystalInsertsSceneController.Glow" + (i + 1) + " = " + Embed + "/Background/Glow" + (i + 1)));
+        StartPuzzle("ProjectionRoom", objects, fields, "ProjectionRoomCrystalInserts_PlaceCrystal", "ProjectionRoom_MistSpray");
+
+        EngineDriver.Click(Find(Room + "/Lever"));
+        EngineDriver.RunSeconds(1f);
+        UICamera.Click(Find(LevelBuilder.Hud + "/NewInventoryDialog/OKButton"));
+        EngineDriver.RunSeconds(2f);
+        Assert.True(State.IsProjectionRoomLeverTaken);
+        Assert.Contains(HUDController.InventoryItem.WaterLever, State.ItemsInInventory);
+
+        EngineDriver.Click(Find(Room + "/CrystalInserts"));
+        EngineDriver.RunSeconds(2f);
+        for (int i = 1; i <= 3; i++)
+            UseItem((HUDController.InventoryItem)System.Enum.Parse(typeof(HUDController.InventoryItem), "Crystal" + i), Find(Embed + "/Crystal" + i));
+        Assert.True(State.IsProjectionRoomAllCrystalsPlaced);
+        EngineDriver.RunSeconds(3f);
+        Assert.Same(Find("FillScenes/ProjectionRoom"), State.ActiveScene);
+        Assert.True(Find(Room + "/Haze").activeSelf && Find(Room + "/HazeInteraction").activeSelf);
+        Assert.False(Find(Room + "/CrystalInserts").activeSelf);
+        Assert.Equal(Color.white, Find(Room + "/Crystal3").GetComponent<tk2dSprite>().color);
+    }
+
     [Theory]
     [InlineData("CourtyardPillars", "IsCourtyardPillarsPuzzleCompleted")]
     [InlineData("CenterIslandPuzzle", "IsCenterIslandPuzzleCompleted")]
