@@ -157,9 +157,9 @@ public static class LevelBuilder
         H + "/CenterPanel:CenterPanelController.FinderPanel = " + H + "/CenterPanel/FinderPanel",
         H + "/CenterPanel:CenterPanelController.InventoryPanel = " + H + "/CenterPanel/InventoryPanel",
         H + "/CenterPanel:CenterPanelController.InventoryItemButtons = " + H + "/CenterPanel/InventoryPanel/InventoryItemButtons",
-        H + "/CenterPanel:CenterPanelController.FinderLabel = " + List(12, i => H + "/CenterPanel/FinderPanel/FinderItemPanel/Label" + i),
-        H + "/CenterPanel:CenterPanelController.Lines = " + List(12, i => H + "/CenterPanel/FinderPanel/FinderItemPanel/Line" + i),
-        H + "/CenterPanel:CenterPanelController.InventoryItemSlot = " + List(16, i => H + "/CenterPanel/InventoryPanel/InventoryItemButtons/Slot" + i),
+        H + "/CenterPanel:CenterPanelController.FinderLabel = " + GameTest.List(12, i => H + "/CenterPanel/FinderPanel/FinderItemPanel/Label" + i),
+        H + "/CenterPanel:CenterPanelController.Lines = " + GameTest.List(12, i => H + "/CenterPanel/FinderPanel/FinderItemPanel/Line" + i),
+        H + "/CenterPanel:CenterPanelController.InventoryItemSlot = " + GameTest.List(16, i => H + "/CenterPanel/InventoryPanel/InventoryItemButtons/Slot" + i),
         H + "/NavTooltipPanel:NavTooltipPanelController.TooltipLabel = " + H + "/NavTooltipPanel/Label",
         H + "/NavTooltipPanel:NavTooltipPanelController.CenterSprite = " + H + "/NavTooltipPanel/Center",
         H + "/NavTooltipPanel:NavTooltipPanelController.LeftSprite = " + H + "/NavTooltipPanel/Left",
@@ -171,8 +171,8 @@ public static class LevelBuilder
         H + "/MovieFramePanel:MovieFrameController.Mask = " + H + "/MovieFramePanel/Mask",
         H + "/MovieFramePanel:MovieFrameController.FullScreenScript = " + H + "/MovieFramePanel/FullScreenScript",
         H + "/JournalPanel:JournalPanelController.TaskInfo = " + H + "/JournalPanel/TaskInfo",
-        H + "/JournalPanel:JournalPanelController.Pages = " + List(57, i => H + "/JournalPanel/Pages/Page" + i),
-        H + "/JournalPanel:JournalPanelController.Tasks = " + List(TaskNames.Length, i => H + "/JournalPanel/Tasks/Task" + (i + 1)),
+        H + "/JournalPanel:JournalPanelController.Pages = " + GameTest.List(57, i => H + "/JournalPanel/Pages/Page" + i),
+        H + "/JournalPanel:JournalPanelController.Tasks = " + GameTest.List(TaskNames.Length, i => H + "/JournalPanel/Tasks/Task" + (i + 1)),
         H + "/JournalPanel:JournalPanelController.MinTask = 1",
         H + "/JournalPanel:JournalPanelController.MaxTask = " + TaskNames.Length,
         H + "/TutorialPanel:TutorialPanelController.Skip = " + H + "/TutorialPanel/Skip",
@@ -201,11 +201,6 @@ public static class LevelBuilder
         H + "/MapPanel/Close -> " + H + "/MapPanel:MapPanelController.Close",
         H + "/TutorialPanel/Skip -> " + H + "/TutorialPanel:TutorialPanelController.SkipTutorial",
     };
-
-    static string List(int n, System.Func<int, string> item)
-    {
-        return string.Join(", ", Enumerable.Range(0, n).Select(item));
-    }
 
     public static IEnumerable<string> Sounds(params string[] names)
     {
@@ -286,6 +281,17 @@ public static class LevelBuilder
     static string PathOf(string line)
     {
         return line.Split('|')[0].Trim();
+    }
+
+    // The profile (started before by the test, or here) in the scene at path, with items in its inventory; the level built
+    // with the test's objects and fields
+    public static GameState StartIn(string path, IEnumerable<string> objects, IEnumerable<string> fields, params HUDController.InventoryItem[] items)
+    {
+        GameState state = GameManager.Instance.State != null && GameManager.Instance.State.ProfileName == "Elly" ? GameManager.Instance.State : StartProfile("Elly");
+        state.ActiveScenePath = path;
+        items.CopyTo(state.ItemsInInventoryArray, 0);
+        Build(objects, fields, new string[0]);
+        return state;
     }
 
     // The profile a level starts with (GameManager started on the saves, as the title screen leaves it)

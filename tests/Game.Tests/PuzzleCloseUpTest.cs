@@ -21,7 +21,6 @@ public abstract class PuzzleCloseUpTest : GameTest
     // Builds the scene (the profile's flags and difficulty set first) and goes to the puzzle
     protected void StartPuzzle(string scene, IEnumerable<string> objects, IEnumerable<string> fields, params string[] sounds)
     {
-        State.ActiveScenePath = "/FillScenes/Room";
         bool embed = scene.StartsWith("EmbedScenes/");
         var own = new List<string> { "FillScenes/Room | HOScene", "FillScenes/Room/Background", scene + " | HOScene" };
         var set = new List<string> { scene + ":HOScene.SceneName = " + scene.Split('/')[1] };
@@ -31,9 +30,7 @@ public abstract class PuzzleCloseUpTest : GameTest
             set.AddRange(new[] { "FillScenes/Room/Nav:NavigationController.DestinationScene = " + scene,
                 scene + ":HOScene.TypeOfScene = Embed", scene + ":HOScene.ParentScene = FillScenes/Room" });
         }
-        else
-            State.ActiveScenePath = "/" + scene;
-        LevelBuilder.Build(own.Concat(objects).Concat(LevelBuilder.Sounds(sounds)), set.Concat(fields), new string[0]);
+        LevelBuilder.StartIn(embed ? "/FillScenes/Room" : "/" + scene, own.Concat(objects).Concat(LevelBuilder.Sounds(sounds)), set.Concat(fields));
         Layout();
         EngineDriver.RunSeconds(3f);
         if (embed)
@@ -42,41 +39,5 @@ public abstract class PuzzleCloseUpTest : GameTest
             EngineDriver.RunSeconds(2f);
             Assert.Same(Find(scene), State.ActiveScene);
         }
-    }
-
-    // The skip button fills in 90 seconds on Easy; a click on it ends the active puzzle, not counted as solved
-    protected void SkipWhenFilled(System.Func<bool> done)
-    {
-        GameObject skip = Find(LevelBuilder.Hud + "/BottomPanel/SkipButton");
-        Assert.True(skip.activeSelf);
-        EngineDriver.RunSeconds(91f);
-        UICamera.Click(skip);
-        EngineDriver.RunSeconds(3f);
-        Assert.True(done());
-        Assert.Equal(0, State.PuzzlesCompleted);
-    }
-
-    // The inventory item selected through its HUD slot, then a click on the scene object, as the player uses it
-    protected void UseItem(HUDController.InventoryItem item, GameObject target)
-    {
-        UICamera.Click(Find(LevelBuilder.Hud + "/CenterPanel/InventoryPanel/InventoryItemButtons/Slot" + State.ItemsInInventory.IndexOf(item)));
-        EngineDriver.Click(target);
-        EngineDriver.RunSeconds(1f);
-    }
-
-    // What Elly last said in the dialog panel
-    protected static string Said()
-    {
-        return Find(LevelBuilder.Hud + "/DialogPanel/DialogText").GetComponent<UILabel>().text;
-    }
-
-    protected static IEnumerable<string> Lines(int n, System.Func<int, string> line)
-    {
-        return Enumerable.Range(0, n).Select(line);
-    }
-
-    protected static string List(int n, System.Func<int, string> item)
-    {
-        return string.Join(", ", Enumerable.Range(0, n).Select(item));
     }
 }

@@ -14,7 +14,7 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
             new[] { Gate + " | GatePuzzleController", Gate + "/Image1 | | inactive", Gate + "/Image2 | | inactive", Gate + "/Image3 | | inactive",
                     Gate + "/Arc1 | BoxCollider, UseInventoryItem", Gate + "/Arc2 | BoxCollider, UseInventoryItem" }
                 .Concat(Lines(8, i => Gate + "/Piece" + i + " | CircleCollider2D, GatePuzzlePiece")),
-            new[] { Gate + ":GatePuzzleController.pieces = " + string.Join(", ", Lines(8, i => Gate + "/Piece" + i)),
+            new[] { Gate + ":GatePuzzleController.pieces = " + List(8, i => Gate + "/Piece" + i),
                     Gate + ":GatePuzzleController.image1 = " + Gate + "/Image1", Gate + ":GatePuzzleController.image2 = " + Gate + "/Image2",
                     Gate + ":GatePuzzleController.image3 = " + Gate + "/Image3" }
                 .Concat(Lines(8, i => Gate + "/Piece" + i + ":GatePuzzlePiece.controller = " + Gate))
@@ -124,7 +124,7 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
     {
         var objects = new List<string> { Pyramid + " | BoxCollider, PyramidPuzzle, SimpleDialogController", Pyramid + "/Vase | HOAnimation" };
         var fields = new List<string> { Pyramid + ":PyramidPuzzle.endAnimation = " + Pyramid + "/Vase", Pyramid + ":SimpleDialogController.dialog = A piece is missing.",
-            Pyramid + ":PyramidPuzzle.slots = " + string.Join(", ", Lines(16, i => Pyramid + "/Slot" + i)), "FillCamera:Camera.orthographicSize = 384" };
+            Pyramid + ":PyramidPuzzle.slots = " + List(16, i => Pyramid + "/Slot" + i), "FillCamera:Camera.orthographicSize = 384" };
         for (int i = 0; i < 16; i++)
         {
             string slot = Pyramid + "/Slot" + i, piece = slot + "/Piece" + i;
@@ -183,7 +183,7 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
         Saved = s => s.TalkedToThomasSphinxRoom = s.LeftMirrorPlaced = s.RightMirrorPlaced = true;
         var objects = new List<string> { Wall + " | BoxCollider, SphinxWallPuzzleController", Wall + "/StarUp", Wall + "/StarDown | | inactive" };
         var fields = new List<string> { Wall + ":SphinxWallPuzzleController.starUp = " + Wall + "/StarUp", Wall + ":SphinxWallPuzzleController.starDown = " + Wall + "/StarDown",
-            Wall + ":SphinxWallPuzzleController.slots = " + string.Join(", ", Lines(5, i => Wall + "/Slot" + i)), "FillCamera:Camera.orthographicSize = 384" };
+            Wall + ":SphinxWallPuzzleController.slots = " + List(5, i => Wall + "/Slot" + i), "FillCamera:Camera.orthographicSize = 384" };
         for (int i = 0; i < 5; i++)
         {
             string slot = Wall + "/Slot" + i, piece = slot + "/Piece" + (i + 1);
@@ -251,8 +251,8 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
     {
         var objects = new List<string> { Oil + " | BoxCollider, OilPuzzleController", Oil + "/Pitcher", Oil + "/PieceSlot | BoxCollider, UseInventoryItem" };
         var fields = new List<string> { Oil + ":OilPuzzleController.pitcherRotateObject = " + Oil + "/Pitcher",
-            Oil + ":OilPuzzleController.pieces = " + string.Join(", ", Lines(7, i => Oil + "/Pipe" + i)),
-            Oil + ":OilPuzzleController.buttons = " + string.Join(", ", Lines(6, i => Oil + "/Button" + i)),
+            Oil + ":OilPuzzleController.pieces = " + List(7, i => Oil + "/Pipe" + i),
+            Oil + ":OilPuzzleController.buttons = " + List(6, i => Oil + "/Button" + i),
             Oil + "/PieceSlot:UseInventoryItem.item = OilFlowPuzzlePiece", Oil + "/PieceSlot:UseInventoryItem.stateToSet = OilPuzzlePiecePlaced",
             Oil + "/Pipe6:OilPuzzlePiece.isImportantPiece = false" };
         objects.AddRange(Lines(7, i => Oil + "/Pipe" + i + " | OilPuzzlePiece"));
@@ -360,8 +360,6 @@ public class PuzzlesEgyptTests : PuzzleSceneTest
                 StartPyramid();
                 break;
         }
-        SkipWhenFilled();
-        Assert.True((bool)typeof(GameState).GetField(flag).GetValue(State));
-        Assert.Equal(0, State.PuzzlesCompleted);
+        SkipWhenFilled(() => (bool)typeof(GameState).GetField(flag).GetValue(State));
     }
 }

@@ -30,7 +30,7 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
             objects.Add(weight + " | tk2dSprite, CourtyardPillarsWeightController");
             objects.AddRange(Lines(13, i => weight + "/Weight" + planet[1] + i + " | tk2dSprite, BoxCollider, CourtyardPillarsWeightInstanceController | inactive"));
             fields.Add(weight + ":CourtyardPillarsWeightController.TypeOfWeight = " + planet[0]);
-            fields.Add(weight + ":CourtyardPillarsWeightController.WeightsInSlots = " + string.Join(", ", Lines(13, i => weight + "/Weight" + planet[1] + i)));
+            fields.Add(weight + ":CourtyardPillarsWeightController.WeightsInSlots = " + List(13, i => weight + "/Weight" + planet[1] + i));
         }
         StartPuzzle("CourtyardPillars", objects, fields, "CourtyardPillars_PlaceWeight");
     }
@@ -80,8 +80,8 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         var objects = new List<string> { bg + " | CenterIslandPuzzleSceneController", bg + "/Nav | NavigationController", ball + " | BoxCollider, CenterIslandPuzzleBallController",
             Island + "/Necklace | BoxCollider, CenterIslandPuzzleNecklaceController", Island + "/Necklace/Reset | tk2dSprite", "FillScenes/CenterIsland | HOScene", "FillScenes/CenterIsland/Background" };
         var fields = new List<string> { Island + ":HOScene.IsPuzzle = true", Island + ":HOScene.IsSkippable = true", bg + ":CenterIslandPuzzleSceneController.Ball = " + ball,
-            bg + ":CenterIslandPuzzleSceneController.Blocks = " + string.Join(", ", Lines(4, i => Island + "/Block" + i)),
-            bg + ":CenterIslandPuzzleSceneController.Gears = " + string.Join(", ", Lines(3, i => bg + "/Gear" + i)),
+            bg + ":CenterIslandPuzzleSceneController.Blocks = " + List(4, i => Island + "/Block" + i),
+            bg + ":CenterIslandPuzzleSceneController.Gears = " + List(3, i => bg + "/Gear" + i),
             bg + ":CenterIslandPuzzleSceneController.ResetButton = " + Island + "/Necklace", bg + ":CenterIslandPuzzleSceneController.CenterIslandNav = " + bg + "/Nav",
             bg + "/Nav:NavigationController.DestinationScene = FillScenes/CenterIsland", Island + "/Necklace:CenterIslandPuzzleNecklaceController.Reset = " + Island + "/Necklace/Reset" };
         objects.AddRange(Lines(3, i => bg + "/Gear" + i));
@@ -164,7 +164,7 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
             bg + ":UndergroundRoomFrontSecretDoorSceneController.Eye = " + bg + "/Eye", bg + ":UndergroundRoomFrontSecretDoorSceneController.Lines = " + bg + "/Lines",
             bg + ":UndergroundRoomFrontSecretDoorSceneController.EmptySlot1 = " + Door + "/EmptySlot1", bg + ":UndergroundRoomFrontSecretDoorSceneController.EmptySlot2 = " + Door + "/EmptySlot2",
             bg + ":UndergroundRoomFrontSecretDoorSceneController.UndergroundRoomFront = FillScenes/UndergroundRoomFront",
-            bg + ":UndergroundRoomFrontSecretDoorSceneController.PuzzleHighlight = " + string.Join(", ", Lines(15, i => bg + "/Highlight" + i)),
+            bg + ":UndergroundRoomFrontSecretDoorSceneController.PuzzleHighlight = " + List(15, i => bg + "/Highlight" + i),
             Door + "/ResetButton:UndergroundRoomFrontSecretDoorResetButtonController.ResetPressed = " + Door + "/ResetButton/Pressed",
             Door + "/EmptySlot1:UndergroundRoomFrontSecretDoorEmptySlotController.IsCorrectTile = true",
             Door + "/EmptySlot1:UndergroundRoomFrontSecretDoorEmptySlotController.OtherSlot = " + Door + "/EmptySlot2",
@@ -286,7 +286,7 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
 
         EngineDriver.Click(Find(Garden + "/Pipes"));
         EngineDriver.RunSeconds(1f);
-        Assert.Equal("Water is pouring from those pipes.", Find(LevelBuilder.Hud + "/DialogPanel/DialogText").GetComponent<UILabel>().text);
+        Assert.Equal("Water is pouring from those pipes.", Said());
     }
 
     // The projection room: its lever taken; the three crystals set in their close-up light the haze and its projections
@@ -304,7 +304,7 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         objects.AddRange(Lines(5, i => Room + "/Projection" + i + " | tk2dSprite"));
         objects.AddRange(Lines(3, i => Embed + "/Crystal" + (i + 1) + " | tk2dSprite, BoxCollider, ProjectionRoomCrystalInsertsCrystal" + (i + 1) + "Controller"));
         objects.AddRange(Lines(3, i => Embed + "/Background/Glow" + (i + 1) + " | tk2dSprite"));
-        var fields = new List<string> { Room + ":ProjectionRoomSceneController.Projections = " + string.Join(", ", Lines(5, i => Room + "/Projection" + i)),
+        var fields = new List<string> { Room + ":ProjectionRoomSceneController.Projections = " + List(5, i => Room + "/Projection" + i),
             Embed + ":HOScene.TypeOfScene = Embed", Embed + ":HOScene.ParentScene = FillScenes/ProjectionRoom",
             Room + "/CrystalInserts:NavigationController.DestinationScene = " + Embed, Embed + "/Background:ProjectionRoomCrystalInsertsSceneController.ProjectionRoom = FillScenes/ProjectionRoom" };
         fields.AddRange(sprites.Concat(new[] { "Haze", "HazeInteraction", "CrystalInserts" }).Select(n => Room + ":ProjectionRoomSceneController." + n + " = " + Room + "/" + n));
@@ -351,8 +351,6 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
                 StartIsland();
                 break;
         }
-        SkipWhenFilled();
-        Assert.True((bool)typeof(GameState).GetField(flag).GetValue(State));
-        Assert.Equal(0, State.PuzzlesCompleted);
+        SkipWhenFilled(() => (bool)typeof(GameState).GetField(flag).GetValue(State));
     }
 }

@@ -54,12 +54,12 @@ public class StoryChapter1Tests : StoryTest
         Click(T + "/ChipOnTable");
         Assert.Equal("This chip looks like it could fit in the cup, if I had a way to glue it.", Said());
 
-        Use(GlueMelted, T + "/Background");
+        UseItem(GlueMelted, Find(T + "/Background"));
         Assert.True(State.IsEllysApartmentEndTableGluePanPlacedOnEndTable);
         Assert.True(Find(T + "/Pan").activeSelf);
         Assert.True(Find(T + "/MeltedGlue").activeSelf);
 
-        Use(GlueBrush, T + "/Pan");
+        UseItem(GlueBrush, Find(T + "/Pan"));
         EngineDriver.RunSeconds(8f);
         Assert.True(State.IsEllysApartmentEndTableChipPlaced);
         Assert.False(Find(T + "/ChipOnTable").activeSelf);
@@ -73,7 +73,7 @@ public class StoryChapter1Tests : StoryTest
     public void TheKnobOpensTheNightstandsSecretDrawerWithTheForceps()
     {
         StartLevel("EllysBedroomNightstand", Objects, Fields, Knob);
-        Use(Knob, N + "/ClosedDrawer");
+        UseItem(Knob, Find(N + "/ClosedDrawer"));
         Assert.True(State.IsEllysBedroomNightstandKnobPlaced);
         Assert.True(Find(N + "/ClosedDrawer/Knob").activeSelf);
 
@@ -90,7 +90,7 @@ public class StoryChapter1Tests : StoryTest
     public void SolidGlueIsRefusedOnTheEndTable()
     {
         StartLevel("EllysApartmentEndTable", Objects, Fields, GlueSolid);
-        Use(GlueSolid, T + "/Background");
+        UseItem(GlueSolid, Find(T + "/Background"));
         Assert.Equal("I can't use the glue while it is solid.", Said());
         Assert.False(State.IsEllysApartmentEndTableGluePanPlacedOnEndTable);
         Assert.False(Find(T + "/Pan").activeSelf);

@@ -48,7 +48,7 @@ public class StoryChapter2Tests : StoryTest
         Click(K + "/ClosedDrawer");
         Assert.Equal("The drawer is stuck. I will need something to help open it.", Said());
 
-        Use(Lard, K + "/ClosedDrawer");
+        UseItem(Lard, Find(K + "/ClosedDrawer"));
         Assert.True(State.IsKitchenCartDrawerLardApplied);
         Click(K + "/ClosedDrawer");
         Assert.True(State.IsKitchenCartDrawerOpened);
@@ -64,12 +64,12 @@ public class StoryChapter2Tests : StoryTest
         EngineDriver.RunSeconds(2f);
         Assert.Same(Find(W), State.ActiveScene);
 
-        Use(Corkscrew, W + "/Cork");
+        UseItem(Corkscrew, Find(W + "/Cork"));
         EngineDriver.RunSeconds(2f);
         Assert.True(State.IsEllysSuiteWineBottleCorkRemoved);
         Assert.False(Find(W + "/Cork").activeSelf);
 
-        Use(Barbital, W + "/Background");
+        UseItem(Barbital, Find(W + "/Background"));
         EngineDriver.RunSeconds(3f);
         Assert.False(Find(W + "/Barbital").activeSelf);
         TakeNewItem();
@@ -85,7 +85,7 @@ public class StoryChapter2Tests : StoryTest
         StartLevel("EllysSuite", Objects, Fields, Barbital);
         Click("FillScenes/EllysSuite/WineBottleNav");
         EngineDriver.RunSeconds(2f);
-        Use(Barbital, W + "/Cork");
+        UseItem(Barbital, Find(W + "/Cork"));
         Assert.Equal("I don't think I can use this on that.", Said());
         Assert.False(State.IsEllysSuiteWineBottleCorkRemoved);
         Assert.True(Find(W + "/Cork").activeSelf);

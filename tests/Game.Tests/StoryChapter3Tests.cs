@@ -41,20 +41,20 @@ public class StoryChapter3Tests : StoryTest
         Click(P + "/GeneralStoreDoor");
         Assert.Equal("It appears they are closed. Seems rather early.", Said());
 
-        Use(WoodPlank1, P + "/Planks");
-        Use(WoodPlank2, P + "/Planks");
+        UseItem(WoodPlank1, Find(P + "/Planks"));
+        UseItem(WoodPlank2, Find(P + "/Planks"));
         Assert.True(State.TwoPlanksUsedOnPole);
         Click(P + "/Key");
         Assert.Equal("Just one more plank and I can reach it.", Said());
-        Use(WoodPlank3, P + "/Planks");
+        UseItem(WoodPlank3, Find(P + "/Planks"));
         Assert.Equal("There's no place to put it.", Said());
         EngineDriver.RunSeconds(1.5f);
 
-        Use(Axe, P + "/Planks");
+        UseItem(Axe, Find(P + "/Planks"));
         EngineDriver.RunSeconds(0.5f);
         Assert.True(State.ThirdCutOnPoleMade);
         Assert.True(Hud.IsInputAllowed());
-        Use(WoodPlank3, P + "/Planks");
+        UseItem(WoodPlank3, Find(P + "/Planks"));
         EngineDriver.RunFrames(2);
         Assert.True(State.ThreePlanksUsedOnPole);
         Assert.Empty(State.ItemsInInventory);
@@ -70,7 +70,7 @@ public class StoryChapter3Tests : StoryTest
     public void TheUncutPoleRefusesTheWidePlank()
     {
         StartLevel("PowerPole", Objects, Fields, WoodPlank3);
-        Use(WoodPlank3, P + "/Planks");
+        UseItem(WoodPlank3, Find(P + "/Planks"));
         Assert.Equal("The cuts are too wide for this board...it won't hold.", Said());
         Assert.False(State.WoodPlank3Used);
         EngineDriver.RunSeconds(1.5f);

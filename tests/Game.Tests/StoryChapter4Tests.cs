@@ -77,7 +77,7 @@ public class StoryChapter4Tests : StoryTest
         Click(L + "/BookcaseDoor");
         Assert.Equal("It is locked. I need something to help me open it discreetly.", Said());
 
-        Use(NailFile, L + "/BookcaseDoor");
+        UseItem(NailFile, Find(L + "/BookcaseDoor"));
         Assert.True(State.IsLibraryBookcaseDoorOpened);
         Assert.Empty(State.ItemsInInventory);
         Assert.False(Find(L + "/BookcaseDoor").activeSelf);
@@ -94,7 +94,7 @@ public class StoryChapter4Tests : StoryTest
     public void TheClockKeyDoesNotFitTheBookcase()
     {
         StartLevel("Library", Objects, Fields, ClockKey2);
-        Use(ClockKey2, L + "/BookcaseDoor");
+        UseItem(ClockKey2, Find(L + "/BookcaseDoor"));
         Assert.Equal("This key doesn't fit. I will need to try something else.", Said());
         EngineDriver.RunSeconds(1.5f);
         Assert.Equal(None, Hud.SelectedItem);
@@ -111,17 +111,17 @@ public class StoryChapter4Tests : StoryTest
         EngineDriver.RunSeconds(3f);
         Assert.Same(Find(E), State.ActiveScene);
 
-        Use(LifeboatCrank, E + "/LeverBase");
+        UseItem(LifeboatCrank, Find(E + "/LeverBase"));
         Assert.True(State.IsUpperDeckBoatLeverCrankPlaced);
         Assert.True(Find(E + "/Lever").activeSelf);
         Assert.False(Find(E + "/Lever").collider.enabled); // not to be turned until fastened
 
-        Use(Wrench, E + "/LeverBase");
+        UseItem(Wrench, Find(E + "/LeverBase"));
         Assert.Equal("I don't think I can use this on that.", Said());
         EngineDriver.RunSeconds(4f);
-        Use(Nut, E + "/LeverBase");
+        UseItem(Nut, Find(E + "/LeverBase"));
         Assert.True(Find(E + "/Nut").activeSelf);
-        Use(Wrench, E + "/LeverBase");
+        UseItem(Wrench, Find(E + "/LeverBase"));
         Assert.True(State.IsUpperDeckBoatLeverNutTightened);
         Assert.Empty(State.ItemsInInventory);
         EngineDriver.RunSeconds(5f);

@@ -56,7 +56,7 @@ public class StoryChapter7Tests : StoryTest
         Click(G + "/Branch");
         Assert.Equal("The branch is strong; I'll need to use something to remove it.", Said());
 
-        Use(Machete, G + "/Branch");
+        UseItem(Machete, Find(G + "/Branch"));
         Assert.True(State.IsGardenBranchBranchTaken);
         Assert.False(Find(G + "/Branch/Leaf").activeSelf);
         Assert.Equal(Color.clear, Find(G + "/Branch").GetComponent<tk2dSprite>().color);
@@ -70,7 +70,7 @@ public class StoryChapter7Tests : StoryTest
         Click(C + "/RootInteraction");
         Assert.Equal("The roots are thick; I can't pass through.", Said());
 
-        Use(Machete, C + "/RootInteraction");
+        UseItem(Machete, Find(C + "/RootInteraction"));
         Assert.True(State.IsTownCenterRootCut);
         Assert.Equal(new[] { TreeBranch }, State.ItemsInInventory);
         Assert.False(Find(C + "/Root").activeSelf);
@@ -82,7 +82,7 @@ public class StoryChapter7Tests : StoryTest
     public void TheRootsRefuseTheTreeBranch()
     {
         StartLevel("TownCenter", Objects, Fields, TreeBranch);
-        Use(TreeBranch, C + "/RootInteraction");
+        UseItem(TreeBranch, Find(C + "/RootInteraction"));
         Assert.Equal("I don't think I can use this on that.", Said());
         EngineDriver.RunSeconds(1.5f);
         Assert.Equal(None, Hud.SelectedItem);

@@ -66,7 +66,7 @@ public class StoryEgyptTests : StoryTest
         Click(S + "/Statue");
         Assert.Equal("It looks as if the rope is tying her hand down.", Said());
 
-        Use(Machete, S + "/Statue");
+        UseItem(Machete, Find(S + "/Statue"));
         Assert.True(State.IsCorridorStatueRopeCut);
         Assert.False(Find(S + "/Statue").GetComponent<Collider>().enabled);
         Assert.False(Find(S + "/Statue/Dialogue").activeSelf);
@@ -91,7 +91,7 @@ public class StoryEgyptTests : StoryTest
         Click("FillScenes/TempleFront/LeftStatue");
         Assert.Equal("He must be jealous, his partner has all the tools.", Said());
 
-        Use(Machete, "FillScenes/TempleFront/LeftStatue");
+        UseItem(Machete, Find("FillScenes/TempleFront/LeftStatue"));
         Assert.Equal("I don't think I can use that on this.", Said());
         EngineDriver.RunSeconds(1.5f);
         Assert.Equal(None, Hud.SelectedItem);

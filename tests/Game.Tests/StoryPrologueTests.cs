@@ -81,7 +81,7 @@ public class StoryPrologueTests : StoryTest
         Click(B + "/Sink");
         Assert.Equal("There is something inside.", Said());
 
-        Use(Hook, B + "/SinkPlug");
+        UseItem(Hook, Find(B + "/SinkPlug"));
         EngineDriver.RunSeconds(3f);
         Assert.True(State.IsIntroductionBathroomSinkPlugComplete);
         Assert.False(Find(B + "/SinkPlug").activeSelf);
@@ -98,7 +98,7 @@ public class StoryPrologueTests : StoryTest
     public void TheMedicineCabinetRefusesAnItem()
     {
         StartLevel("Bathroom", Objects, Fields, IcePick);
-        Use(IcePick, B + "/MedicineCabinet");
+        UseItem(IcePick, Find(B + "/MedicineCabinet"));
         Assert.Equal("I don't think I can use this on that.", Said());
         EngineDriver.RunSeconds(1.5f);
         Assert.Equal(HUDController.InventoryItem.None, Hud.SelectedItem);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 // The story chapters' tests: a level with the chapter's scene objects, played with the HUD's inventory as a player would.
@@ -8,22 +7,14 @@ public abstract class StoryTest : GameTest
     protected static HUDController Hud { get { return GameManager.Instance.HUD; } }
     protected static GameState State { get { return GameManager.Instance.State; } }
 
-    // The profile (started before by the test, or here) in scene, a path under FillScenes, with items in its inventory;
-    // the level built with the chapter's table
+    // The chapters' tests wait for themselves after an item is used: a dialog line queued behind another shows in its own time
+    protected override float UseItemSeconds { get { return 0; } }
+
+    // The level in scene, a path under FillScenes, built with the chapter's table
     protected static void StartLevel(string scene, IEnumerable<string> objects, IEnumerable<string> fields, params HUDController.InventoryItem[] items)
     {
-        GameState state = GameManager.Instance.State != null && GameManager.Instance.State.ProfileName == "Elly" ? State : LevelBuilder.StartProfile("Elly");
-        state.ActiveScenePath = "/FillScenes/" + scene;
-        items.CopyTo(state.ItemsInInventoryArray, 0);
-        LevelBuilder.Build(objects, fields, new string[0]);
+        LevelBuilder.StartIn("/FillScenes/" + scene, objects, fields, items);
         EngineDriver.RunSeconds(2.5f);
-    }
-
-    // The player picks the inventory item (its slot's button), then clicks a scene object with it
-    protected static void Use(HUDController.InventoryItem item, string path)
-    {
-        UICamera.Click(EngineDriver.FindAnywhere(LevelBuilder.Hud + "/CenterPanel/InventoryPanel/InventoryItemButtons/Slot" + State.ItemsInInventory.IndexOf(item)));
-        Click(path);
     }
 
     protected static void Click(string path)
@@ -38,12 +29,5 @@ public abstract class StoryTest : GameTest
         EngineDriver.RunSeconds(1f);
         UICamera.Click(EngineDriver.FindAnywhere(LevelBuilder.Hud + "/NewInventoryDialog/OKButton"));
         EngineDriver.RunSeconds(2f);
-    }
-
-    // The dialog line the HUD shows next
-    protected static string Said()
-    {
-        EngineDriver.RunSeconds(0.6f);
-        return EngineDriver.FindAnywhere(LevelBuilder.Hud + "/DialogPanel/DialogText").GetComponent<UILabel>().text;
     }
 }
