@@ -136,8 +136,9 @@ public class PuzzlesCityAndTrainTests : PuzzleCloseUpTest
     public void TicketBoothClockKeyWontTurnAtAWrongTime()
     {
         StartClock();
-        if (Mathf.Abs(Turn("HourHand") - 0.44f) < 0.05f)
-            EngineDriver.Drag(Find(Clock + "/CrankHole"), EngineDriver.MousePosition, 100);
+        float[] hours = { 0.44f, 0.84f, 0.64f, 0.947f }; // the hour hand at the riddle's four times, as the clock checks it
+        while (hours.Any(h => Mathf.Abs(Turn("HourHand") - h) < 0.02f))
+            EngineDriver.Drag(Find(Clock + "/CrankHole"), EngineDriver.MousePosition, 10);
         EngineDriver.Click(Find(Clock + "/ClockKeyLock"));
         EngineDriver.RunSeconds(1f);
         Assert.Equal("It won't turn.", Said());
