@@ -43,7 +43,6 @@ public class UIWidget : MonoBehaviour
     public Color color = Color.white;
     public int width = 100;
     public int height = 100;
-    public int depth;
 
     public float alpha
     {

@@ -131,11 +131,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     bool playing;
     bool paused;
 
-    public tk2dSpriteAnimationClip CurrentClip
-    {
-        get { return currentClip; }
-    }
-
     public bool IsPlaying
     {
         get { return playing && !paused; }

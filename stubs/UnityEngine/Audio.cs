@@ -15,11 +15,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		bool playing, paused;
-		float startedAt, pausedAt, oneShotEnd = -1f;
+		float startedAt, pausedAt;
 
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
 
 		static float Now { get { return Time.realtimeSinceStartup; } }
@@ -29,7 +28,7 @@ namespace UnityEngine
 			get
 			{
 				if (playing && !paused && !loop && (clip == null || Now - startedAt >= clip.length)) playing = false;
-				return (playing && !paused) || Now < oneShotEnd;
+				return playing && !paused;
 			}
 		}
 
@@ -47,14 +46,12 @@ namespace UnityEngine
 			paused = false;
 			startedAt = Now + delay;
 		}
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) oneShotEnd = Mathf.Max(oneShotEnd, Now + clip.length); }
 		public void Pause()
 		{
 			if (!playing || paused) return;
 			paused = true;
 			pausedAt = Now;
 		}
-		public void Stop() { playing = paused = false; oneShotEnd = -1f; }
+		public void Stop() { playing = paused = false; }
 	}
 }

@@ -59,7 +59,7 @@ namespace UnityEngine
 
 		static void Press(GameObject go)
 		{
-			Input.buttons[0] = Input.buttonsDown[0] = true;
+			Input.buttons[0] = true;
 			World.pressed = go;
 			World.SendMouse(go, "OnMouseDown");
 		}
@@ -67,7 +67,6 @@ namespace UnityEngine
 		static void Release(GameObject go)
 		{
 			Input.buttons[0] = false;
-			Input.buttonsUp[0] = true;
 			World.pressed = null;
 			World.SendMouse(go, "OnMouseUp");
 			if (World.hovered == go) World.SendMouse(go, "OnMouseUpAsButton");
@@ -142,7 +141,7 @@ namespace UnityEngine
 
 		// Calls the message (the one-parameter form when given an argument it takes); returns what it returned.
 		// A game exception is logged and the frame goes on.
-		internal static object Call(MonoBehaviour mb, string name, object arg, bool raw = false)
+		internal static object Call(MonoBehaviour mb, string name, object arg)
 		{
 			List<MethodInfo> methods = FindMethods(mb.GetType(), name);
 			if (methods.Count == 0) return null;
@@ -155,7 +154,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); return null; }
 			catch (ArgumentException e) { Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": " + e.Message); return null; }
-			if (!raw && result is IEnumerator && mb.gameObject.activeInHierarchy) return mb.StartCoroutine((IEnumerator)result);
+			if (result is IEnumerator && mb.gameObject.activeInHierarchy) return mb.StartCoroutine((IEnumerator)result);
 			return result;
 		}
 
@@ -242,11 +241,8 @@ namespace UnityEngine
 			Time.deltaTime = Time.Step * Time.scale;
 			Time.now += Time.deltaTime;
 			Time.realNow += Time.Step;
-			Input.keysUp.Clear();
-			Input.keysUp.UnionWith(Input.keysDown);
 			Input.keysDown.Clear();
 			Input.keysDown.UnionWith(Input.keysPending);
-			Input.keysUp.ExceptWith(Input.keysDown);
 			Input.keysPending.Clear();
 
 			List<MonoBehaviour> all = Behaviours();
@@ -285,7 +281,6 @@ namespace UnityEngine
 					DestroyNow(d.obj);
 				}
 			if (Application.pendingLevel >= 0) LoadPendingLevel();
-			Input.buttonsDown[0] = Input.buttonsUp[0] = false;
 		}
 
 		static void LoadPendingLevel()

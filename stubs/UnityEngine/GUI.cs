@@ -1,13 +1,9 @@
 // Stand-in for the Unity engine (not rebuilt): the immediate-mode GUI calls of Popup_List (nothing is drawn)
 namespace UnityEngine
 {
-	public enum FocusType { Native, Keyboard, Passive }
+	public enum FocusType { Passive = 2 }
 
-	public enum EventType
-	{
-		MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Ignore = 11,
-		mouseDown = 0, mouseUp = 1
-	}
+	public enum EventType { mouseDown = 0, mouseUp = 1, MouseMove = 2, Layout = 8 }
 
 	public sealed class Event
 	{
@@ -21,14 +17,11 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public string text = "";
-		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
 	}
 
 	public class GUIStyle
 	{
-		public string name;
-		public static implicit operator GUIStyle(string name) { return new GUIStyle { name = name }; }
+		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
 	}
 
 	public static class GUIUtility

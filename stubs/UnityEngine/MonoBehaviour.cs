@@ -32,15 +32,7 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = World.Call(this, methodName, value, true) as IEnumerator;
-			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return StartCoroutine(routine, methodName);
-		}
-		Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (!gameObject.activeInHierarchy)
@@ -48,24 +40,20 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine(this, routine, methodName);
+			Coroutine c = new Coroutine(this, routine);
 			coroutines.Add(c);
 			World.coroutines.Add(c);
 			c.Advance();
 			return c;
 		}
 
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.routine == routine) c.Stop(); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
+		// Stops only the coroutines started by name, as Unity does: the scripts start none that way.
+		public void StopCoroutine(string methodName) { }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
 		public void Invoke(string methodName, float time) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.now + time, rate = -1f }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.now + time, rate = repeatRate }); }
 		public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string methodName) { World.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking() { return World.invokes.Exists(i => i.owner == this); }
-		public bool IsInvoking(string methodName) { return World.invokes.Exists(i => i.owner == this && i.method == methodName); }
 	}
 
 	public class YieldInstruction { }
@@ -81,19 +69,15 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly IEnumerator routine;
-		internal readonly string methodName;
 		internal bool done;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waitFor;
 		double waitUntil;
 		int lastFrame = -1;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.routine = routine;
-			this.methodName = methodName;
 			stack.Push(routine);
 		}
 

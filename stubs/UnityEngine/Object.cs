@@ -17,8 +17,6 @@ namespace UnityEngine
 			set { Component c = this as Component; if (c != null && c.go != null) c.go.objName = value; else objName = value; }
 		}
 
-		public int GetInstanceID() { return instanceId; }
-
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { Object o = other as Object; return (o != null || other == null) && this == o; }
 		public override int GetHashCode() { return instanceId; }
@@ -39,7 +37,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			World.pendingDestroys.Add(new World.PendingDestroy { obj = obj, time = Time.now + t });
 		}
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -53,7 +50,6 @@ namespace UnityEngine
 			Object[] all = FindObjectsOfType(type);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		internal static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();

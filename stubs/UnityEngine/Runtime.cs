@@ -20,11 +20,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 	}
 
 	public static class Application
@@ -35,14 +32,14 @@ namespace UnityEngine
 		// No scene files: level 0 carries the title scene's name, the others "Level" + n.
 		public static string loadedLevelName { get; internal set; } = LevelName(0);
 		public static bool isPlaying { get { return true; } }
-		public static string dataPath { get { return Folder("Data"); } }
-		public static string persistentDataPath { get { return Folder("PersistentData"); } }
-
-		static string Folder(string name)
+		public static string dataPath
 		{
-			string path = Path.Combine(AppContext.BaseDirectory, name);
-			Directory.CreateDirectory(path);
-			return path;
+			get
+			{
+				string path = Path.Combine(AppContext.BaseDirectory, "Data");
+				Directory.CreateDirectory(path);
+				return path;
+			}
 		}
 
 		internal static string LevelName(int n) { return n == 0 ? "TitleScreenScene" : "Level" + n; }
@@ -52,7 +49,7 @@ namespace UnityEngine
 		public static void Quit() { EngineDriver.QuitRequested = true; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
+	public enum ScreenOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
 
 	public struct Resolution
 	{
@@ -88,7 +85,7 @@ namespace UnityEngine
 		internal static void Reset() { w = 1024; h = 768; fullScreen = false; showCursor = true; orientation = ScreenOrientation.LandscapeLeft; }
 	}
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
 
 	public static class Cursor
 	{
@@ -103,35 +100,20 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static readonly bool[] buttons = new bool[3], buttonsDown = new bool[3], buttonsUp = new bool[3];
-		internal static readonly HashSet<KeyCode> keysPending = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		internal static readonly bool[] buttons = new bool[3];
+		internal static readonly HashSet<KeyCode> keysPending = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get { return EngineDriver.MousePosition; } }
 		public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && buttons[button]; }
-		public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && buttonsDown[button]; }
-		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && buttonsUp[button]; }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		internal static void Clear()
 		{
 			Array.Clear(buttons, 0, 3);
-			Array.Clear(buttonsDown, 0, 3);
-			Array.Clear(buttonsUp, 0, 3);
 			keysPending.Clear();
 			keysDown.Clear();
-			keysUp.Clear();
 		}
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-		Mouse0 = 323, Mouse1, Mouse2
-	}
+	public enum KeyCode { Escape = 27 }
 }
