@@ -113,15 +113,16 @@ public class InventoryTests : GameTest
     [InlineData(Item.GrapplingHook, Item.RopeForGrapplingHook, new[] { Item.GrapplingHookWithRope }, null)]
     [InlineData(Item.Tinder, Item.Torch, new[] { Item.TorchMoss }, null)]
     [InlineData(Item.Ch7FlintLighter, Item.TorchMoss, new[] { Item.TorchLit }, null)]
-    [InlineData(Item.Torch, Item.Ch7FlintLighter, new[] { Item.Torch, Item.Ch7FlintLighter }, "The torch is too damp to be lit with the flint.")]
-    [InlineData(Item.Ch7FlintLighter, Item.Tinder, new[] { Item.Ch7FlintLighter, Item.Tinder }, "The moss will burn my hand if I light it like that.")]
-    [InlineData(Item.IcePick, Item.HairPin, new[] { Item.IcePick, Item.HairPin }, "These don't seem to work together.")]
+    [InlineData(Item.Torch, Item.Ch7FlintLighter, new[] { Item.Ch7FlintLighter, Item.Torch }, "The torch is too damp to be lit with the flint.")]
+    [InlineData(Item.Ch7FlintLighter, Item.Tinder, new[] { Item.Tinder, Item.Ch7FlintLighter }, "The moss will burn my hand if I light it like that.")]
+    [InlineData(Item.IcePick, Item.HairPin, new[] { Item.HairPin, Item.IcePick }, "These don't seem to work together.")]
     public void CombiningTwoItems(Item selected, Item other, Item[] after, string dialog)
     {
-        GameState state = Start(new[] { selected, other }, new string[0], new string[0]);
+        // The selected item sits right of the other, so the combine moves it left
+        GameState state = Start(new[] { other, selected }, new string[0], new string[0]);
 
-        Click(Slots + "0");
         Click(Slots + "1");
+        Click(Slots + "0");
         EngineDriver.RunSeconds(1.2f);
         if (dialog == null)
         {
@@ -135,6 +136,10 @@ public class InventoryTests : GameTest
         Assert.Equal(after, state.ItemsInInventory);
         Assert.Equal(Item.None, GameManager.Instance.HUD.SelectedItem);
         Assert.True(GameManager.Instance.HUD.IsInputAllowed());
+
+        // The next item taken shows in its slot
+        GameManager.Instance.HUD.AddItemToInventoryNoDialog(Item.Vinegar);
+        Assert.Equal(Color.white, Find(Slots + after.Length + "/InventoryImage").GetComponent<UISprite>().color);
     }
 
     [Fact]

@@ -1524,12 +1524,14 @@ public class HUDController : MonoBehaviour
 								UISprite destinationItemSprite = CenterPanel.InventoryItemSlot [i].transform.FindChild ("InventoryImage").GetComponent<UISprite> ();
 								UISprite sourceItemSprite = CenterPanel.InventoryItemSlot [i + 1].transform.FindChild ("InventoryImage").GetComponent<UISprite> ();
 								destinationItemSprite.spriteName = sourceItemSprite.spriteName;
+								destinationItemSprite.color = sourceItemSprite.color;
 								destinationItemSprite.MakePixelPerfect ();
 						}
 						
 						// Clear the sprite on the last spot in the inventory
             // Need to clear the image behind since that will
             // not get replaced.
+            CenterPanel.InventoryItemSlot [GameManager.Instance.State.ItemsInInventory.Count - 1].transform.FindChild ("InventoryImage").GetComponent<UISprite>().color = Color.white;
             CenterPanel.InventoryItemSlot [GameManager.Instance.State.ItemsInInventory.Count - 1].transform.FindChild ("InventoryImage").gameObject.SetActive(false);
 						
 						Debug.Log("Removing item from inventory: " + GameManager.Instance.State.ItemsInInventory[indexOfItemToRemove].ToString());
