@@ -63,13 +63,18 @@ public class TitleScreenTests : GameTest
     [Fact]
     public void ProfilesAreListedChosenAndDeleted()
     {
-        CreateProfiles("Ann", "Bob", "Cid");
         Start();
+        foreach (string name in new[] { "Ann", "Bob", "Cid" })
+        {
+            Program.Run("click ProfilePanel/New");
+            Program.Run("type NameEntryPanel/Input " + name);
+            Thread.Sleep(20); // the list is ordered by the saves' creation times
+        }
 
         Assert.False(Find("NameEntryPanel").activeSelf);
         Assert.Equal("Cid", GameManager.Instance.State.ProfileName);
         Assert.Equal("Bob", Find("ProfilePanel/ScrollView/Slot1/Label").GetComponent<UILabel>().text);
-        Assert.Equal("Hard", Find("ProfilePanel/ScrollView/Slot2/Difficulty").GetComponent<UILabel>().text);
+        Assert.Equal("Easy", Find("ProfilePanel/ScrollView/Slot2/Difficulty").GetComponent<UILabel>().text);
         Assert.False(Find("ProfilePanel/ScrollView/Slot3").activeSelf);
 
         Program.Run("click ProfilePanel/ScrollView/Slot0");

@@ -48,6 +48,12 @@ public class TitleScreenController : MonoBehaviour
         RefreshProfiles();
     }
 
+    // The profile panel's New button: ask for the new profile's name
+    public void NewProfile()
+    {
+        NameEntryPanel.SetActive(true);
+    }
+
     // Fill the profile toggles from the saved games
     public void RefreshProfiles()
     {
