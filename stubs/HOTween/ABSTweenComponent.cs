@@ -35,7 +35,7 @@ namespace Holoville.HOTween
 		internal LoopType loopType;
 		internal float delay, delayCount;
 		internal bool autoKill = true;
-		internal Callback onStart, onUpdate, onStepComplete, onComplete, onRewinded;
+		internal Callback onStart, onUpdate, onComplete, onRewinded;
 		internal Sequence owner;
 
 		internal float elapsed;
@@ -87,7 +87,6 @@ namespace Holoville.HOTween
 			isComplete = t >= full;
 			if (!callbacks) return;
 			Fire(onUpdate);
-			if (forward && nowLoops > prevLoops) Fire(onStepComplete);
 			if (forward && isComplete) {
 				if (autoKill && owner == null) Kill();
 				Fire(onComplete);

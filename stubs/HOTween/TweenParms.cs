@@ -10,7 +10,7 @@ namespace Holoville.HOTween
 		int loops = 1;
 		LoopType loopType;
 		bool autoKill = true;
-		Callback onStart, onUpdate, onStepComplete, onComplete, onRewinded;
+		Callback onStart, onUpdate, onComplete, onRewinded;
 
 		public T Id(string id)
 		{
@@ -54,18 +54,6 @@ namespace Holoville.HOTween
 			return (T)this;
 		}
 
-		public T OnStepComplete(TweenDelegate.TweenCallback function)
-		{
-			onStepComplete = new Callback(function);
-			return (T)this;
-		}
-
-		public T OnStepComplete(TweenDelegate.TweenCallbackWParms function, params object[] parms)
-		{
-			onStepComplete = new Callback(function, parms);
-			return (T)this;
-		}
-
 		public T OnComplete(TweenDelegate.TweenCallback function)
 		{
 			onComplete = new Callback(function);
@@ -92,7 +80,6 @@ namespace Holoville.HOTween
 			c.autoKill = autoKill;
 			c.onStart = onStart;
 			c.onUpdate = onUpdate;
-			c.onStepComplete = onStepComplete;
 			c.onComplete = onComplete;
 			c.onRewinded = onRewinded;
 		}

@@ -88,7 +88,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 public class tk2dSpriteAnimationFrame
 {
     public int spriteId = -1;
-    public bool triggerEvent;
 }
 
 public class tk2dSpriteAnimationClip
@@ -121,7 +120,6 @@ public class tk2dSpriteAnimation
 public class tk2dSpriteAnimator : MonoBehaviour
 {
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
-    public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int> AnimationEventTriggered;
     public tk2dSpriteAnimation Library = new tk2dSpriteAnimation();
     public float ClipFps;
 
@@ -200,6 +198,5 @@ public class tk2dSpriteAnimator : MonoBehaviour
         tk2dSpriteAnimationFrame f = currentClip.frames[index];
         tk2dBaseSprite sprite = GetComponent<tk2dBaseSprite>();
         if (f.spriteId >= 0 && sprite != null) sprite.SetSprite(f.spriteId);
-        if (f.triggerEvent && AnimationEventTriggered != null) AnimationEventTriggered(this, currentClip, index);
     }
 }

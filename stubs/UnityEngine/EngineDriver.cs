@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static Vector3 MousePosition { get; set; }
 		public static bool QuitRequested { get; internal set; }
 		public static Collider RaycastTarget { get; set; }
-		public static Texture2D CurrentCursor { get { return Cursor.texture; } }
 
 		public static void Reset() { World.Reset(); }
 		public static void Step() { World.Step(); }
@@ -76,11 +75,9 @@ namespace UnityEngine
 	internal static class World
 	{
 		internal class PendingDestroy { public Object obj; public double time; }
-		internal class PendingInvoke { public MonoBehaviour owner; public string method; public double time; public float rate; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<PendingDestroy> pendingDestroys = new List<PendingDestroy>();
-		internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static GameObject hovered, pressed, constructingOwner;
 
@@ -93,7 +90,6 @@ namespace UnityEngine
 			}
 			objects.Clear();
 			pendingDestroys.Clear();
-			invokes.Clear();
 			coroutines.Clear();
 			hovered = pressed = null;
 			Time.scale = 1f;
@@ -105,7 +101,6 @@ namespace UnityEngine
 			EngineDriver.QuitRequested = false;
 			EngineDriver.RaycastTarget = null;
 			Screen.Reset();
-			Cursor.texture = null;
 			RenderTexture.active = null;
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = Application.LevelName(0);
@@ -260,13 +255,6 @@ namespace UnityEngine
 
 			foreach (Coroutine c in coroutines.ToArray())
 				if (c.Ready && !c.owner.destroyed) c.Advance();
-			foreach (PendingInvoke inv in invokes.ToArray())
-			{
-				if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
-				if (inv.time > Time.now + 1e-5 || !invokes.Contains(inv)) continue;
-				if (inv.rate > 0f) inv.time += inv.rate; else invokes.Remove(inv);
-				Call(inv.owner, inv.method, null);
-			}
 
 			foreach (MonoBehaviour mb in all)
 				if (!mb.destroyed && mb.running && mb.started) Call(mb, "LateUpdate", null);
@@ -328,7 +316,6 @@ namespace UnityEngine
 			{
 				Disable(mb);
 				mb.StopAllCoroutines();
-				invokes.RemoveAll(i => i.owner == mb);
 				if (mb.awoken) Call(mb, "OnDestroy", null);
 			}
 			c.destroyed = true;

@@ -117,16 +117,6 @@ namespace UnityEngine
 			if (!World.Send(this, methodName, value, false) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName)
-		{
-			if (!Broadcast(methodName, null)) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		bool Broadcast(string methodName, object value)
-		{
-			bool any = World.Send(this, methodName, value, false);
-			foreach (Transform child in tr.children.ToArray()) any |= child.gameObject.Broadcast(methodName, value);
-			return any;
-		}
 
 		// Active objects only, by name or by "a/b" or "/Root/child" path, as Unity does.
 		public static GameObject Find(string name) { return World.Find(name, false); }
@@ -157,6 +147,5 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Behaviour, MonoBehaviour, coroutines and Invoke
+// Stand-in for the Unity engine (not rebuilt): Behaviour, MonoBehaviour, and coroutines
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,10 +50,6 @@ namespace UnityEngine
 		// Stops only the coroutines started by name, as Unity does: the scripts start none that way.
 		public void StopCoroutine(string methodName) { }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
-
-		public void Invoke(string methodName, float time) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.now + time, rate = -1f }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.invokes.Add(new World.PendingInvoke { owner = this, method = methodName, time = Time.now + time, rate = repeatRate }); }
-		public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == this); }
 	}
 
 	public class YieldInstruction { }

@@ -45,11 +45,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
 		}
 
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 		internal static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();

@@ -89,13 +89,8 @@ namespace UnityEngine
 
 	public static class Cursor
 	{
-		internal static Texture2D texture;
-		internal static Vector2 hotspot;
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
-		{
-			Cursor.texture = texture;
-			Cursor.hotspot = hotspot;
-		}
+		// The hardware cursor is the device's: nothing to draw here
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
 	}
 
 	public static class Input

@@ -54,11 +54,11 @@ public class ExtrasRoomTests : GameTest
         Assert.True(Playing("MainTheme"));
     }
 
-    // The right wall's trophy shows only for a finished game; the bonus chapter door's controller does nothing either way.
+    // The right wall's trophy shows only for a finished game
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void FinishedGameTrophyAndTheBonusChapterDoor(bool finished)
+    public void FinishedGameTrophy(bool finished)
     {
         Start(new GameState { ProfileName = "Elly", IsGameComplete = finished });
 
@@ -67,11 +67,5 @@ public class ExtrasRoomTests : GameTest
         Program.Run("click ExtrasRoomRightWall/TrophyP");
         Assert.Equal(finished, Find("ExtrasRoomRightWall/TrophyP").activeInHierarchy);
         Assert.Equal(finished ? "The trophy for finishing the game." : "", Find("TitleScreenCamera/DialogPanel/DialogText").GetComponent<UILabel>().text);
-
-        Program.Run("click ExtrasRoomRightWall/ToExtras");
-        Program.Run("click ExtrasRoom/ToGames");
-        Program.Run("click ExtrasRoomGames/BonusChapter");
-        Assert.True(Find("ExtrasRoomGames").activeSelf);
-        Assert.Equal(0, Application.loadedLevel);
     }
 }

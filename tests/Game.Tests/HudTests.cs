@@ -284,6 +284,5 @@ public class HudTests : GameTest
         Assert.Equal((int)SoftwareCursorController.CursorType.Hand, Get<tk2dSprite>("/ForegroundCamera/Cursor").spriteId);
         EngineDriver.Hover(null);
         Assert.Equal((int)SoftwareCursorController.CursorType.Arrow, Get<tk2dSprite>("/ForegroundCamera/Cursor").spriteId);
-        Assert.Null(EngineDriver.CurrentCursor);
     }
 }

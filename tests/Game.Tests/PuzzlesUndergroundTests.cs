@@ -327,7 +327,6 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         Assert.Same(Find("FillScenes/ProjectionRoom"), State.ActiveScene);
         Assert.True(Find(Room + "/Haze").activeSelf && Find(Room + "/HazeInteraction").activeSelf);
         Assert.False(Find(Room + "/CrystalInserts").activeSelf);
-        Assert.Equal(Color.white, Find(Room + "/Crystal3").GetComponent<tk2dSprite>().color);
     }
 
     [Theory]

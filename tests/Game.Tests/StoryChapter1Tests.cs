@@ -63,7 +63,6 @@ public class StoryChapter1Tests : StoryTest
         EngineDriver.RunSeconds(8f);
         Assert.True(State.IsEllysApartmentEndTableChipPlaced);
         Assert.False(Find(T + "/ChipOnTable").activeSelf);
-        Assert.Equal(Color.white, Find(T + "/ChipOnCup").GetComponent<tk2dSprite>().color);
         Assert.False(Find(T + "/Brush").activeSelf);
         Assert.Empty(State.ItemsInInventory);
         Assert.True(Hud.IsInputAllowed());

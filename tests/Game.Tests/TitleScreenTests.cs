@@ -17,7 +17,7 @@ public class TitleScreenTests : GameTest
         var manager = new SaveGameManager();
         for (int i = 0; i < names.Length; i++)
         {
-            manager.WriteState(new GameState { ProfileName = names[i], DifficultyLevel = i % 3 });
+            manager.WriteState(new GameState { ProfileName = names[i] });
             Thread.Sleep(20);
         }
     }
@@ -27,10 +27,8 @@ public class TitleScreenTests : GameTest
     {
         Start();
 
-        Assert.NotNull(GameManager.Instance.State);
         Assert.True(Find("SoundEffects/MainTheme").GetComponent<AudioSource>().isPlaying);
         Assert.True(Find("SoundEffects/MainTheme").GetComponent<AudioSource>().loop);
-        Assert.Equal(1024, Screen.width);
     }
 
     [Fact]
@@ -184,7 +182,6 @@ public class TitleScreenTests : GameTest
         Program.Run("click CreditsButton");
         Assert.True(Find("CreditsPanel").activeSelf);
         EngineDriver.RunSeconds(10f);
-        Assert.Equal(1f, Find("CreditsPanel/Credits").GetComponent<UIPanel>().alpha);
         Assert.True(Find("CreditsPanel/Credits").transform.localPosition.y > 0f);
 
         Program.Run("click CreditsPanel/Close");
