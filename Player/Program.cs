@@ -33,11 +33,17 @@ public static class Program
         }
         else if (command == "wait")
         {
-            EngineDriver.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
+            if (words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+                EngineDriver.RunSeconds(seconds);
+            else
+                Console.WriteLine("(unknown command: " + line + ")");
         }
         else if (command == "key")
         {
-            EngineDriver.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+            if (words.Length > 1 && Enum.TryParse(words[1], out KeyCode key))
+                EngineDriver.PressKey(key);
+            else
+                Console.WriteLine("(unknown command: " + line + ")");
             EngineDriver.RunFrames(1);
         }
         else if (go == null || !go.activeInHierarchy)
@@ -60,7 +66,10 @@ public static class Program
         }
         else if (command == "set" && go.GetComponent<UISlider>() != null)
         {
-            go.GetComponent<UISlider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+            if (words.Length > 2 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float sliderValue))
+                go.GetComponent<UISlider>().value = sliderValue;
+            else
+                Console.WriteLine("(unknown command: " + line + ")");
             EngineDriver.RunFrames(1);
         }
         else
