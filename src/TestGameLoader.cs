@@ -54,8 +54,8 @@ public class TestGameLoader : MonoBehaviour {
 			}
 		}
 
-		Screen.showCursor = GameManager.Instance.State.IsHardwareCursorEnabled;
-		this.gameObject.transform.Find ("/ForegroundCamera/Cursor").gameObject.SetActive (!GameManager.Instance.State.IsHardwareCursorEnabled);
+		Screen.showCursor = GameManager.Instance.IsHardwareCursorEnabled();
+		this.gameObject.transform.Find ("/ForegroundCamera/Cursor").gameObject.SetActive (!GameManager.Instance.IsHardwareCursorEnabled());
 	}
 	
 	void Start () {

@@ -267,7 +267,7 @@ public class GameManager : MonoBehaviour
 
     public void SetActiveCursor(CursorType cursorType)
     {
-        if (State.IsHardwareCursorEnabled)
+        if (IsHardwareCursorEnabled())
         {
 			switch (cursorType)
 			{
