@@ -126,7 +126,10 @@ public class PuzzlesUndergroundTests : PuzzleSceneTest
         StartIsland();
         CenterIslandPuzzleBallController ball = Find(Island + "/Ball").GetComponent<CenterIslandPuzzleBallController>();
         Assert.True(Find(LevelBuilder.Hud + "/BottomPanel/SkipButton").activeSelf);
-        Roll("RU");
+        EngineDriver.Click(Find(Island + "/Ball/ArrowRight"));
+        Roll("R"); // clicked again while it rolls: the square right of it is off the board
+        Assert.Equal(new Vector2(3, 5), ball.BoardPosition);
+        Roll("U");
         ClickBlock('3');
         Roll("U");
         Assert.Equal(new Vector2(3, 2), Find(Island + "/Block3").GetComponent<CenterIslandPuzzleBlockController>().BoardPosition);

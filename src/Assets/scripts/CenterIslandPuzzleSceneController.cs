@@ -129,6 +129,9 @@ public class CenterIslandPuzzleSceneController : MonoBehaviour {
 
 	public void MoveBall(GameObject ball, Vector2 direction) {
 		Vector2 targetPosition =  Ball.GetComponent<CenterIslandPuzzleBallController>().BoardPosition + direction;
+		if(!this.IsLegalMoveForBall(targetPosition)) {
+			return;
+		}
 		
 		GameManager.Instance.HUD.SoundEffects.Play("CenterIslandPuzzle_BallRolling");
 		
