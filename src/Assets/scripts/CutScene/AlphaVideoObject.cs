@@ -89,6 +89,9 @@ public class AlphaVideoObject : MonoBehaviour {
 	private void CutSceneComplete() {
 		gameObject.GetComponent<AVProWindowsMediaMovie>().UnloadMovie();
 		GameManager.Instance.HUD.HideMovieFrame();
+		if(!isPlaying && renderer.enabled) {
+			gameObject.transform.localPosition -= new Vector3(0,0,100);
+		}
 		isPlaying = false;
 		OnVideoEnded();
 		
