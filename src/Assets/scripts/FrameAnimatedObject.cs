@@ -24,7 +24,17 @@ public class FrameAnimatedObject : MonoBehaviour {
 		if (isPlaying)
 			elapsedTime += Time.deltaTime;
 
-		int currentFrameIndex = (Mathf.FloorToInt(elapsedTime / (Framerate)));
+		int currentFrameIndex = (Mathf.FloorToInt(elapsedTime * (Framerate)));
+
+		if (currentFrameIndex >= Frames.Length)
+		{
+			if (isPlaying)
+			{
+				Stop();
+				OnPlayComplete();
+			}
+			return;
+		}
 
 		if  (currentFrameIndex != currentFrame)
 		{	
