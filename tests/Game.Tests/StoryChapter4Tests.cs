@@ -133,4 +133,22 @@ public class StoryChapter4Tests : StoryTest
         EngineDriver.RunSeconds(6f);
         Assert.Same(Find(U), State.ActiveScene);
     }
+
+    // Back at the fallen camera after the knife took its tag off: the flap shows, and it is the one thing to click
+    [Fact]
+    public void TheFallenCameraTagStaysOffOnReturn()
+    {
+        const string Housing = "FillScenes/LowerDeckFallenCamera/Housing";
+        LevelBuilder.StartProfile("Elly").IsLowerDeckFallenCameraTagRemoved = true;
+        StartLevel("LowerDeckFallenCamera",
+            new[] { "FillScenes/LowerDeckFallenCamera | HOScene", Housing + " | BoxCollider, LowerDeckFallenCameraHousingController", Housing + "/Tag1 | tk2dSprite",
+                    Housing + "/Tag2 | tk2dSprite | inactive", Housing + "/Tag3 | tk2dSprite | inactive", Housing + "/Tag4 | tk2dSprite, BoxCollider | inactive" }
+                .Concat(Enumerable.Range(1, 3).Select(k => Housing + "/Knife" + k + " | tk2dSprite | inactive")),
+            new[] { "Tag1", "Tag2", "Tag3", "Tag4", "Knife1", "Knife2", "Knife3" }.Select(o => Housing + ":LowerDeckFallenCameraHousingController." + o + " = " + Housing + "/" + o));
+        Assert.Equal(Color.clear, Find(Housing + "/Tag1").GetComponent<tk2dSprite>().color);
+        Assert.True(Find(Housing + "/Tag4").activeSelf);
+        Assert.Equal(Color.white, Find(Housing + "/Tag4").GetComponent<tk2dSprite>().color);
+        Assert.True(Find(Housing + "/Tag4").collider.enabled);
+        Assert.False(Find(Housing).collider.enabled);
+    }
 }

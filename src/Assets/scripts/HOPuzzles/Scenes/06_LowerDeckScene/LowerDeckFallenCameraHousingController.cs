@@ -51,6 +51,9 @@ public class LowerDeckFallenCameraHousingController : MonoBehaviour {
         }
         else
         {
+            Tag1.GetComponent<tk2dSprite>().color = Color.clear;
+            Tag4.SetActive(true);
+            Tag4.GetComponent<tk2dSprite>().color = Color.white;
             RemoveTagComplete();
         }       
 	}
