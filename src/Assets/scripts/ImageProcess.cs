@@ -30,8 +30,8 @@ public static class ImageProcess {
 				r /= cy;
 				g /= cy;
 				b /= cy;
-				for (int x = (int) x2; x < x2 + size && x < t.width && x < rectangle.width; x++) {
-					for (int y = (int) y2; y < y2 + size && y < t.height && y < rectangle.height; y++) {
+				for (int x = (int) x2; x < x2 + size && x < t.width && x < rectangle.x + rectangle.width; x++) {
+					for (int y = (int) y2; y < y2 + size && y < t.height && y < rectangle.y + rectangle.height; y++) {
 						nt.SetPixel(x, y, new Color(r, g, b));
 					}
 				}
@@ -77,7 +77,7 @@ public static class ImageProcess {
 			for (int x = 0; x < t.width; x++) {
 				for (int y = 0; y < t.height; y++) {
 					Color c = t.GetPixel(x, y);
-					nt.SetPixel(t.width - x, y, c);
+					nt.SetPixel(t.width - 1 - x, y, c);
 				}
 			}
 		}
@@ -85,7 +85,7 @@ public static class ImageProcess {
 			for (int x = 0; x < t.width; x++) {
 				for (int y = 0; y < t.height; y++) {
 					Color c = t.GetPixel(x, y);
-					nt.SetPixel(x, t.height - y, c);
+					nt.SetPixel(x, t.height - 1 - y, c);
 				}
 			}
 		}
@@ -93,7 +93,7 @@ public static class ImageProcess {
 			for (int x = 0; x < t.width; x++) {
 				for (int y = 0; y < t.height; y++) {
 					Color c = t.GetPixel(x, y);
-					nt.SetPixel(t.width - x, t.height - y, c);
+					nt.SetPixel(horizontal ? t.width - 1 - x : x, vertical ? t.height - 1 - y : y, c);
 				}
 			}
 		}
@@ -143,7 +143,7 @@ public static class ImageProcess {
 	public static Texture2D SetBoxBlur(Texture2D t) {
 		Matrix3x3 matrix = new Matrix3x3(3);
 		matrix.SetAll(1f);
-		matrix.Factor = 4;
+		matrix.Factor = 9;
 		matrix.Offset = 0;
 		return ImageProcess.Convolution3(t, matrix);
 	}
@@ -376,7 +376,7 @@ public static class ImageProcess {
 		matrix.SetAll(0f);
 		matrix.matrix[0,1] = -1;
 		matrix.matrix[1,1] = 1;
-		matrix.Factor = 0;
+		matrix.Factor = 1;
 		matrix.Offset = 0;
 		return ImageProcess.Convolution3(t, matrix);
 	}
@@ -389,23 +389,23 @@ public static class ImageProcess {
 		for (int i = 0; i < pixels.Length; i++) {
 			col = pixels[i];
 			a = col.a;
-			r = col.r + Random.Range(-amount, 1+amount);
-			g = col.g + Random.Range(-amount, 1+amount);
-			b = col.b + Random.Range(-amount, 1+amount);
-			if (r > 255f) {
-				r = 255f;
+			r = col.r + Random.Range(-amount, amount);
+			g = col.g + Random.Range(-amount, amount);
+			b = col.b + Random.Range(-amount, amount);
+			if (r > 1f) {
+				r = 1f;
 			}
 			else if (r < 0f) {
 				r = 0;
 			}
-			if (g > 255f) {
-				g = 255f;
+			if (g > 1f) {
+				g = 1f;
 			}
 			else if (g < 0f) {
 				g = 0;
 			}
-			if (b > 255f) {
-				b = 255f;
+			if (b > 1f) {
+				b = 1f;
 			}
 			else if (b < 0f) {
 				b = 0;
@@ -591,15 +591,15 @@ public static class ImageProcess {
 		float a, r, g, b;
 		for (int y2 = 0; y2 < t.width; y2++) {
 			for (int x2 = 0; x2 < t.height; x2++) {
-				Cl[0,0] = t.GetPixel(y2, x2);
-				Cl[0,1] = t.GetPixel(y2, x2+1);
-				Cl[0,2] = t.GetPixel(y2, x2+2);
-				Cl[1,0] = t.GetPixel(y2+1, x2);
-				Cl[1,1] = t.GetPixel(y2+1, x2+1);
-				Cl[1,2] = t.GetPixel(y2+1, x2+2);
-				Cl[2,0] = t.GetPixel(y2+2, x2);
-				Cl[2,1] = t.GetPixel(y2+2, x2+1);
-				Cl[2,2] = t.GetPixel(y2+2, x2+2);
+				Cl[0,0] = t.GetPixel(y2-1, x2-1);
+				Cl[0,1] = t.GetPixel(y2-1, x2);
+				Cl[0,2] = t.GetPixel(y2-1, x2+1);
+				Cl[1,0] = t.GetPixel(y2, x2-1);
+				Cl[1,1] = t.GetPixel(y2, x2);
+				Cl[1,2] = t.GetPixel(y2, x2+1);
+				Cl[2,0] = t.GetPixel(y2+1, x2-1);
+				Cl[2,1] = t.GetPixel(y2+1, x2);
+				Cl[2,2] = t.GetPixel(y2+1, x2+1);
 				a = Cl[1,1].a;
 				r = (Cl[0,0].r*256*m.matrix[0,0] + Cl[1,0].r*256*m.matrix[1,0] + Cl[2,0].r*256*m.matrix[2,0] + Cl[0,1].r*256*m.matrix[0,1] + Cl[1,1].r*256*m.matrix[1,1] + Cl[2,1].r*256*m.matrix[2,1] + Cl[0,2].r*256*m.matrix[0,2] + Cl[1,2].r*256*m.matrix[1,2] + Cl[2,2].r*256*m.matrix[2,2])/m.Factor + m.Offset;
 				if (r < 0) {
