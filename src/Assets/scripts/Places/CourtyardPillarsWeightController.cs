@@ -43,7 +43,6 @@ public class CourtyardPillarsWeightController : MonoBehaviour
 
     public void HoldWeight(int spriteId)
     {
-        spriteId = gameObject.GetComponent<tk2dSprite>().spriteId;
         transform.parent.FindChild("Background").gameObject.GetComponent<CourtyardPillarsSceneController>().HoldWeight(TypeOfWeight, spriteId);
     }
 }
