@@ -20,7 +20,7 @@ public class PuzzlesCityAndTrainTests : PuzzleCloseUpTest
         return new Vector3(-160f + i % 5 * 80f, 120f - i / 5 * 80f, 0f);
     }
 
-    void StartMap(int difficulty)
+    void StartMap(int difficulty, bool useScraps = true)
     {
         State.DifficultyLevel = difficulty;
         State.ItemsInInventoryArray[0] = HUDController.InventoryItem.PaperScraps;
@@ -35,6 +35,7 @@ public class PuzzlesCityAndTrainTests : PuzzleCloseUpTest
                     Map + "/Background:RestaurantPuzzleSceneController.StartingPiece = " + Map + "/StartingPiece" }
                 .Concat(Lines(17, i => Piece(i) + ":RestaurantPuzzlePieceController.SceneController = " + Map + "/Background")),
             "RestaurantPuzzle_PiecePlaced", "RestaurantPuzzle_PieceRotated");
+        if (!useScraps) return;
         UseItem(HUDController.InventoryItem.PaperScraps, Find(Map + "/Background"));
         UseItem(HUDController.InventoryItem.MiddlePaperScrap, Find(Map + "/Background"));
     }
@@ -80,6 +81,20 @@ public class PuzzlesCityAndTrainTests : PuzzleCloseUpTest
         Place(2);
         Assert.True(Placed(1) && Placed(2));
         Assert.False(State.IsRestaurantPuzzleAssembled);
+    }
+
+    // Left and entered again after the map was put together, before it was read: the map shows, with no puzzle left to skip
+    [Fact]
+    public void RestaurantMapAssembledShowsOnReturn()
+    {
+        State.IsRestaurantPuzzlePiecePlaced = State.IsRestaurantPuzzlePiecesPlaced = State.IsRestaurantPuzzleAssembled = true;
+        StartMap(0, false);
+        Find(Map + "/EmbedPanel").GetComponent<EmbedScenePanelController>().CloseEmbed();
+        EngineDriver.RunSeconds(2f);
+        EngineDriver.Click(Find("FillScenes/Room/Nav"));
+        EngineDriver.RunSeconds(2f);
+        Assert.True(Find(Map + "/CompletedMap").activeSelf);
+        Assert.False(Find(LevelBuilder.Hud + "/BottomPanel/SkipButton").activeSelf);
     }
 
     void StartClock()

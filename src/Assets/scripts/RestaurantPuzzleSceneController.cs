@@ -17,7 +17,7 @@ public class RestaurantPuzzleSceneController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		if (!GameManager.Instance.State.IsRestaurantPuzzleCompleted) {
+		if (!GameManager.Instance.State.IsRestaurantPuzzleCompleted && !GameManager.Instance.State.IsRestaurantPuzzleAssembled) {
 			if (GameManager.Instance.State.IsRestaurantPuzzlePiecePlaced) {
 				m_bDeferredAddDrainPiece = true;
 			}
