@@ -929,7 +929,7 @@ public class GameState
     {
         get
         {
-            return ExtrasOcoinsFound >= 60;
+            return ExtrasOcoinsFound >= TotalOCoins;
         }
     }
 
