@@ -11,11 +11,11 @@ public class SoundTests : GameTest
     {
         NavigationTests.StartIn("/FillScenes/Basement", new[] {
             "FillScenes/Basement/Wind | PlayAmbientSound",
-            "FillScenes/Bathroom/Radio | PlaySound",
+            "FillScenes/Bathroom/Radio | PlaySound", "FillScenes/Bathroom/Tap | PlaySound",
             "SoundEffects/BathroomMusic | AudioSource", "SoundEffects/Wind | AudioSource", "SoundEffects/Drip | AudioSource",
             "SoundEffects/Thunder | AudioSource", "SoundEffects/Clock | AudioSource", "SoundEffects/Chime | AudioSource" },
             "FillScenes/Basement/Wind:PlayAmbientSound.soundName = Wind",
-            "FillScenes/Bathroom/Radio:PlaySound.soundName = BathroomMusic",
+            "FillScenes/Bathroom/Radio:PlaySound.soundName = BathroomMusic", "FillScenes/Bathroom/Tap:PlaySound.soundName = Drip",
             "FillScenes/Bathroom/Radio:PlaySound.type = BackgroundMusic");
         HUDController hud = GameManager.Instance.HUD;
         SoundEffectsController sounds = hud.SoundEffects;
@@ -55,5 +55,7 @@ public class SoundTests : GameTest
         Assert.True(Audio("BathroomMusic").isPlaying && Audio("BathroomMusic").loop);
         Assert.Equal(0.25f, Audio("BathroomMusic").volume);
         Assert.False(sounds.IsPlaying("Wind"));
+        Assert.False(Find("FillScenes/Bathroom/Tap").GetComponent<PlaySound>().enabled);
+        Assert.False(sounds.IsPlaying("Drip")); // the bathroom tap's drip played once, and is over
     }
 }

@@ -22,6 +22,7 @@ public class PlaySound : MonoBehaviour
         else if (type == SoundType.SoundEffect)
         {
             GameManager.Instance.HUD.SoundEffects.Play(soundName, loop); 
+            this.enabled = false;
         }
         else
         {
