@@ -80,11 +80,15 @@ public class PuzzlesOfficeTests : PuzzleCloseUpTest
         Assert.All(Lines(5, i => Desk(side) + "/Joint" + (i + 1)), j => Assert.Equal(Color.clear, Find(j).GetComponent<tk2dSprite>().color));
     }
 
+    // Skipped, also once the house and Z drawings are used: the skip lays one not used yet
     [Theory]
-    [InlineData("Left")]
-    [InlineData("Right")]
-    public void DeskSideSkipped(string side)
+    [InlineData("Left", false)]
+    [InlineData("Right", false)]
+    [InlineData("Left", true)]
+    [InlineData("Right", true)]
+    public void DeskSideSkipped(string side, bool houseAndZUsed)
     {
+        State.IsHenrysOfficeDeskPuzzleHouseSolutionUsed = State.IsHenrysOfficeDeskPuzzleZSolutionUsed = houseAndZUsed;
         StartDesk(side);
         SkipWhenFilled(() => Complete(side));
     }

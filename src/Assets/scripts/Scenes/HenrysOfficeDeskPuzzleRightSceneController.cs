@@ -207,9 +207,17 @@ public class HenrysOfficeDeskPuzzleRightSceneController : MonoBehaviour
         {
             puzzleStageValues = puzzleSolutionHouse;
         }
-        else
+        else if (!GameManager.Instance.State.IsHenrysOfficeDeskPuzzleZSolutionUsed)
         {
             puzzleStageValues = puzzleSolutionZ;
+        }
+        else if (!GameManager.Instance.State.IsHenrysOfficeDeskPuzzleXSolutionUsed)
+        {
+            puzzleStageValues = puzzleSolutionX;
+        }
+        else
+        {
+            puzzleStageValues = puzzleSolutionCrossHouse;
         }
         puzzleStage = puzzleStageValues.Length;
         PuzzleComplete(true);

@@ -203,9 +203,17 @@ public class HenrysOfficeDeskPuzzleLeftSceneController : MonoBehaviour
 		{
 			puzzleStageValues = puzzleSolutionHouse;
 		}
-		else 
+		else if (!GameManager.Instance.State.IsHenrysOfficeDeskPuzzleZSolutionUsed)
 		{
 			puzzleStageValues = puzzleSolutionZ;
+		}
+		else if (!GameManager.Instance.State.IsHenrysOfficeDeskPuzzleXSolutionUsed)
+		{
+			puzzleStageValues = puzzleSolutionX;
+		}
+		else
+		{
+			puzzleStageValues = puzzleSolutionCrossHouse;
 		}
 		puzzleStage = puzzleStageValues.Length;
 		
