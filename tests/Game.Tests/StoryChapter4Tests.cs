@@ -134,6 +134,28 @@ public class StoryChapter4Tests : StoryTest
         Assert.Same(Find(U), State.ActiveScene);
     }
 
+    // The suite key under the cut strap is taken with an empty hand, once
+    [Fact]
+    public void TheFlowerPotSuiteKeyIsTakenOnce()
+    {
+        const string Pot = "FillScenes/UpperDeckHallway/FlowerPot";
+        GameState state = LevelBuilder.StartProfile("Elly");
+        state.IsUpperDeckHallwayFlowerPotDirtRemoved = state.IsUpperDeckHallwayFlowerPotLeatherRingCut = true;
+        StartLevel("UpperDeckHallway",
+            new[] { "FillScenes/UpperDeckHallway | HOScene", "FillScenes/UpperDeckHallway/Background | GenericSceneController",
+                    Pot + " | BoxCollider, UpperDeckHallwayFlowerPotDigSpotController", Pot + "/Key" },
+            new[] { Pot + ":UpperDeckHallwayFlowerPotDigSpotController.Key = " + Pot + "/Key" });
+        Click(Pot);
+        TakeNewItem();
+        Assert.Equal(new[] { SuiteKey }, State.ItemsInInventory);
+        Assert.False(Find(Pot + "/Key").activeSelf);
+
+        Hud.RemoveItemFromInventory(SuiteKey); // used on the suite's door
+        Click(Pot);
+        TakeNewItem();
+        Assert.Empty(State.ItemsInInventory);
+    }
+
     // Back at the fallen camera after the knife took its tag off: the flap shows, and it is the one thing to click
     [Fact]
     public void TheFallenCameraTagStaysOffOnReturn()

@@ -113,10 +113,12 @@ public class UpperDeckHallwayFlowerPotDigSpotController : MonoBehaviour {
 				CutKeyAnimation.Play();
 			} else if(GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.None) {
 				if(GameManager.Instance.State.IsUpperDeckHallwayFlowerPotLeatherRingCut) {
-					GameManager.Instance.State.IsUpperDeckHallwayFlowerPotSuiteKeyTaken = true;
-					Key.SetActive(false);
-					
-					GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.SuiteKey);
+					if(!GameManager.Instance.State.IsUpperDeckHallwayFlowerPotSuiteKeyTaken) {
+						GameManager.Instance.State.IsUpperDeckHallwayFlowerPotSuiteKeyTaken = true;
+						Key.SetActive(false);
+						
+						GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.SuiteKey);
+					} //end if
 				} else if(!Dirt2.activeSelf) {
 					GameManager.Instance.HUD.QueueDialog("I think I would need something to help me dig here.");
 				} else {
