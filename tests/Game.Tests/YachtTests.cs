@@ -68,7 +68,10 @@ public class YachtTests : GameTest
         Program.Run("click YachtGame/Die1");
         Program.Run("click YachtGame/Held1");
         Assert.False(Find("YachtGame/Held1").activeSelf);
-        Roll();
+        Program.Run("click YachtGame/RollButton");
+        Program.Run("click YachtGame/Die1"); // still rolling: not held
+        Assert.False(Find("YachtGame/Held1").activeSelf);
+        EngineDriver.RunSeconds(1f);
         Assert.Equal(0, Face(0));
         int rolled = Enumerable.Range(1, 4).Sum(Face);
         for (int die = 1; die < 5; die++)

@@ -69,6 +69,7 @@ public class YachtDieController : MonoBehaviour {
 		rollLoopStep = 0;
 		rollFrameOrder = RandomizeRollFrames();
 		RollFrames[rollFrameOrder[activeFrame]].SetActive(true);
+		this.collider.enabled = false;
 		isPlaying = true;
 	}
 	
