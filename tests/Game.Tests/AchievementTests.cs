@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J16: o-coins, the puzzle trophies and the play-time awards, shown on the GameHUD's achievement panel.
+// O-coins, the puzzle trophies and the play-time awards, shown on the GameHUD's achievement panel.
 public class AchievementTests : GameTest
 {
     static GameState Start(GameState state)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J17: cutscenes played through the movie frame, to their destination or the next level, skipped; an alpha video.
+// Cutscenes played through the movie frame, to their destination or the next level, skipped; an alpha video.
 public class CutSceneTests : GameTest
 {
     const string Intro = "FillScenes/Intro";

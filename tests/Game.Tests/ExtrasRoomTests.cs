@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J8: the extras room, entered from the title scene as the Player builds it and driven by the Player's commands.
+// The extras room, entered from the title scene as the Player builds it and driven by the Player's commands.
 public class ExtrasRoomTests : GameTest
 {
     static void Start(GameState profile)

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J13: a hidden-object scene: its twelve collectibles, the finder list, the reward, the data kept in GameState, hints.
+// A hidden-object scene: its twelve collectibles, the finder list, the reward, the data kept in GameState, hints.
 public class HiddenObjectTests : GameTest
 {
     const string Kitchen = "FillScenes/Kitchen";

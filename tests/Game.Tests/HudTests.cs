@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J15: the GameHUD in play: dialogs, hint and skip, puzzle instructions, journal, map, tasks, tutorial, pause menu, cursor.
+// The GameHUD in play: dialogs, hint and skip, puzzle instructions, journal, map, tasks, tutorial, pause menu, cursor.
 public class HudTests : GameTest
 {
     const string Map = LevelBuilder.Hud + "/MapPanel/Background";

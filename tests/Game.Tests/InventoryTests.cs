@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Item = HUDController.InventoryItem;
 
-// J14: the inventory, from a level's scene objects and the GameHUD's slots.
+// The inventory, from a level's scene objects and the GameHUD's slots.
 public class InventoryTests : GameTest
 {
     const string Slots = "GameHUD/CenterPanel/InventoryPanel/InventoryItemButtons/Slot";

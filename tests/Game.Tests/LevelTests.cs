@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J10 and J11: a level's start from the saved profile, and saving in play.
+// A level's start from the saved profile, and saving in play.
 public class LevelTests : GameTest
 {
     static readonly string[] Scenes = new[] { "Basement", "Bathroom", "CityMap", "Hugh", "DemoEnding", "Yacht" }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J12: navigation between the level's scenes, and an embedded close-up.
+// Navigation between the level's scenes, and an embedded close-up.
 public class NavigationTests : GameTest
 {
     // Two rooms, the basement's arrow to the bathroom, and the bathroom's cabinet close-up with its panel

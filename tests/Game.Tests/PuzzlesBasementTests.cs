@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J20: the basement window's padlock, picked with the ice pick and the hair pin, four pins one after the other.
+// The basement window's padlock, picked with the ice pick and the hair pin, four pins one after the other.
 public class PuzzlesBasementTests : PuzzleCloseUpTest
 {
     const string Window = "EmbedScenes/BasementWindow";

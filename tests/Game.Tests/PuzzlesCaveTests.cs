@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J24 and J27: the cave's sinking steps and its wall map, and the airship's flight by the stars.
+// The cave's sinking steps and its wall map, and the airship's flight by the stars.
 public class PuzzlesCaveTests : PuzzleCloseUpTest
 {
     const string Cave = "FillScenes/Cave";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J21 and J23: the restaurant's torn map put together, and the ticket booth clock set to the riddle's time.
+// The restaurant's torn map put together, and the ticket booth clock set to the riddle's time.
 public class PuzzlesCityAndTrainTests : PuzzleCloseUpTest
 {
     const string Map = "EmbedScenes/RestaurantPuzzle";

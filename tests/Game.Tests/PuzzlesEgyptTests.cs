@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J28 to J31 and the catapult: the Egyptian puzzles, solved through their pieces and skipped through the HUD.
+// The Egyptian puzzles and the catapult, solved through their pieces and skipped through the HUD.
 public class PuzzlesEgyptTests : PuzzleSceneTest
 {
     const string Gate = "FillScenes/GatePuzzle/Background";

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J25 and J26: the guardian suite safe and the hidden compartment safe, solved through their dials and skipped.
+// The guardian suite safe and the hidden compartment safe, solved through their dials and skipped.
 public class PuzzlesMansionTests : PuzzleCloseUpTest
 {
     const string Suite = "EmbedScenes/GuardianSuiteSafe";

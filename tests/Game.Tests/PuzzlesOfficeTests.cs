@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J22: Henry's office desk, left and right: the bracelet laid on the carved figure, link by link, each side a drawing
+// Henry's office desk, left and right: the bracelet laid on the carved figure, link by link, each side a drawing
 // not used on the other.
 public class PuzzlesOfficeTests : PuzzleCloseUpTest
 {

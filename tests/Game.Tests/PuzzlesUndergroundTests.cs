@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J32 to J35: the underground city's puzzles, solved through their pieces and skipped through the HUD.
+// The underground city's puzzles, solved through their pieces and skipped through the HUD.
 public class PuzzlesUndergroundTests : PuzzleSceneTest
 {
     const string Pillars = "FillScenes/CourtyardPillars";

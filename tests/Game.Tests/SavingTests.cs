@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// J11: saving and the config.ini rules.
+// Saving and the config.ini rules.
 public class SavingTests : GameTest
 {
     [Fact]

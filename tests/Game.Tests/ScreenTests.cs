@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J19: the cameras' rects for the screen's shape, screen captures, and ImageProcess's pixel work.
+// The cameras' rects for the screen's shape, screen captures, and ImageProcess's pixel work.
 public class ScreenTests : GameTest
 {
     static void AssertRect(Rect expected, Rect actual)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J18: the level's sounds through SoundEffectsController, PlaySound and PlayAmbientSound.
+// The level's sounds through SoundEffectsController, PlaySound and PlayAmbientSound.
 public class SoundTests : GameTest
 {
     static AudioSource Audio(string sound) { return Find("SoundEffects/" + sound).GetComponent<AudioSource>(); }

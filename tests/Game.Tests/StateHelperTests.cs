@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J43: the state helpers placed in scenes, on the sphinx's front in chapter 5 (whose flags only these helpers set).
+// The state helpers placed in scenes, on the sphinx's front in chapter 5 (whose flags only these helpers set).
 public class StateHelperTests : StoryTest
 {
     const string F = "FillScenes/SphinxFront";

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J37: chapter 1, the city (Elly's apartment, her bedroom's nightstand).
+// Chapter 1, the city (Elly's apartment, her bedroom's nightstand).
 public class StoryChapter1Tests : StoryTest
 {
     const string T = "FillScenes/EllysApartmentEndTable";

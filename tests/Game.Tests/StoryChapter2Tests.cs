@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J38: chapter 2, the train (the kitchen cart's drawer, the wine bottle in Elly's suite).
+// Chapter 2, the train (the kitchen cart's drawer, the wine bottle in Elly's suite).
 public class StoryChapter2Tests : StoryTest
 {
     const string K = "FillScenes/KitchenCartDrawer";

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J39: chapter 3, the western town (the power pole's planks and the general store's key).
+// Chapter 3, the western town (the power pole's planks and the general store's key).
 public class StoryChapter3Tests : StoryTest
 {
     const string P = "FillScenes/PowerPole";

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J40: chapter 4, the mansion (atrium, library, smoking room) and the yacht.
+// Chapter 4, the mansion (atrium, library, smoking room) and the yacht.
 public class StoryChapter4Tests : StoryTest
 {
     const string A = "FillScenes/Atrium", L = "FillScenes/Library", U = "FillScenes/UpperDeck", E = "EmbedScenes/UpperDeckBoatLever";

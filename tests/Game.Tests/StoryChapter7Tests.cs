@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J42: chapter 7, the underground city (the garden, the town center).
+// Chapter 7, the underground city (the garden, the town center).
 public class StoryChapter7Tests : StoryTest
 {
     const string G = "FillScenes/Garden", C = "FillScenes/TownCenter";

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J41: chapters 5 and 6, Egypt (the temple front, the corridor under the city).
+// Chapters 5 and 6, Egypt (the temple front, the corridor under the city).
 public class StoryEgyptTests : StoryTest
 {
     const string T = "FillScenes/CorridorThomas", S = "FillScenes/CorridorStatue";

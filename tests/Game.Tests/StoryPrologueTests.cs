@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HUDController.InventoryItem;
 
-// J36: the prologue, Elly's house basement and bathroom.
+// The prologue, Elly's house basement and bathroom.
 public class StoryPrologueTests : StoryTest
 {
     const string B = "FillScenes/Bathroom";

@@ -3,7 +3,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// J1 to J7: the title scene, built as the Player builds it and driven by the Player's commands.
+// The title scene, built as the Player builds it and driven by the Player's commands.
 public class TitleScreenTests : GameTest
 {
     static void Start()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J9: the Yacht dice game on the extras room's games wall, opened and played with the Player's commands.
+// The Yacht dice game on the extras room's games wall, opened and played with the Player's commands.
 public class YachtTests : GameTest
 {
     static YachtSceneController Scene
