@@ -79,7 +79,7 @@ public class TaskPanelController : MonoBehaviour {
 	public void ShowTask(int task)
 	{
 		/// Sets the task state to active and shows it
-		GameManager.Instance.State.UpdateTaskState(task, 1);
+		GameManager.Instance.State.UpdateTaskState(task, GameState.TaskState.Active);
 		string taskText = GameManager.Instance.HUD.JournalPanel.GetComponent<JournalPanelController>().Tasks[task - 1].GetComponent<UILabel>().text.Substring(4);
 		Debug.Log ("Showing task #" + task + ": " + taskText);
 		
@@ -118,7 +118,7 @@ public class TaskPanelController : MonoBehaviour {
 	public void CompleteTask(int task)
 	{
 		Debug.Log ("Completing task #" + task);
-		GameManager.Instance.State.UpdateTaskState (task, 2);
+		GameManager.Instance.State.UpdateTaskState (task, GameState.TaskState.Complete);
 	}
 
 	public void SetTaskState(int task, int taskState)

@@ -264,7 +264,7 @@ public class CityMapSceneController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		GameManager.Instance.State.Chapter1CityMapExplorationState = 1;
-		GameManager.Instance.HUD.ShowTask(2);
+		GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C1SearchTheCity);
 	}
 	
 	/**

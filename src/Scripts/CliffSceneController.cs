@@ -97,9 +97,9 @@ public class CliffSceneController : MonoBehaviour {
 		GameManager.Instance.HUD.SoundEffects.Play("Cliff_AmbientNoise", true);
 		
 		if (GameManager.Instance.State.IsCliffFogLifted &&
-		    GameManager.Instance.State.IsCliffCityRevealPlayed && GameManager.Instance.State.TaskData[27] == 0)
+		    GameManager.Instance.State.IsCliffCityRevealPlayed && GameManager.Instance.State.TaskData[TaskPanelController.Task.C7ExploreTheCity] == GameState.TaskState.Unassigned)
 		{
-			GameManager.Instance.HUD.ShowTask(27);
+			GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7ExploreTheCity);
 		}
 		
 		// Scene state

@@ -45,9 +45,9 @@ public class ExitUnderwater : MonoBehaviour
             GameManager.Instance.HUD.SoundEffects.Play("FemaleBreath");
             GameManager.Instance.HUD.QueueDialog("If only I were an Olympic athlete, I would be able to hold my breath longer.");
 
-            if (GameManager.Instance.State.TaskData[25] != 2)
+            if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C6StayInTheWater] != GameState.TaskState.Complete)
             {
-                GameManager.Instance.HUD.ShowTask(25);
+                GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C6StayInTheWater);
             }
         }
     }

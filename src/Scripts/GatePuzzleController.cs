@@ -107,7 +107,7 @@ public class GatePuzzleController : MonoBehaviour
 
     public void SkipPuzzle()
     {
-        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(26);
+        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C6UnlockTheShield);
         GameManager.Instance.State.GatePuzzleCompleted = true;
     }
 
@@ -117,7 +117,7 @@ public class GatePuzzleController : MonoBehaviour
             pieces[i].SetComplete();
         }
         yield return new WaitForSeconds(2);
-        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(26);
+        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C6UnlockTheShield);
         GameManager.Instance.State.GatePuzzleCompleted = true;
         GameManager.Instance.State.PuzzlesCompleted++;
         GameManager.Instance.HUD.SoundEffects.PlayUISound("MiniGameComplete");

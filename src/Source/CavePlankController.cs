@@ -66,7 +66,7 @@ public class CavePlankController : MonoBehaviour
 		
 		yield return new WaitForSeconds(3.5f);
 		
-		GameManager.Instance.HUD.ShowTask(14);
+		GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C3UncoverTheClues);
 		
 		yield return new WaitForSeconds(2.5f);
 		

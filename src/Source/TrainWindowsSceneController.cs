@@ -68,7 +68,7 @@ public class TrainWindowsSceneController : MonoBehaviour
 		
 		if (GameManager.Instance.State.IsTrainWindowsGuardianCutsceneWatched)
 		{
-			GameManager.Instance.HUD.ShowTask(9);
+			GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C2DiscoverTheHiddenSecrets);
 		}
 		
 		if (GameManager.Instance.State.IsTrainWindowsGuardianOpened)

@@ -25,8 +25,8 @@ public class ArenaSwordCrystalController : MonoBehaviour {
     void OnMouseUpAsButton() {
 		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
 		if (GameManager.Instance.State.IsArenaSwordAnimationComplete == true) {
-			if (GameManager.Instance.State.TaskData[28] == 0) {
-				GameManager.Instance.HUD.ShowTask(28);
+			if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7FindAllCrystals] == GameState.TaskState.Unassigned) {
+				GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7FindAllCrystals);
 			}
 			GameManager.Instance.State.IsArenaSwordCrystalTaken = true;
 			GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.Crystal2);

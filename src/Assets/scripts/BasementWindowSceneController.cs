@@ -245,7 +245,7 @@ public class BasementWindowSceneController : MonoBehaviour
          pinState == ArrowState.Normal && pickState == ArrowState.Normal )
     // Puzzle Complete!
     {
-      GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(1);
+      GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.IntroEscapeTheBasement);
       GameManager.Instance.State.IsIntroductionBasementLockOpened = true;
 
       if (!bSkipped)

@@ -117,9 +117,9 @@ public class CenterIslandSceneController : MonoBehaviour
 				Necklace.GetComponent<tk2dSpriteAnimator>().Play();
 		
 				// Task 32: Thomas was saved...make sure it has started
-        		if (GameManager.Instance.State.TaskData[32] == 0)
+        		if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7EscapeTheCity] == GameState.TaskState.Unassigned)
 				{
-            		GameManager.Instance.HUD.ShowTask(32);
+            		GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7EscapeTheCity);
 				}
 				
 				// Journal
@@ -170,9 +170,9 @@ public class CenterIslandSceneController : MonoBehaviour
 		GameManager.Instance.HUD.SoundEffects.Play("CenterIsland_CrystalNoise", true, false, 0f, 0.5f);
 		
 		// Task 31: Find the Center Island...make sure it is started
-        if (GameManager.Instance.State.TaskData[31] == 1)
+        if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7FindAWayToEscape] == GameState.TaskState.Active)
 		{
-			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(31);
+			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C7FindAWayToEscape);
 		}
 		
 		if (!GameManager.Instance.State.IsCenterIslandThomasGrabbingCrystalPlayed)

@@ -25,8 +25,8 @@ public class CircularStatueCrystalCrystalController : MonoBehaviour {
 		if(GameManager.Instance.State.IsCircularStatueCrystalAnimationComplete == true) {
 			GameManager.Instance.State.IsCircularStatueCrystalCrystalTaken = true;
 			
-			if(GameManager.Instance.State.TaskData[28] == 0) // if temp crystal hasn't been shown yet
-				GameManager.Instance.HUD.ShowTask(28);
+			if(GameManager.Instance.State.TaskData[TaskPanelController.Task.C7FindAllCrystals] == GameState.TaskState.Unassigned) // if temp crystal hasn't been shown yet
+				GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7FindAllCrystals);
 			GameManager.Instance.HUD.ShowInventoryDialog(HUDController.InventoryItem.Crystal1);
 
 			this.gameObject.SetActive(false);

@@ -31,9 +31,9 @@ public class DiscussionHallCrystalCrystalController : MonoBehaviour {
 		if (GameManager.Instance.State.IsDiscussionHallCrystalAnimationComplete)
 		{
 			// task update
-			if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C7FindAllCrystals] == (int)GameState.TaskState.Unassigned)
+			if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7FindAllCrystals] == GameState.TaskState.Unassigned)
 			{
-				GameManager.Instance.HUD.ShowTask((int)TaskPanelController.Task.C7FindAllCrystals);
+				GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7FindAllCrystals);
 			}
 			
 			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);

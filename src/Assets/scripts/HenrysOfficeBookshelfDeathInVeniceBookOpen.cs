@@ -116,8 +116,8 @@ public class HenrysOfficeBookshelfDeathInVeniceBookOpen : MonoBehaviour {
 						
 						if (Cell == null)
 							GameManager.Instance.HUD.QueueDialog("There's nothing in here. Sorry for ruining your book, Dad.");						
-						else if (GameManager.Instance.State.TaskData[5] == 0)
-							GameManager.Instance.HUD.ShowTask(5);
+						else if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C1GoToTheTrainStation] == GameState.TaskState.Unassigned)
+							GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C1GoToTheTrainStation);
 						
 						Mask.SetActive(false);
                         GameManager.Instance.HUD.SoundEffects.Stop("HenrysOfficeBookshelf_UseLetterOpener");
@@ -191,9 +191,9 @@ public class HenrysOfficeBookshelfDeathInVeniceBookOpen : MonoBehaviour {
 							
 							if(GameManager.Instance.State.IsHenrysOfficeDeskMapTaken && GameManager.Instance.State.IsHenrysOfficeBookcaseCellTaken)
 							{
-								GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(3);
+								GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C1CollectHenrysItems);
 								if (GameManager.Instance.State.IsRestaurantPuzzleCompleted)
-									GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(2);
+									GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C1SearchTheCity);
 							}
 							
 							Cell.SetActive(false);

@@ -24,14 +24,14 @@ public class RestaurantPuzzleMapController : MonoBehaviour {
     void OnMouseUpAsButton() {
         GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
         GameManager.Instance.HUD.QueueDialog("Ah, so that's where the kidnapper is going.");
-        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(4);
+        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C1DiscoverKidnappersPlans);
         gameObject.transform.parent.gameObject.GetComponent<HOScene>().AddContentToJournal(gameObject);
 
         GameManager.Instance.State.IsRestaurantPuzzleCompleted = true;
         if (GameManager.Instance.State.IsRestaurantPuzzleCompleted &&
             GameManager.Instance.State.IsHenrysOfficeDeskMapTaken &&
             GameManager.Instance.State.IsHenrysOfficeBookcaseCellTaken) {
-            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(2);
+            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C1SearchTheCity);
         }
         gameObject.collider.enabled = false;
         StartCoroutine(CloseEmbed());

@@ -36,7 +36,7 @@ public class RestaurantPuzzleSceneController : MonoBehaviour {
 	
 	IEnumerator DelayShowTask() {
 		yield return new WaitForSeconds(3);
-		GameManager.Instance.HUD.ShowTask(4);
+		GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C1DiscoverKidnappersPlans);
 	}
 	
     void OnMouseEnter() {
@@ -54,11 +54,11 @@ public class RestaurantPuzzleSceneController : MonoBehaviour {
     void OnMouseUpAsButton() {
 		Debug.Log ("RestaurantPuzzleSceneController: Click");
         if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.PaperScraps) {
-			GameManager.Instance.HUD.ShowTask(4);
+			GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C1DiscoverKidnappersPlans);
 			AddMapPuzzlePieces(true);
             GameManager.Instance.HUD.RemoveItemFromInventory(HUDController.InventoryItem.PaperScraps);
         } else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.MiddlePaperScrap) {
-			GameManager.Instance.HUD.ShowTask(4);
+			GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C1DiscoverKidnappersPlans);
             AddMapPuzzlePiece(true);
             GameManager.Instance.HUD.RemoveItemFromInventory(HUDController.InventoryItem.MiddlePaperScrap);
         } else if (GameManager.Instance.HUD.SelectedItem != HUDController.InventoryItem.None) {

@@ -105,8 +105,8 @@ public class UndergroundRoomFrontSecretDoorSceneController : MonoBehaviour {
         GameManager.Instance.HUD.HidePuzzleInstructions();
         GameManager.Instance.HUD.SoundEffects.PlayUISound("MiniGameComplete");
 
-        if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C7AccessTheSecretRoom] == (int)GameState.TaskState.Active) {
-            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask((int)TaskPanelController.Task.C7AccessTheSecretRoom);
+        if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7AccessTheSecretRoom] == GameState.TaskState.Active) {
+            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C7AccessTheSecretRoom);
         }
 
         GameManager.Instance.State.IsUndergroundRoomFrontSecretDoorPuzzleSolved = true;

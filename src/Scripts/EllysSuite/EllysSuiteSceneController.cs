@@ -29,8 +29,8 @@ public class EllysSuiteSceneController : MonoBehaviour {
       CurtainsBlowing.SetActive(true);
     }
 
-    if (GameManager.Instance.State.TaskData[6] != 2) {
-      GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(6);
+    if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C2CatchTheTrain] != GameState.TaskState.Complete) {
+      GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C2CatchTheTrain);
     }
 
     Map.GetComponent<MapChapter2Controller>().SetSecondMap();

@@ -16,7 +16,7 @@ public class GuardianSuiteSceneController : MonoBehaviour {
 
   IEnumerator DelayShowTask() {
     yield return new WaitForSeconds(2f);
-    GameManager.Instance.HUD.ShowTask(9);
+    GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C2DiscoverTheHiddenSecrets);
   }
 
   void Navigate() {
@@ -25,7 +25,7 @@ public class GuardianSuiteSceneController : MonoBehaviour {
     }
 
     GameManager.Instance.HUD.SoundEffects.Play("TrainHallway_GuardianSleeping", true, false, 0f, 0.3f); 
-    GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(7);
+    GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C2EnterTheSuite);
 
     if (GameManager.Instance.State.IsGuardianSuiteSleepingManCardTaken &&
         GameManager.Instance.State.IsGuardianSuiteSleepingManKeyTaken) {

@@ -47,7 +47,7 @@ public class UpperDeckHallwayThomasController : MonoBehaviour {
 	}
 	
 	void ThomasVideoEnded(AlphaVideoObject a) {
-		GameManager.Instance.HUD.ShowTask(16);
+		GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C4EnterTheSuite);
 		Atrium.SetActive(true);
 		Plant.SetActive(true);
 		PoolRoom.SetActive(true);

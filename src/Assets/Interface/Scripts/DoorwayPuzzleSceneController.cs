@@ -20,8 +20,8 @@ public class DoorwayPuzzleSceneController : MonoBehaviour {
 
     public void CheckSolution() {
         if (GameManager.Instance.State.IsDoorwayPuzzleCloudKeyPlaced && GameManager.Instance.State.IsDoorwayPuzzleMoonKeyPlaced && GameManager.Instance.State.IsDoorwayPuzzleTreeKeyPlaced) {
-            if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C7UnlockTheDoorway] == 1) {
-                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask((int)TaskPanelController.Task.C7UnlockTheDoorway);
+            if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7UnlockTheDoorway] == GameState.TaskState.Active) {
+                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C7UnlockTheDoorway);
             }
             float destination = -26.5f;
             GameManager.Instance.State.IsDoorwayPuzzleSolved = true;
@@ -32,8 +32,8 @@ public class DoorwayPuzzleSceneController : MonoBehaviour {
         }
     }
     private void Navigate() {
-        if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C7UnlockTheDoorway] == 0) {
-            GameManager.Instance.HUD.ShowTask((int)TaskPanelController.Task.C7UnlockTheDoorway);
+        if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7UnlockTheDoorway] == GameState.TaskState.Unassigned) {
+            GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7UnlockTheDoorway);
         }
     }
     private void ItemAdded(HUDController.InventoryItem item) { // if applicable, close this scene upon receiving item

@@ -46,9 +46,9 @@ public class HiddenCompartmentSafeOpenPouchController : MonoBehaviour {
 				this.PouchOpened.SetActive (true);
 
 				// if necessary, update task panel
-				if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4FindACell] == 0)
+				if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C4FindACell] == GameState.TaskState.Unassigned)
 				{
-					GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Task.C4FindACell);
+					GameManager.Instance.HUD.ShowTask (TaskPanelController.Task.C4FindACell);
 				}
 			}
 			else if (GameManager.Instance.HUD.SelectedItem == HUDController.InventoryItem.FauxCell)
@@ -67,9 +67,9 @@ public class HiddenCompartmentSafeOpenPouchController : MonoBehaviour {
 				this.PouchClosed.SetActive (true);
 
 				// if necessary, update task panel
-				if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4FindACell] != 2)
+				if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C4FindACell] != GameState.TaskState.Complete)
 				{
-					GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask ((int)TaskPanelController.Task.C4FindACell);
+					GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask (TaskPanelController.Task.C4FindACell);
 				}
 			}
 			// the player clicked with nothing selected

@@ -130,9 +130,9 @@ public class HiddenCompartmentWainscoatingPieceController : MonoBehaviour {
 		this.Play ();
 
 		// update task panel if we need to
-		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4OpenTheSafe] == 0)
+		if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C4OpenTheSafe] == GameState.TaskState.Unassigned)
 		{
-			GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Task.C4OpenTheSafe);
+			GameManager.Instance.HUD.ShowTask (TaskPanelController.Task.C4OpenTheSafe);
 		}
 	}
 }

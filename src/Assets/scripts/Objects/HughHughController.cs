@@ -83,9 +83,9 @@ public class HughHughController : MonoBehaviour {
 		GameManager.Instance.State.IsLoungeGoldenMirrorGiven = true;
 		GameManager.Instance.State.ActiveScene.GetComponent<HOScene> ().AddContentToJournal ();
 		GameManager.Instance.HUD.ShowInventoryDialog (HUDController.InventoryItem.GoldenHandMirror2, HUDController.InventoryItem.TwoGoldenMirrors, HUDController.InventoryItem.GoldenHandMirror);
-		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4WinYacht] != 2)
+		if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C4WinYacht] != GameState.TaskState.Complete)
 		{
-			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask ((int)TaskPanelController.Task.C4WinYacht);
+			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask (TaskPanelController.Task.C4WinYacht);
 		}
 		this.gameObject.collider.enabled = false;
 	}
@@ -104,9 +104,9 @@ public class HughHughController : MonoBehaviour {
 	{
 		// wait a little bit for the user to read some dialog
 		yield return new WaitForSeconds (1.5f);
-		if (GameManager.Instance.State.TaskData[(int)TaskPanelController.Task.C4WinYacht] == 0)
+		if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C4WinYacht] == GameState.TaskState.Unassigned)
 		{
-			GameManager.Instance.HUD.ShowTask ((int)TaskPanelController.Task.C4WinYacht);
+			GameManager.Instance.HUD.ShowTask (TaskPanelController.Task.C4WinYacht);
 		}
 	}
 	

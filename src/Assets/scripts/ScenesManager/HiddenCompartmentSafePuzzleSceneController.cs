@@ -114,7 +114,7 @@ public class HiddenCompartmentSafePuzzleSceneController : MonoBehaviour {
 		}
 
 		// update the task panel
-		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask ((int)TaskPanelController.Task.C4OpenTheSafe);
+		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController> ().CompleteTask (TaskPanelController.Task.C4OpenTheSafe);
 
 		// close the embed
 		this.gameObject.transform.parent.FindChild ("EmbedPanel").GetComponent<EmbedScenePanelController> ().CloseEmbed ();

@@ -34,7 +34,7 @@ public class OfficeOutsideSceneController : MonoBehaviour {
 			}
 			if (timeElapsed > 10) {
 				GameManager.Instance.State.IsOfficeOutstideManDeparted = true;
-				GameManager.Instance.HUD.ShowTask(3);
+				GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C1CollectHenrysItems);
 				WalkingMan.SetActive (false);
 				if (BackgroundMusic != null) GameManager.Instance.HUD.SoundEffects.PlayBackgroundMusic(BackgroundMusic.name);
 				GameManager.Instance.HUD.AllowInput();

@@ -98,7 +98,7 @@ public class BasementSceneController : MonoBehaviour
 						if (firstVisitCounter > 6.5f)
 						{
 							// Show the task bar..
-							GameManager.Instance.HUD.ShowTask(1);	
+							GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.IntroEscapeTheBasement);	
 						}
 			
 						// Stop now..
@@ -120,7 +120,7 @@ public class BasementSceneController : MonoBehaviour
 	void Navigate()
 	{
 		// Check first time visit flag..
-		if (GameManager.Instance.State.TaskData[1] == 0)
+		if (GameManager.Instance.State.TaskData[TaskPanelController.Task.IntroEscapeTheBasement] == GameState.TaskState.Unassigned)
 		{
 			// Toggle flag..
 			isFirstVisitActive = true;

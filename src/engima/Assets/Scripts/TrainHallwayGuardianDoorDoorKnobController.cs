@@ -35,9 +35,9 @@ public class TrainHallwayGuardianDoorDoorKnobController : MonoBehaviour {
 	{
         GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
 		
-        if (GameManager.Instance.State.TaskData[7] == 0)
+        if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C2EnterTheSuite] == GameState.TaskState.Unassigned)
         {
-            GameManager.Instance.HUD.ShowTask(7);
+            GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C2EnterTheSuite);
 		}
 		
         GameManager.Instance.HUD.QueueDialog("This door seems locked. I also don't want to attract any attention.");

@@ -25,7 +25,7 @@ public class TrainStationFrontSceneController : MonoBehaviour {
 	{	
 		yield return new WaitForSeconds(1);
 		GameManager.Instance.State.IsTrainStationFrontVisited = true;
-        GameManager.Instance.HUD.ShowTask(6);
+        GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C2CatchTheTrain);
 	}
 	
 	private void Navigate()

@@ -126,7 +126,7 @@ public class GuardianSuiteSafeMapController : MonoBehaviour
 	
 	private void MapRevealComplete()
 	{
-		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(9);
+		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C2DiscoverTheHiddenSecrets);
 		HOTween.To(Pencil.GetComponent<tk2dSprite>(), 1.0f, new TweenParms().Prop("color", Color.clear, false).OnComplete(PencilFadeComplete));
 		Rub5.SetActive(false);
 		Paper.SetActive(false);

@@ -27,9 +27,9 @@ public class KitchenCartLockedDoorController : MonoBehaviour
 	private void OnMouseUpAsButton()
 	{
 		GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
-		if(GameManager.Instance.State.TaskData[8] == 0)
+		if(GameManager.Instance.State.TaskData[TaskPanelController.Task.C2EnterTheCargoCart] == GameState.TaskState.Unassigned)
 		{
-			GameManager.Instance.HUD.ShowTask(8);
+			GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C2EnterTheCargoCart);
 		}
 		GameManager.Instance.HUD.QueueDialog("The door is locked. I will need to figure out another way through.");
 		GameManager.Instance.HUD.SoundEffects.Play("KitchenCart_LockedDoor");

@@ -82,9 +82,9 @@ public class KitchenCartVentNavigationController : MonoBehaviour
                 return;
             }
             
-            if (GameManager.Instance.State.TaskData[8] == 0)
+            if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C2EnterTheCargoCart] == GameState.TaskState.Unassigned)
             {
-                GameManager.Instance.HUD.ShowTask(8);
+                GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C2EnterTheCargoCart);
             }
 
             if (GameManager.Instance.State.IsKitchenCartStoolDragComplete)
@@ -101,7 +101,7 @@ public class KitchenCartVentNavigationController : MonoBehaviour
                     {
                         DestinationScene = StorageCartDestinationScene.GetComponent<HOScene>();
 
-                        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(8);
+                        GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C2EnterTheCargoCart);
                     }
                     else
                     {

@@ -34,11 +34,11 @@ public class HenrysOfficeDeskMapController : MonoBehaviour
         if (GameManager.Instance.State.IsHenrysOfficeDeskMapTaken
             && GameManager.Instance.State.IsHenrysOfficeBookcaseCellTaken)
         {
-            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(3);
+            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C1CollectHenrysItems);
 
             if (GameManager.Instance.State.IsRestaurantPuzzleCompleted)
             {
-                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(2);
+                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C1SearchTheCity);
             }
         }
 

@@ -70,9 +70,9 @@ public void CheckSolution(bool bSkip)
 	{
 		GameManager.Instance.HUD.DeactivatePuzzle();
 		GameManager.Instance.State.IsCavePuzzleComplete = true;
-		if (GameManager.Instance.State.TaskData[32] == 1)
+		if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7EscapeTheCity] == GameState.TaskState.Active)
 		{
-			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(32);
+			GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C7EscapeTheCity);
 		}
 		if (!bSkip)
 		{
@@ -148,13 +148,13 @@ private void Navigate()
 		GameManager.Instance.HUD.SoundEffects.PlayBackgroundMusic(this.BackgroundMusic.name);
 	}
 	GameManager.Instance.HUD.SoundEffects.Play("Cave_AmbientNoise", true);
-	if (GameManager.Instance.State.TaskData[27] == 1)
+	if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7ExploreTheCity] == GameState.TaskState.Active)
 	{
-		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(27);
+		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C7ExploreTheCity);
 	}
-	if (GameManager.Instance.State.IsCavePuzzleComplete && GameManager.Instance.State.TaskData[32] == 1)
+	if (GameManager.Instance.State.IsCavePuzzleComplete && GameManager.Instance.State.TaskData[TaskPanelController.Task.C7EscapeTheCity] == GameState.TaskState.Active)
 	{
-		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(32);
+		GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C7EscapeTheCity);
 	}
 	GameManager.Instance.HUD.SoundEffects.Play("Chapter7_AmbientRocksFalling", true, true);
 }

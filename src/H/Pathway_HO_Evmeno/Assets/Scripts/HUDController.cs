@@ -525,7 +525,7 @@ public class HUDController : MonoBehaviour
     
 		public void ShowTask(int taskId)
 		{
-				if (GameManager.Instance.State.TaskData[taskId] == 0)
+				if (GameManager.Instance.State.TaskData[taskId] == GameState.TaskState.Unassigned)
 				{
 						TaskPanel.GetComponent<TaskPanelController>().ShowTask(taskId);
 						TaskActiveSparkle.SetActive(true);

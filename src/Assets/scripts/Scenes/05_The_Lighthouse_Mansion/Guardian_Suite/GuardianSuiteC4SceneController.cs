@@ -36,7 +36,7 @@ public class GuardianSuiteC4SceneController : MonoBehaviour {
         if(GameManager.Instance.State.IsGuardianSuiteVisited == false)
         {
             GameManager.Instance.State.IsGuardianSuiteVisited = true;
-            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(16);
+            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C4EnterTheSuite);
         }
 
         if (GameManager.Instance.State.IsGuardianSuiteChairDragComplete)

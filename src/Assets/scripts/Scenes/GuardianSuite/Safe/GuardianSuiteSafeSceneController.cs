@@ -232,7 +232,7 @@ public class GuardianSuiteSafeSceneController : MonoBehaviour
 
         if(GameManager.Instance.State.IsGuardianSuiteSafePaperRubRevealed)
         {
-            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(9);
+            GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C2DiscoverTheHiddenSecrets);
             Rub.GetComponent<tk2dSprite>().color = Color.white;
         }
     }

@@ -34,8 +34,8 @@ public class ProjectionRoomCrystalInsertsSceneController : MonoBehaviour
         {
             GameManager.Instance.HUD.BlockInput();
 
-            if (GameManager.Instance.State.TaskData[28] == (int)GameState.TaskState.Active)
-                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(28);
+            if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7FindAllCrystals] == GameState.TaskState.Active)
+                GameManager.Instance.HUD.TaskPanel.GetComponent<TaskPanelController>().CompleteTask(TaskPanelController.Task.C7FindAllCrystals);
 
             GameManager.Instance.State.IsProjectionRoomCrystalInsertsHazeAnimationQueued = true;
 

@@ -50,10 +50,10 @@ public class UndergroundRoomBackSceneController : MonoBehaviour
             DiscussionHall.SetActive(false);
             Henry.SetActive(true);
 
-            if (GameManager.Instance.State.TaskData[31] == (int)GameState.TaskState.Unassigned)
+            if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7FindAWayToEscape] == GameState.TaskState.Unassigned)
             {
                 transform.parent.GetComponent<HOScene>().AddContentToJournal();
-                GameManager.Instance.HUD.ShowTask(31);
+                GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7FindAWayToEscape);
             }
         }
         else if (GameManager.Instance.State.IsUndergroundRoomBackAhmedSpokenTo &&

@@ -32,8 +32,8 @@ public class UndergroundRoomFrontPuzzlePiecePuzzlePieceController : MonoBehaviou
 
     void OnMouseUpAsButton()
     {
-        if (GameManager.Instance.State.TaskData[30] == (int)GameState.TaskState.Unassigned)
-            GameManager.Instance.HUD.ShowTask(30);
+        if (GameManager.Instance.State.TaskData[TaskPanelController.Task.C7AccessTheSecretRoom] == GameState.TaskState.Unassigned)
+            GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C7AccessTheSecretRoom);
 
         GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
 

@@ -5,7 +5,7 @@ public class SaloonBartenderSceneController : GenericSceneController {
 
 	private void Navigate () {
         base.Navigate();
-        if (GameManager.Instance.State.TalkedToSaloonBartender && GameManager.Instance.State.TaskData[11] == 0)
+        if (GameManager.Instance.State.TalkedToSaloonBartender && GameManager.Instance.State.TaskData[TaskPanelController.Task.C3InvestigateThomasRoom] == GameState.TaskState.Unassigned)
         {
             StartCoroutine(DelayShowTask());
         }
@@ -14,6 +14,6 @@ public class SaloonBartenderSceneController : GenericSceneController {
     private IEnumerator DelayShowTask()
     {
         yield return new WaitForSeconds(1.5f);
-        GameManager.Instance.HUD.ShowTask(11);
+        GameManager.Instance.HUD.ShowTask(TaskPanelController.Task.C3InvestigateThomasRoom);
     }
 }
