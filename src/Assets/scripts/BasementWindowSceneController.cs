@@ -24,11 +24,11 @@ public class BasementWindowSceneController : MonoBehaviour
   public LockController Lock;
   
   private int puzzleState = 0;
-  private ArrowState[] pickSolution = new ArrowState[4] { ArrowState.Up,
+  private ArrowState[] pickSolution = new ArrowState[PUZZLE_STAGES] { ArrowState.Up,
                                                           ArrowState.Down,
                                                           ArrowState.Left,
                                                           ArrowState.Left };
-  private ArrowState[] pinSolution = new ArrowState[4] { ArrowState.Up,
+  private ArrowState[] pinSolution = new ArrowState[PUZZLE_STAGES] { ArrowState.Up,
                                                          ArrowState.Down,
                                                          ArrowState.Right,
                                                          ArrowState.Right };
@@ -83,7 +83,7 @@ public class BasementWindowSceneController : MonoBehaviour
       LockPinState[3,2] = transform.parent.FindChild("Pins").FindChild("Pin4Step3").gameObject;
     }
     
-    for(int i = 0; i < 4; i++)
+    for(int i = 0; i < PUZZLE_STAGES; i++)
     {
       for(int j = 0; j < 3; j++)
       {
@@ -174,7 +174,7 @@ public class BasementWindowSceneController : MonoBehaviour
   private void PinAnimationComplete()
   {
     LockPinState[puzzleState-1,2].GetComponent<tk2dSprite>().color = Color.clear;
-    if ( puzzleState < 4 )
+    if ( puzzleState < PUZZLE_STAGES )
       LockPinState[puzzleState,0].GetComponent<tk2dSprite>().color = Color.white;
   }
   
@@ -207,7 +207,7 @@ public class BasementWindowSceneController : MonoBehaviour
         Debug.Log("EvaluateState: 1");
         // Show next pins
         puzzleState++;
-        if ( puzzleState < 4 )
+        if ( puzzleState < PUZZLE_STAGES )
         {
           Debug.Log("EvaluateState: 2");
         }

@@ -31,13 +31,13 @@ public class RestaurantPuzzlePieceController : MonoBehaviour {
 		GetComponent<tk2dSprite>().color = Color.white;
 		
 		switch (GameManager.Instance.State.DifficultyLevel) {
-			case 0:
+			case (int)DifficultyLevel.Easy:
 				rotateByDifficulty = 0;
 				break;
-			case 1:
+			case (int)DifficultyLevel.Normal:
 				rotateByDifficulty = 2;
 				break;
-			case 2:
+			case (int)DifficultyLevel.Hard:
 				rotateByDifficulty = 4;
 				break;
 		}
@@ -152,7 +152,7 @@ public class RestaurantPuzzlePieceController : MonoBehaviour {
 	
 	private void OnMouseUpAsButton() {
 		Debug.Log("RestaurantPuzzlePieceController: OnMouseUpAsButton: " + didDrag.ToString());
-		if (!GameManager.Instance.HUD.IsInputOverGUI && !didDrag && GameManager.Instance.State.DifficultyLevel > 0) {
+		if (!GameManager.Instance.HUD.IsInputOverGUI && !didDrag && GameManager.Instance.State.DifficultyLevel > (int)DifficultyLevel.Easy) {
 			GameManager.Instance.HUD.SoundEffects.Play("RestaurantPuzzle_PieceRotated");
 			gameObject.transform.Rotate(0,0,90.0f);
 		}

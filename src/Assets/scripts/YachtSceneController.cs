@@ -325,10 +325,10 @@ public class YachtSceneController : MonoBehaviour {
 	}
 
 	void UpdateBestYachtScore (int score) {
-		if(score > GameManager.Instance.State.YachtHighScore || (!IsExtras && !GameManager.Instance.State.IsYachtGameBeaten && score > 241)) {
+		if(score > GameManager.Instance.State.YachtHighScore || (!IsExtras && !GameManager.Instance.State.IsYachtGameBeaten && score > TARGET_SCORE)) {
 			int oldHighScore = GameManager.Instance.State.YachtHighScore;
 			GameManager.Instance.State.YachtHighScore = Mathf.Max(GameManager.Instance.State.YachtHighScore,score);
-			bool shouldDisplayAchievement = (!IsExtras && !GameManager.Instance.State.IsYachtGameBeaten && score > 241);
+			bool shouldDisplayAchievement = (!IsExtras && !GameManager.Instance.State.IsYachtGameBeaten && score > TARGET_SCORE);
 			shouldDisplayAchievement |= oldHighScore < 180 && GameManager.Instance.State.YachtHighScore >= 180;
 			shouldDisplayAchievement |= oldHighScore < 210 && GameManager.Instance.State.YachtHighScore >= 210;
 			shouldDisplayAchievement |= oldHighScore < 250 && GameManager.Instance.State.YachtHighScore >= 250;
@@ -382,7 +382,7 @@ public class YachtSceneController : MonoBehaviour {
 		if(Score.All(s=>s>-1)) {
 			UpdateBestYachtScore(sum);
 			if(!IsExtras) {
-				if(sum>241) {
+				if(sum>TARGET_SCORE) {
 					PuzzleCompleted(false);
 				}
 				NavToHugh ();
@@ -411,17 +411,17 @@ public class YachtSceneController : MonoBehaviour {
 	}
 	
 	public bool CanRollAgain() {
-		return rollCounter < 3;
+		return rollCounter < ROLL_COUNT;
 	}
 	
 	public bool IncrementRollCount() {
 		rollCounter++;
-		return rollCounter <= 3;
+		return rollCounter <= ROLL_COUNT;
 	}
 	
 	public void StartScoring() {
 		isScoring = true;
-		rollCounter = 3;
+		rollCounter = ROLL_COUNT;
 		HOTween.Kill (RollButtonController.GetComponent<YachtRollButtonController>().RollButton.GetComponent<tk2dSprite> ());
 		HOTween.To (RollButtonController.GetComponent<YachtRollButtonController>().RollButton.GetComponent<tk2dSprite> (), 0.5f, new TweenParms ().Prop ("color", new Color (0.5f, 0.5f, 0.5f, 1f)).Ease (EaseType.Linear));
 		

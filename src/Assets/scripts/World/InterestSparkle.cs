@@ -16,7 +16,7 @@ public class InterestSparkle : MonoBehaviour
 	{
 		GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,0);
 		CheckState();
-		if (GameManager.Instance.State.DifficultyLevel != 0)
+		if (GameManager.Instance.State.DifficultyLevel != (int)DifficultyLevel.Easy)
 		{
 			this.enabled = false;
 		}

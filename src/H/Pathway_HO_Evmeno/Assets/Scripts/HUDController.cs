@@ -546,13 +546,13 @@ public class HUDController : MonoBehaviour
 						float fillRatePerSecond = 0.0f;
 						switch (GameManager.Instance.State.DifficultyLevel)
 						{
-								case 0:
+								case (int)DifficultyLevel.Easy:
 										fillRatePerSecond = 100.0f / 60.0f / 1.5f;	// At the "Easy" difficulty, skip can be used once per 90 seconds.
 										break;
-								case 1:
+								case (int)DifficultyLevel.Normal:
 										fillRatePerSecond = 100.0f / 60.0f / 3.0f;	// Otherwise, skip can be used once per 3 minutes.
 										break;
-            case 2:
+            case (int)DifficultyLevel.Hard:
 										fillRatePerSecond = 0;							    // Expert has no skip	
 										break;
 								default:
@@ -583,13 +583,13 @@ public class HUDController : MonoBehaviour
 						float fillRatePerSecond = 0.0f;
 						switch (GameManager.Instance.State.DifficultyLevel)
 						{
-								case 0:
+								case (int)DifficultyLevel.Easy:
 										fillRatePerSecond = 100.0f / 60.0f / 0.5f;	// At the "Easy" difficulty, hint can be used once per 30 seconds.
 										break;
-								case 1:
+								case (int)DifficultyLevel.Normal:
 										fillRatePerSecond = 100.0f / 60.0f / 1.0f;	// Otherwise, hint can be used once per minute.
 										break;
-            case 2:
+            case (int)DifficultyLevel.Hard:
 										fillRatePerSecond = 0;							    // Expert has no hint	
 										break;
 								default:
