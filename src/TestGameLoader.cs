@@ -31,14 +31,14 @@ public class TestGameLoader : MonoBehaviour {
 		else if((GameManager.Instance.State.ActiveScene.name == "EndDemo") || 
 		        (GameManager.Instance.State.ActiveScene.name == "DemoEnding"))
 		{
-			GameObject gameObj = this.gameObject.transform.Find("/FillScenes/" + "CityMap").gameObject;
-			GameManager.Instance.State.ActiveScene = gameObj;
+			GameObject cityMapScene = this.gameObject.transform.Find("/FillScenes/" + "CityMap").gameObject;
+			GameManager.Instance.State.ActiveScene = cityMapScene;
 			GameManager.Instance.SaveGame();
 		}
 		else if(GameManager.Instance.State.ActiveScene.name == "Yacht")
 		{
-			GameObject gameObject = this.gameObject.transform.FindChild("/FillScenes/" + "Hugh").gameObject;
-			GameManager.Instance.State.ActiveScene = gameObject;
+			GameObject hughScene = this.gameObject.transform.FindChild("/FillScenes/" + "Hugh").gameObject;
+			GameManager.Instance.State.ActiveScene = hughScene;
 			GameManager.Instance.SaveGame();
 		}
 

@@ -54,11 +54,11 @@ public class GameManager : MonoBehaviour
         SGM = new SaveGameManager();
 
         // Read the default profile; its state holds the profile's hardware cursor and fullscreen settings
-        SaveGameManager.SavedGameContext swap = SGM.GetDefaultContext();
-        Debug.Log("GameManager: StartManager: Default SavedGameContext: " + (swap != null ? swap.ProfileName : "(none)"));
+        SaveGameManager.SavedGameContext defaultContext = SGM.GetDefaultContext();
+        Debug.Log("GameManager: StartManager: Default SavedGameContext: " + (defaultContext != null ? defaultContext.ProfileName : "(none)"));
         
-        if(swap != null)
-            State = SGM.ReadState(swap.Filename);
+        if(defaultContext != null)
+            State = SGM.ReadState(defaultContext.Filename);
         else
             State = new GameState();
 

@@ -81,12 +81,12 @@ public class HairPinArrowController : MonoBehaviour
     SceneController.ChangePinArrowState(direction);
   }
 
-  private void ActivateArrow(DirectionalArrowController direction)
+  private void ActivateArrow(DirectionalArrowController arrow)
   {
-    ShowArrow(direction.gameObject);
+    ShowArrow(arrow.gameObject);
     HideArrow(activeArrow.gameObject);
   
-    activeArrow = direction;
+    activeArrow = arrow;
   }
 
   private void ShowArrow(GameObject arrowObject)

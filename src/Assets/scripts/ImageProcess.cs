@@ -589,17 +589,17 @@ public static class ImageProcess {
 		Texture2D nt = new Texture2D(t.width, t.height, TextureFormat.ARGB32, true);
 		Color[,] Cl = new Color[3,3];
 		float a, r, g, b;
-		for (int y2 = 0; y2 < t.width; y2++) {
-			for (int x2 = 0; x2 < t.height; x2++) {
-				Cl[0,0] = t.GetPixel(y2-1, x2-1);
-				Cl[0,1] = t.GetPixel(y2-1, x2);
-				Cl[0,2] = t.GetPixel(y2-1, x2+1);
-				Cl[1,0] = t.GetPixel(y2, x2-1);
-				Cl[1,1] = t.GetPixel(y2, x2);
-				Cl[1,2] = t.GetPixel(y2, x2+1);
-				Cl[2,0] = t.GetPixel(y2+1, x2-1);
-				Cl[2,1] = t.GetPixel(y2+1, x2);
-				Cl[2,2] = t.GetPixel(y2+1, x2+1);
+		for (int x = 0; x < t.width; x++) {
+			for (int y = 0; y < t.height; y++) {
+				Cl[0,0] = t.GetPixel(x-1, y-1);
+				Cl[0,1] = t.GetPixel(x-1, y);
+				Cl[0,2] = t.GetPixel(x-1, y+1);
+				Cl[1,0] = t.GetPixel(x, y-1);
+				Cl[1,1] = t.GetPixel(x, y);
+				Cl[1,2] = t.GetPixel(x, y+1);
+				Cl[2,0] = t.GetPixel(x+1, y-1);
+				Cl[2,1] = t.GetPixel(x+1, y);
+				Cl[2,2] = t.GetPixel(x+1, y+1);
 				a = Cl[1,1].a;
 				r = (Cl[0,0].r*256*m.matrix[0,0] + Cl[1,0].r*256*m.matrix[1,0] + Cl[2,0].r*256*m.matrix[2,0] + Cl[0,1].r*256*m.matrix[0,1] + Cl[1,1].r*256*m.matrix[1,1] + Cl[2,1].r*256*m.matrix[2,1] + Cl[0,2].r*256*m.matrix[0,2] + Cl[1,2].r*256*m.matrix[1,2] + Cl[2,2].r*256*m.matrix[2,2])/m.Factor + m.Offset;
 				if (r < 0) {
@@ -619,7 +619,7 @@ public static class ImageProcess {
 				} else if (b > 255) {
 					b = 255;
 				}
-				nt.SetPixel(y2, x2, new Color(r/256, g/256, b/256, a));
+				nt.SetPixel(x, y, new Color(r/256, g/256, b/256, a));
 			}
 		}
 		nt.Apply();

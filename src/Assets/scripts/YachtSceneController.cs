@@ -306,10 +306,10 @@ public class YachtSceneController : MonoBehaviour {
 	}
 	
 	private void NavToHugh() {
-		HOScene huGh = Hugh.GetComponent<HOScene>();
+		HOScene hughScene = Hugh.GetComponent<HOScene>();
 		
 		NavigationContext navContext = new NavigationContext();
-		switch (huGh.TypeOfScene) {
+		switch (hughScene.TypeOfScene) {
 			case HOScene.SceneType.Fill:
 				break;
 			case HOScene.SceneType.Embed:
@@ -317,7 +317,7 @@ public class YachtSceneController : MonoBehaviour {
 				break; 
 		}
 		
-		navContext.DestinationScene = huGh; 
+		navContext.DestinationScene = hughScene; 
 		navContext.TransitionType = NavigationContext.NavigationTransition.FadeToBlack;
 		GameManager.Instance.BeginNavigation(navContext);
 		

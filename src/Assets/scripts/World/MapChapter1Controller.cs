@@ -212,10 +212,10 @@ public class MapChapter1Controller : MapController
 		}
 
 		List<HOScene> allHOScenes = new List<HOScene>();
-		HOScene[] all1 = GameObject.Find("FillScenes").GetComponentsInChildren<HOScene>(true);
-		HOScene[] all2 = GameObject.Find("EmbedScenes").GetComponentsInChildren<HOScene>(true);
-		allHOScenes.AddRange(all1);
-		allHOScenes.AddRange(all2);
+		HOScene[] fillScenes = GameObject.Find("FillScenes").GetComponentsInChildren<HOScene>(true);
+		HOScene[] embedScenes = GameObject.Find("EmbedScenes").GetComponentsInChildren<HOScene>(true);
+		allHOScenes.AddRange(fillScenes);
+		allHOScenes.AddRange(embedScenes);
 		foreach (HOScene scene in allHOScenes)
 		{
 			//check for highlighted objects to show in our map

@@ -69,8 +69,8 @@ public class CourtyardPillarsPillarPlatformController : MonoBehaviour
 
     private void PlaceWeightOnPillar(CourtyardPillarsWeightController.WeightType weightType)
     {
-        Vector3 vector3 = Input.mousePosition;
-        Vector3 vector31 = new Vector3(vector3.x - (float)(Screen.width / 2), vector3.y - (float)(Screen.height / 2), 0f);
-        base.gameObject.transform.parent.FindChild("Background").gameObject.GetComponent<CourtyardPillarsSceneController>().PlaceWeight(weightType, vector31);
+        Vector3 mousePosition = Input.mousePosition;
+        Vector3 positionOnScreen = new Vector3(mousePosition.x - (float)(Screen.width / 2), mousePosition.y - (float)(Screen.height / 2), 0f);
+        base.gameObject.transform.parent.FindChild("Background").gameObject.GetComponent<CourtyardPillarsSceneController>().PlaceWeight(weightType, positionOnScreen);
     }
 }

@@ -65,8 +65,8 @@ private void OnMouseExit()
 private void OnMouseUpAsButton()
 {
 	GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
-	bool flag = this.sceneController.StepOnStep(base.gameObject);
-	if (flag)
+	bool isRightStep = this.sceneController.StepOnStep(base.gameObject);
+	if (isRightStep)
 	{
 		Holoville.HOTween.HOTween.Kill(base.gameObject.transform);
 		Holoville.HOTween.HOTween.Complete(this.lights.GetComponent<tk2dSprite>());

@@ -19,8 +19,8 @@ private void OnMouseEnter()
 	if (!GameManager.Instance.HUD.IsInputOverGUI && base.enabled && GameManager.Instance.State.ActiveScene.GetComponent<HOScene>().TypeOfScene == HOScene.SceneType.Fill)
 	{
 		GameManager.Instance.SetActiveCursor(this.NavigationCursor);
-		Vector3 vector = Input.mousePosition;
-		Vector3 positionOnScreen = new Vector3(vector.x - (float)(Screen.width / 2), vector.y - (float)(Screen.height / 2) + 20f, base.gameObject.transform.position.z);
+		Vector3 mousePosition = Input.mousePosition;
+		Vector3 positionOnScreen = new Vector3(mousePosition.x - (float)(Screen.width / 2), mousePosition.y - (float)(Screen.height / 2) + 20f, base.gameObject.transform.position.z);
 		GameManager.Instance.HUD.NavTooltipPanel.GetComponent<NavTooltipPanelController>().ShowTooltip(this.EscapeText, positionOnScreen);
 	}
 }

@@ -28,8 +28,8 @@ private void OnMouseEnter()
 	if (!GameManager.Instance.HUD.IsInputOverGUI && base.enabled)
 	{
 		GameManager.Instance.SetActiveCursor(this.NavigationCursor);
-		Vector3 vector = Input.mousePosition;
-		Vector3 positionOnScreen = new Vector3(vector.x - (float)(Screen.width / 2), vector.y - (float)(Screen.height / 2) + 20f, base.gameObject.transform.position.z);
+		Vector3 mousePosition = Input.mousePosition;
+		Vector3 positionOnScreen = new Vector3(mousePosition.x - (float)(Screen.width / 2), mousePosition.y - (float)(Screen.height / 2) + 20f, base.gameObject.transform.position.z);
 		if (this.IsTooltipActive)
 		{
 			GameManager.Instance.HUD.NavTooltipPanel.GetComponent<NavTooltipPanelController>().ShowTooltip(this.SaveThomasText, positionOnScreen);
@@ -76,13 +76,13 @@ private void OnMouseUpAsButton()
 			{
 				GameManager.Instance.HUD.NavTooltipPanel.GetComponent<NavTooltipPanelController>().Cancel();
 			}
-			HOScene component = this.DestinationScene.GetComponent<HOScene>();
+			HOScene destinationScene = this.DestinationScene.GetComponent<HOScene>();
 			NavigationContext navigationContext = new NavigationContext();
-			if (component.TypeOfScene == HOScene.SceneType.Embed)
+			if (destinationScene.TypeOfScene == HOScene.SceneType.Embed)
 			{
 				navigationContext.Origin = GameManager.Instance.HUD.GetMousePositionAsScreenPosition();
 			}
-			navigationContext.DestinationScene = component;
+			navigationContext.DestinationScene = destinationScene;
 			navigationContext.TransitionType = this.TransitionType;
 			GameManager.Instance.BeginNavigation(navigationContext);
 			GameManager.Instance.SetActiveCursor(GameManager.CursorType.Default);
