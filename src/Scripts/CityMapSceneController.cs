@@ -324,7 +324,7 @@ public class CityMapSceneController : MonoBehaviour
 	 */
 	private void OnUpdateCallback(TweenEvent parms)
 	{
-		Transform t = (Transform)((object[])parms.parms)[0];
+		Transform t = (Transform)parms.parms[0];
 		Vector3 position = t.position;
 		position.x = (int)position.x + 0.5f;
 		position.y = (int)position.y + 0.5f;

@@ -23,9 +23,9 @@ public class CenterIslandPuzzleSceneController : MonoBehaviour {
 	}
 	
 	private void Start () {
-		Holoville.HOTween.HOTween.To(Gears[0].transform, 7.2f, new Holoville.HOTween.TweenParms().Prop("localRotation", (Vector3)new Vector3(0f, 0f, 360f), true).Loops(-1, Holoville.HOTween.LoopType.Restart).Ease(Holoville.HOTween.EaseType.Linear));
-		Holoville.HOTween.HOTween.To(Gears[1].transform, 5.4f, new Holoville.HOTween.TweenParms().Prop("localRotation", (Vector3)new Vector3(0f, 0f, -360f), true).Loops(-1, Holoville.HOTween.LoopType.Restart).Ease(Holoville.HOTween.EaseType.Linear));
-		Holoville.HOTween.HOTween.To(Gears[2].transform, 3.6f, new Holoville.HOTween.TweenParms().Prop("localRotation", (Vector3)new Vector3(0f, 0f, -360f), true).Loops(-1, Holoville.HOTween.LoopType.Restart).Ease(Holoville.HOTween.EaseType.Linear));
+		Holoville.HOTween.HOTween.To(Gears[0].transform, 7.2f, new Holoville.HOTween.TweenParms().Prop("localRotation", new Vector3(0f, 0f, 360f), true).Loops(-1, Holoville.HOTween.LoopType.Restart).Ease(Holoville.HOTween.EaseType.Linear));
+		Holoville.HOTween.HOTween.To(Gears[1].transform, 5.4f, new Holoville.HOTween.TweenParms().Prop("localRotation", new Vector3(0f, 0f, -360f), true).Loops(-1, Holoville.HOTween.LoopType.Restart).Ease(Holoville.HOTween.EaseType.Linear));
+		Holoville.HOTween.HOTween.To(Gears[2].transform, 3.6f, new Holoville.HOTween.TweenParms().Prop("localRotation", new Vector3(0f, 0f, -360f), true).Loops(-1, Holoville.HOTween.LoopType.Restart).Ease(Holoville.HOTween.EaseType.Linear));
 	}
 	
 	private void Update () {
@@ -92,9 +92,9 @@ public class CenterIslandPuzzleSceneController : MonoBehaviour {
 		
 		float t = 1f/2f;
 		
-		Holoville.HOTween.HOTween.To(Gears[0].transform, 1f, new Holoville.HOTween.TweenParms().Prop("localRotation", (Vector3)new Vector3(0f, 0f, 50f * t), true).Ease(Holoville.HOTween.EaseType.EaseOutSine));
-		Holoville.HOTween.HOTween.To(Gears[1].transform, 1f, new Holoville.HOTween.TweenParms().Prop("localRotation", (Vector3)new Vector3(0f, 0f, -66.7f * t), true).Ease(Holoville.HOTween.EaseType.EaseOutSine));
-		Holoville.HOTween.HOTween.To(Gears[2].transform, 1f, new Holoville.HOTween.TweenParms().Prop("localRotation", (Vector3)new Vector3(0f, 0f, -100f * t), true).Ease(Holoville.HOTween.EaseType.EaseOutSine));
+		Holoville.HOTween.HOTween.To(Gears[0].transform, 1f, new Holoville.HOTween.TweenParms().Prop("localRotation", new Vector3(0f, 0f, 50f * t), true).Ease(Holoville.HOTween.EaseType.EaseOutSine));
+		Holoville.HOTween.HOTween.To(Gears[1].transform, 1f, new Holoville.HOTween.TweenParms().Prop("localRotation", new Vector3(0f, 0f, -66.7f * t), true).Ease(Holoville.HOTween.EaseType.EaseOutSine));
+		Holoville.HOTween.HOTween.To(Gears[2].transform, 1f, new Holoville.HOTween.TweenParms().Prop("localRotation", new Vector3(0f, 0f, -100f * t), true).Ease(Holoville.HOTween.EaseType.EaseOutSine));
 
 		GameManager.Instance.HUD.BlockInput();
 		yield return new WaitForSeconds(1.5f);

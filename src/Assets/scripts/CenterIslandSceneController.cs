@@ -40,7 +40,7 @@ public class CenterIslandSceneController : MonoBehaviour
 	
 	private void BackFrameFallComplete(TweenEvent completeParams)
 	{
-		BackFloorFrames[(int)((object[])completeParams.parms)[0]].SetActive(false);
+		BackFloorFrames[(int)completeParams.parms[0]].SetActive(false);
 	}
 	
 	void Update()
@@ -110,7 +110,7 @@ public class CenterIslandSceneController : MonoBehaviour
 				GameManager.Instance.State.IsCenterIslandFloorCollapsed = true;
 				
 				Necklace.SetActive(true);
-				Necklace.GetComponent<tk2dSpriteAnimator>().AnimationCompleted += (tk2dSpriteAnimator, tk2dSpriteAnimationClip) =>
+				Necklace.GetComponent<tk2dSpriteAnimator>().AnimationCompleted += (animator, clip) =>
 				{
 					Necklace.SetActive(false);
 				};

@@ -120,7 +120,7 @@ public class HairPinController : MonoBehaviour
 	{
 		if(e.parms != null)
 		{
-			GameObject activeCase = (GameObject)((object[])e.parms)[0];
+			GameObject activeCase = (GameObject)e.parms[0];
 			NormalState.gameObject.SetActive(false);
 			activeCase.SetActive(true);
 		}

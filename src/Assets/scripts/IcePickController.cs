@@ -121,8 +121,8 @@ public class IcePickController : MonoBehaviour {
 	}
 
 	private void DirectionalMoveComplete(TweenEvent e) {
-		if ((object[])e.parms != null) {
-			GameObject o = (GameObject)((object[])e.parms) [0];
+		if (e.parms != null) {
+			GameObject o = (GameObject)e.parms [0];
 
 			NormalState.gameObject.SetActive (false);
 			o.SetActive (true);

@@ -140,7 +140,7 @@ public class TransitionCameraController : MonoBehaviour {
 	private void TransitionComplete(TweenEvent e) {		
 		
 		if(e.parms != null) {
-			GameObject prevScene = (GameObject)(e.parms as object[])[0];
+			GameObject prevScene = (GameObject)e.parms[0];
 			prevScene.SetActive(false);
 			prevScene.transform.localPosition = new Vector3(0,0,0);
 		}		

@@ -621,8 +621,8 @@ public class HUDController : MonoBehaviour
 		public Vector3 GetMousePositionAsScreenPosition()
 		{
 				Vector3 pos = Input.mousePosition;
-				pos.x -= (int)(Screen.width/2);
-				pos.y -= (int)(Screen.height/2);
+				pos.x -= Screen.width/2;
+				pos.y -= Screen.height/2;
 				Debug.Log("GetMousePositionAsScreenPosition: " + pos);
 				return pos;
 		}
@@ -653,7 +653,7 @@ public class HUDController : MonoBehaviour
 		
 		public void FadeToBlackComplete(TweenEvent completeParams)
 		{
-				TransitionPanel.GetComponent<UIPanel>().alpha = (float)((object[])completeParams.parms)[0];
+				TransitionPanel.GetComponent<UIPanel>().alpha = (float)completeParams.parms[0];
         AllowInput();
 		}
 		
@@ -749,18 +749,18 @@ public class HUDController : MonoBehaviour
 				// Reposition the hint sparkle.
 				HintSparkle.transform.localPosition = new Vector3(394.0f, -368.0f, 2.0f);
 				
-				SequenceParms path = new SequenceParms();
-				path.AutoKill(true);
-				path.OnComplete(HintSparkleAnimationComplete);
-				Sequence sequence = new Sequence(path);
+				SequenceParms sequenceParms = new SequenceParms();
+				sequenceParms.AutoKill(true);
+				sequenceParms.OnComplete(HintSparkleAnimationComplete);
+				Sequence sequence = new Sequence(sequenceParms);
 				
 				// Move to the hint location from the bottom-right corner.
-				Vector3[] path1 = new Vector3[] { HintSparkle.transform.localPosition, new Vector3(200f, -310f, 2f), new Vector3(0f, -75f, 2f), new Vector3(-28.7f, -69.29f, 2f), new Vector3(-53.03f, -53.03f, 2f), new Vector3(-69.29f, -28.7f, 2f), new Vector3(-75f, 0f, 2f), new Vector3(-69.29f, 28.7f, 2f), new Vector3(-53.03f, 53.03f, 2f), new Vector3(-28.7f, 69.29f, 2f), new Vector3(0f, 75f, 2f), new Vector3(28.7f, 69.29f, 2f), new Vector3(53.03f, 53.03f, 2f), new Vector3(69.29f, 28.7f, 2f), new Vector3(75f, 0f, 2f), new Vector3(69.29f, -28.7f, 2f), new Vector3(53.03f, -53.03f, 2f), new Vector3(28.7f, -69.29f, 2f), new Vector3(0f, -75f, 2f), new Vector3(-28.7f, -69.29f, 2f), new Vector3(-53.03f, -53.03f, 2f), new Vector3(-69.29f, -28.7f, 2f), new Vector3(-75f, 0f, 2f), new Vector3(-69.29f, 28.7f, 2f), new Vector3(-53.03f, 53.03f, 2f), new Vector3(-28.7f, 69.29f, 2f), new Vector3(0f, 75f, 2f), new Vector3(28.7f, 69.29f, 2f), new Vector3(53.03f, 53.03f, 2f), new Vector3(69.29f, 28.7f, 2f), new Vector3(75f, 0f, 2f), new Vector3(69.29f, -28.7f, 2f), new Vector3(53.03f, -53.03f, 2f), new Vector3(28.7f, -69.29f, 2f) };
+				Vector3[] path = new Vector3[] { HintSparkle.transform.localPosition, new Vector3(200f, -310f, 2f), new Vector3(0f, -75f, 2f), new Vector3(-28.7f, -69.29f, 2f), new Vector3(-53.03f, -53.03f, 2f), new Vector3(-69.29f, -28.7f, 2f), new Vector3(-75f, 0f, 2f), new Vector3(-69.29f, 28.7f, 2f), new Vector3(-53.03f, 53.03f, 2f), new Vector3(-28.7f, 69.29f, 2f), new Vector3(0f, 75f, 2f), new Vector3(28.7f, 69.29f, 2f), new Vector3(53.03f, 53.03f, 2f), new Vector3(69.29f, 28.7f, 2f), new Vector3(75f, 0f, 2f), new Vector3(69.29f, -28.7f, 2f), new Vector3(53.03f, -53.03f, 2f), new Vector3(28.7f, -69.29f, 2f), new Vector3(0f, -75f, 2f), new Vector3(-28.7f, -69.29f, 2f), new Vector3(-53.03f, -53.03f, 2f), new Vector3(-69.29f, -28.7f, 2f), new Vector3(-75f, 0f, 2f), new Vector3(-69.29f, 28.7f, 2f), new Vector3(-53.03f, 53.03f, 2f), new Vector3(-28.7f, 69.29f, 2f), new Vector3(0f, 75f, 2f), new Vector3(28.7f, 69.29f, 2f), new Vector3(53.03f, 53.03f, 2f), new Vector3(69.29f, 28.7f, 2f), new Vector3(75f, 0f, 2f), new Vector3(69.29f, -28.7f, 2f), new Vector3(53.03f, -53.03f, 2f), new Vector3(28.7f, -69.29f, 2f) };
 				
-				// Add hint position as an offset to each of the path1 vectors above.
-				for (int i = 2; i < path1.Length; i++)
+				// Add hint position as an offset to each of the path vectors above.
+				for (int i = 2; i < path.Length; i++)
 				{
-						path1[i] += hintPosition;
+						path[i] += hintPosition;
 				}
 				
 				sequence.Append(
@@ -769,7 +769,7 @@ public class HUDController : MonoBehaviour
 								3.0f, 
 								new TweenParms()
 														.Prop("localPosition", new PlugVector3Path(
-								path1,
+								path,
 								PathType.Curved)
 														)
 														.Ease(EaseType.Linear)));
@@ -991,9 +991,9 @@ public class HUDController : MonoBehaviour
 						dialogText.text = DialogTextQueue[0];
 						DialogTextQueue.RemoveAt(0);
 						
-						SequenceParms path = new SequenceParms();
-						path.OnComplete(UpdateDialogText);
-						dialogAnimationSequence = new Sequence(path);
+						SequenceParms sequenceParms = new SequenceParms();
+						sequenceParms.OnComplete(UpdateDialogText);
+						dialogAnimationSequence = new Sequence(sequenceParms);
 						TweenParms fadeinTween = new TweenParms();
 						fadeinTween.Prop("color", Color.white);
 						TweenParms fadeoutTween = new TweenParms();
@@ -1577,10 +1577,10 @@ public class HUDController : MonoBehaviour
             Vector3 restorePosition = selectedSlot.transform.position;
 
             // Animate from new position:
-            SequenceParms path = new SequenceParms();
-            path.AutoKill(true);
-            path.OnComplete(AnimateReturnItemToPanelComplete, selectedSprite);
-            Sequence sequence = new Sequence(path);
+            SequenceParms sequenceParms = new SequenceParms();
+            sequenceParms.AutoKill(true);
+            sequenceParms.OnComplete(AnimateReturnItemToPanelComplete, selectedSprite);
+            Sequence sequence = new Sequence(sequenceParms);
 
             // Move to slot by animating X and Y individually so there is a slight delay
             // before Y moves: 
@@ -1608,7 +1608,7 @@ public class HUDController : MonoBehaviour
     // Method to show the item again after the movement animation.
     void AnimateReturnItemToPanelComplete(TweenEvent e)
     {
-        UISprite selectedSprite = (UISprite)((object[])e.parms)[0];
+        UISprite selectedSprite = (UISprite)e.parms[0];
 
         // Allow input now that the animation is complete.
         AllowInput();
@@ -2394,7 +2394,7 @@ public class HUDController : MonoBehaviour
     void AnimateInventoryItemToPanelComplete(TweenEvent e)
     {
         // Pull out the InventoryItem from the parms
-        InventoryItem newInventoryItem = (InventoryItem)(int)((object[])e.parms)[0];
+        InventoryItem newInventoryItem = (InventoryItem)e.parms[0];
 
         int newItemIndex = GameManager.Instance.State.ItemsInInventory.Count;
 
@@ -2422,14 +2422,14 @@ public class HUDController : MonoBehaviour
         
         // Reset it's position so the movement doesn't
         // mess up the next inventory item.
-        NewInventoryDialog.transform.FindChild("LargeInventoryImage").localPosition = (Vector3)((object[])e.parms)[1];
+        NewInventoryDialog.transform.FindChild("LargeInventoryImage").localPosition = (Vector3)e.parms[1];
         
-        NewInventoryDialog.gameObject.transform.FindChild("Mask").GetComponent<UISprite>().color = (Color)((object[])e.parms)[2];
-        NewInventoryDialog.gameObject.transform.FindChild("Label").GetComponent<UILabel>().color = (Color)((object[])e.parms)[3];
-        NewInventoryDialog.gameObject.transform.FindChild("NewInventoryItemPanel").GetComponent<UISprite>().color = (Color)((object[])e.parms)[4];
-        NewInventoryDialog.gameObject.transform.FindChild("OKButton/Background").GetComponent<UISprite>().color = (Color)((object[])e.parms)[5];
-        NewInventoryDialog.gameObject.transform.FindChild("OKButton/Label").GetComponent<UILabel>().color = (Color)((object[])e.parms)[6];
-        NewInventoryDialog.transform.FindChild("LargeInventoryImage").localScale = (Vector3)((object[])e.parms)[7];
+        NewInventoryDialog.gameObject.transform.FindChild("Mask").GetComponent<UISprite>().color = (Color)e.parms[2];
+        NewInventoryDialog.gameObject.transform.FindChild("Label").GetComponent<UILabel>().color = (Color)e.parms[3];
+        NewInventoryDialog.gameObject.transform.FindChild("NewInventoryItemPanel").GetComponent<UISprite>().color = (Color)e.parms[4];
+        NewInventoryDialog.gameObject.transform.FindChild("OKButton/Background").GetComponent<UISprite>().color = (Color)e.parms[5];
+        NewInventoryDialog.gameObject.transform.FindChild("OKButton/Label").GetComponent<UILabel>().color = (Color)e.parms[6];
+        NewInventoryDialog.transform.FindChild("LargeInventoryImage").localScale = (Vector3)e.parms[7];
         NewInventoryDialog.transform.FindChild("LargeInventoryImage").GetComponent<UISprite>().color = Color.white;
 
         if (newInventoryItem == InventoryItem.Hook && !GameManager.Instance.State.IsTutorialStep4Complete)
