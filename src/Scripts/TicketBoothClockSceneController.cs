@@ -48,7 +48,7 @@ public class TicketBoothClockSceneController : MonoBehaviour
         }
     }
 
-    // accepts an hap in with a bool param based on ( bIncrementPuzzlesCompleted )
+    // accepts a TweenEvent in with a bool param based on ( bIncrementPuzzlesCompleted )
     public void OpenInnerDoorHalfway(Holoville.HOTween.TweenEvent parms)
     {
         bool IncrementPuzzlesCompleted = (parms == null)==false && (bool)parms.parms[0]==true;
@@ -56,7 +56,7 @@ public class TicketBoothClockSceneController : MonoBehaviour
         DoOpenInnerDoorHalfway(IncrementPuzzlesCompleted);
     }
 
-    // params are still possible without hap
+    // params are still possible without a TweenEvent
     public void DoOpenInnerDoorHalfway( bool bIncrementPuzzlesCompleted )
     {
         isPuzzleActive = false;

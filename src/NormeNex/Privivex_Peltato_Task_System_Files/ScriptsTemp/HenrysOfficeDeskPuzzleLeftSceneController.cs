@@ -241,7 +241,6 @@ public class HenrysOfficeDeskPuzzleLeftSceneController : MonoBehaviour
 		else
 		{
 			GameManager.Instance.HUD.SoundEffects.Play("HenrysOfficeDeskPuzzle_PlaceLink");
-			result = true;
 			result = this.SelectStartJoint(joint.GetComponent<HenrysOfficeDeskPuzzleLeftJointController>().JointID);
 		}
 		

@@ -58,13 +58,6 @@ public class NavTooltipPanelController : MonoBehaviour
         TooltipLabel.text = tooltipText;
         Vector2 textSize = TooltipLabel.localSize;
 
-        // Tooltip width in 16-pixel tiles, rounded up to an even count
-        float tooltipWidth = Mathf.Ceil((textSize.x + 10.0f) / 16.0f);
-        if (tooltipWidth % 2 != 0.0f)
-        {
-            tooltipWidth += 1.0f;
-        }
-
         SequenceParms sp = new SequenceParms();
         sp.AutoKill(false);
         sp.OnComplete(ShowTooltipComplete);
