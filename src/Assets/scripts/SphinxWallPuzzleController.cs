@@ -140,21 +140,21 @@ public class SphinxWallPuzzleController : MonoBehaviour
 	
 	private void ScramblePuzzle(bool tween)
 	{
-		int[] arr = { 1, 2, 3, 4, 5 };
-		List<int> more = new List<int>(arr);
+		int[] solvedOrder = { 1, 2, 3, 4, 5 };
+		List<int> slotOrder = new List<int>(solvedOrder);
 
-		while (more[0] == 1 &&
-		       more[1] == 2 &&
-		       more[2] == 3 &&
-		       more[3] == 4 &&
-		       more[4] == 5)
+		while (slotOrder[0] == 1 &&
+		       slotOrder[1] == 2 &&
+		       slotOrder[2] == 3 &&
+		       slotOrder[3] == 4 &&
+		       slotOrder[4] == 5)
 		{
-			more = more.OrderBy(x => Random.value).ToList<int>();
+			slotOrder = slotOrder.OrderBy(x => Random.value).ToList<int>();
 		}
 
 		for (int i = 0; i < slots.Count; i++)
 		{
-			GameManager.Instance.State.SphinxWallPuzzleSlots[i] = more[i];
+			GameManager.Instance.State.SphinxWallPuzzleSlots[i] = slotOrder[i];
 		}
 
 		RestoreState(tween);
